@@ -1,0 +1,9 @@
+namespace App.Coordinates
+{
+	internal struct ShortPoint
+	{
+		public short X;
+
+		public short Y;
+	}
+}

@@ -1,0 +1,11 @@
+namespace Cmmqn4CUtrDevqwKJEs
+{
+	//determines whether renaming is allowed
+	interface INameEditable
+	{
+		/// <summary>
+		/// Implementers return false to forbid renaming and true to allow it.
+		/// </summary>
+		bool AllowNameEdit { get; }
+	}
+}

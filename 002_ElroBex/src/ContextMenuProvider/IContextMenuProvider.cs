@@ -1,0 +1,10 @@
+namespace ContextMenuProvider
+{
+	interface IContextMenuProvider
+	{
+		/// <summary>
+		/// Read-only; supplies the context menu strip for the implementing object.
+		/// </summary>
+		System.Windows.Forms.ContextMenuStrip ContextMenu { get; }
+	}
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace ContextMenus
+{
+	internal interface IContextMenuHost
+	{
+		ContextMenuStrip ContextMenu { get; }
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using ElroBex.CAD;
+
+namespace ac
+{
+    class SegmentPairRegistry : ad.SegmentRegistryBase
+    {
+        public SegmentPairRegistry(XPolySegment s1, XPolySegment s2)
+        {
+            try
+            {
+                if (s1 != null)
+                {
+                    if (!(s1 is XPolySegArc) || Math.Abs(((XPolySegArc)s1).Sweep) < Math.PI)
+                    {
+                        Ztbl4qreG.Add(s1, null);
+                    }
+                }
+                if ((s1 != s2) && (s2 != null))
+                {
+                    if (!(s2 is XPolySegArc) || Math.Abs(((XPolySegArc)s2).Sweep) < Math.PI)
+                    {
+                        Ztbl4qreG.Add(s2, null);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using System.ComponentModel;
+using System.Reflection;
+namespace lgULno07OLHhHMvNUb {
+    internal class TypeSerializationInfo
+    {
+        public bool IsSerializableByInterface;
+
+        public bool IsConvertibleByInterface;
+
+        public bool IsSimple;
+
+        public List<PropertyInfo> WritableProperties;
+
+        public Dictionary<string, PropertyInfo> PropertiesByName;
+
+        public TypeConverter Converter;
+
+        public TypeSerializationInfo(Type t)
+        {
+            if (t.IsEnum)
+            {
+                this.IsSimple = true;
+            }
+            else
+            {
+                if (t.GetInterface(StringDecoder.bp("SQBYAG0AbABTAGUAcgBpAGEAbABpAHoAYQBiAGwAZQA=")) != null)
+                {
+                    this.IsSerializableByInterface = true;
+                }
+                else
+                {
+                    if (t.GetInterface(StringDecoder.bp("SQBDAG8AbgB2AGUAcgB0AGkAYgBsAGUA")) != null)
+                    {
+                        this.IsConvertibleByInterface = true;
+                        this.IsSimple = true;
+                    }
+                    else
+                    {
+                        this.Converter = TypeDescriptor.GetConverter(t);
+                        if (this.Converter != null)
+                        {
+                            if (this.Converter.CanConvertFrom(typeof(string)))
+                            {
+                                this.IsSimple = true;
+                                return;
+                            }
+                            this.Converter = null;
+                        }
+                        PropertyInfo[] array = t.GetProperties();
+                        this.WritableProperties = new List<PropertyInfo>();
+                        this.PropertiesByName = new Dictionary<string, PropertyInfo>();
+                        PropertyInfo[] array2 = array;
+                        for (int i = 0; i < array2.Length; i++)
+                        {
+                            PropertyInfo propertyInfo = array2[i];
+                            bool flag = propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0;
+                            if (flag)
+                            {
+                                this.WritableProperties.Add(propertyInfo);
+                                this.PropertiesByName.Add(propertyInfo.Name, propertyInfo);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace sNe2BNENsUeY91SqmU
+{
+    internal struct ShortPoint
+    {
+        public short X;
+
+        public short Y;
+    }
+}

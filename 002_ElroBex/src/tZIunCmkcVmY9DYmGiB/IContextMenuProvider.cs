@@ -1,0 +1,10 @@
+namespace tZIunCmkcVmY9DYmGiB
+{
+    /// <summary>
+    /// For objects that supply their own context menu strip.
+    /// </summary>
+    interface IContextMenuProvider
+    {
+        System.Windows.Forms.ContextMenuStrip ContextMenu { get; }
+    }
+}

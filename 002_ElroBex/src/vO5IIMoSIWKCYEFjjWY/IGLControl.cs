@@ -1,0 +1,17 @@
+using OpenTK.Graphics;
+using OpenTK.Platform;
+
+namespace vO5IIMoSIWKCYEFjjWY
+{
+	/// <summary>
+	/// Creates graphics contexts for a drawing surface and reports pending window-system events.
+	/// </summary>
+	interface IGLControl
+	{
+		IGraphicsContext CreateContext(int major, int minor, GraphicsContextFlags flags);
+
+		bool IsEventQueueEmpty();
+
+		IWindowInfo GetWindowInfo();
+	}
+}

@@ -1,0 +1,21 @@
+using ElroBex.CAD;
+using System.Runtime.CompilerServices;
+using MbxMOT5Z5mA9FZLry6T;
+
+namespace z9mmlZ5FkNmiuK0BNY6 
+{
+    /// <summary>
+    /// Wraps one segment and registers it in the inherited collection with a null value.
+    /// </summary>
+    internal class PolySegmentItem : PolySegmentBase
+    {
+        public XPolySegment Segment;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public PolySegmentItem(XPolySegment segment)
+        {
+            this.Segment = segment;
+            this.gOdSTrMCyx.Add(segment, null);
+        }
+    }
+}
