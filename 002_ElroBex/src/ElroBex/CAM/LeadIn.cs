@@ -163,7 +163,7 @@ namespace ElroBex.CAM
                         // Open toolpaths pass no direction, so the cut side is worked out from
                         // vside instead.
                         return GetTangenToolpath(toolpath,
-                                           RotationDirection.None,
+                                           RotationDirection.Unknown,
                                            vside,
                                            rampangle,
                                            (dh == 0 ? depth_increment : dh));
@@ -222,13 +222,13 @@ namespace ElroBex.CAM
 			}
 
 			//  Determine direction of cut.
-			if( direction == RotationDirection.None )
+			if( direction == RotationDirection.Unknown )
 			{
 				//  Can't be done, so just assume direction.
 				double d = Vector2F.Determinant( vstart, vside );
 				// The sign of the determinant tells which side of the start direction vside lies
 				// on, and that side sets the arc direction.
-				direction = d < 0 ? RotationDirection.Clockwise : RotationDirection.CounterClockwise;
+				direction = d < 0 ? RotationDirection.CW : RotationDirection.CCW;
 			}
 
 			Vector2F dhat = vstart.Normal();
@@ -252,12 +252,12 @@ namespace ElroBex.CAM
 				//  Arc lead in
 				//  Need one more point to tangent to the line we're going to cut.
 				Point2F arcend = new Point2F( center.X - vstart.X * TangentRadius, center.Y - vstart.Y * TangentRadius );
-				Arc2F a2f = new Arc2F(center, arcend, arcstart, RotationDirection.CounterClockwise);
+				Arc2F a2f = new Arc2F(center, arcend, arcstart, RotationDirection.CCW);
 				// An arc built counter-clockwise can take the long way round; a sweep over 100
 				// means that happened, so it is turned clockwise to keep the short arc.
 				if (a2f.Sweep > 100)
 				{
-					a2f.Direction = RotationDirection.Clockwise;
+					a2f.Direction = RotationDirection.CW;
 				}
 				rlist.Add( new Point3F(arcend.X, arcend.Y, toolstart.Z), a2f.Bulge );
 				rlist.Add( toolstart, 0 );
@@ -287,7 +287,7 @@ namespace ElroBex.CAM
 				double ang = Math.Atan2( -dhat.Y, -dhat.X );
 				ang = ang * 180 / Math.PI;
 
-				if( direction == RotationDirection.CounterClockwise )
+				if( direction == RotationDirection.CCW )
 					ang_step = -ang_step;
 
 				for( int i = 0; i < steps; i++ )

@@ -1,0 +1,4 @@
+namespace ElroBex.Geom.OcTree
+{
+    // Named by a using line only; the namespace holds no type yet.
+}
