@@ -5,7 +5,6 @@ using OpenTK;
 using ElroBex.Geom;
 using ElroBex.Geom.BSP;
 using System.Drawing;
-using ElroBex.Geom.OcTree;
 
 namespace ElroBex.CAM
 {
