@@ -249,4 +249,45 @@ namespace ElroBex.CAD
 
 		public ElroBex.Geom.Point2F Point = Point2F.Undefined;	// Coordinates of the Point Object referenced by the XpolyPoint
 	}
+
+	/// <summary>
+	/// A polyline held as a chain of XPolySegments, used by the offset routines.
+	/// </summary>
+	public class XPolyline
+	{
+		public bool Closed;
+		public VectorDirectionEnum Direction;
+		public XPolySegment FirstSegment;
+		public XPolySegment LastSegment;
+
+		public XPolyline()
+		{
+		}
+
+		public XPolyline(Polyline source)
+		{
+			throw new NotImplementedException();
+		}
+
+		/// <summary>
+		/// Sum of the segment lengths.
+		/// </summary>
+		public double Length
+		{
+			get
+			{
+				double length = 0.0;
+				for (XPolySegment seg = this.FirstSegment; seg != null; seg = seg.NextSegment)
+				{
+					length += seg.Length;
+				}
+				return length;
+			}
+		}
+
+		public Polyline ToPolyline()
+		{
+			throw new NotImplementedException();
+		}
+	}
 }

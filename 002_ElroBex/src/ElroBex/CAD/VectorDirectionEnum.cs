@@ -1,0 +1,11 @@
+namespace ElroBex.CAD
+{
+	/// <summary>
+	/// Winding of a closed XPolyline.
+	/// </summary>
+	public enum VectorDirectionEnum
+	{
+		CW,
+		CCW
+	}
+}
