@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using OgVtyQM3S1ugl7OU5fD;
-using JS6uHAM0pogA9WSuv8W;
+using LicenseInfo = Licensing.ProductLicense;
+using LicenseManager = Licensing.LicenseProvider;
 namespace LicenseUi {
     internal class LicenseKeyForm : Form
     {

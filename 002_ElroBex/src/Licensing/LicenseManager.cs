@@ -2,10 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
-using ZHL4c9Zu6guhHuLNeJH;
-using svnGbjZj5ErZp5OVM26;
-using amygOJZvXYPFGBMICOZ;
-using c9ubhdZDLr3vo1W7Qpw;
+using License = Licensing.ProductLicense;
+using LicenseDialog = LicenseUi.LicenseKeyForm;
+using TrialTracker = TrialRegistry.RegistryTrial;
 
 namespace Licensing
 {
@@ -56,7 +55,7 @@ namespace Licensing
 				{
 					// invalid license, so ask the user for one
 					LicenseDialog f = new LicenseDialog();
-					_license = f.wc0iJjjQN(StringDecoder.bd(""), StringDecoder.bd(""), LicenseFilePath);
+					_license = f.ShowForFile(StringDecoder.bd(""), StringDecoder.bd(""), LicenseFilePath);
 					if(f.DialogResult == DialogResult.Cancel)
 					{
 						cancelled = true;
@@ -69,9 +68,9 @@ namespace Licensing
 				if(_useCount == -1)
 				{
 					TrialTracker tracker = new TrialTracker(StringDecoder.bd("TgAwAGIAbwBkAHkARQB4AHAAZQBjAHQAcwBUAGgAZQBTAHAAYQBuAGkAcwBoAEkAbgBxAHUAaQBzAGkAdABpAG8AbgA="));
-					if (!tracker.vhvls331T())
+					if (!tracker.IsInvalid())
 					{
-						_useCount = tracker.ceJG7cTKj();
+						_useCount = tracker.GetLaunchCount();
 					}
 				}
 				if(_useCount > 40 || _useCount < 0)
@@ -108,7 +107,7 @@ namespace Licensing
 			}
 			else
 			{
-				_licenseKey = _license.wc0iJjjQN();
+				_licenseKey = _license.LicenseKey;
 				return true;
 			}
 		}
@@ -125,9 +124,9 @@ namespace Licensing
 			if (_useCount == -1)
 			{
 				TrialTracker tracker = new TrialTracker(StringDecoder.bd("TgAwAGIAbwBkAHkARQB4AHAAZQBjAHQAcwBUAGgAZQBTAHAAYQBuAGkAcwBoAEkAbgBxAHUAaQBzAGkAdABpAG8AbgA="));
-				if (tracker.vhvls331T())
+				if (tracker.IsInvalid())
 					return (-1);
-				_useCount = tracker.ceJG7cTKj();
+				_useCount = tracker.GetLaunchCount();
 			}
 			return (40 - _useCount);
 		}

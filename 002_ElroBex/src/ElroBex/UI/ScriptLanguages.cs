@@ -8,7 +8,6 @@ namespace ElroBex.UI
 	using ElroBex.Library;
 	using ElroBex.Util;
 	using ElroBex.Values;
-	using Infralution.Licensing;
 
 
 	using System.Security.Cryptography;

@@ -1,0 +1,11 @@
+// Stand-in for the VSA engine: only the types and members VBScriptHost uses.
+
+namespace Microsoft.Vsa
+{
+    public enum VsaItemType
+    {
+        Reference,
+        AppGlobal,
+        Code
+    }
+}
