@@ -1,5 +1,4 @@
 using ElroBex.Geom;
-using ElroBex.Import.STEP.Parser;
 
 namespace STEPFileIO
 {

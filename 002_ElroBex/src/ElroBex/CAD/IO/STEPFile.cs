@@ -5,7 +5,6 @@ using System.Linq;
 using Antlr4.Runtime;
 using Antlr4.Runtime.Tree;
 using ElroBex.Geom;
-using ElroBex.CAD.IO.STEPFileHelper;
 
 namespace ElroBex.CAD.IO
 {

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace STEPFileIO
+{
+    [DisplayName("APPLICATION_CONTEXT")]
+    public class ApplicationContext : StepEntity
+    {
+    }
+}

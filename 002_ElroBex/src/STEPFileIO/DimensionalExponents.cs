@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace STEPFileIO
+{
+    [DisplayName("DIMENSIONAL_EXPONENTS")]
+    public class DimensionalExponents : StepEntity
+    {
+    }
+}
