@@ -1,0 +1,11 @@
+using System;
+
+namespace ElroBex.CAD
+{
+	/// <summary>
+	/// Arguments of EntityCollectionEventHandler.
+	/// </summary>
+	public class EntityCollectionEventArgs : EventArgs
+	{
+	}
+}

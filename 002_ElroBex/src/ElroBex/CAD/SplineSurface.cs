@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ElroBex.Geom;
+
+namespace ElroBex.CAD
+{
+	/// <summary>
+	/// A NURBS surface: rows of control points with a weight each. Knots are stored expanded by
+	/// multiplicity.
+	/// </summary>
+	[Serializable]
+	public class SplineSurface : Entity
+	{
+		private List<Point3FArray> _ControlPoints = new List<Point3FArray>();
+		private double[] _UKnots = new double[0];
+		private double[] _VKnots = new double[0];
+		private double[][] _Weights = new double[0][];
+		private int _UDegree = 3;
+		private int _VDegree = 3;
+		private bool _UClosed;
+		private bool _VClosed;
+
+		public SplineSurface()
+		{
+		}
+
+		public SplineSurface(SplineSurface src) : base(src)
+		{
+			_ControlPoints = new List<Point3FArray>(src._ControlPoints.Count);
+			foreach (Point3FArray row in src._ControlPoints)
+			{
+				Point3FArray copy = new Point3FArray(row.Count, true);
+				copy.AddRange(row);
+				_ControlPoints.Add(copy);
+			}
+			_UKnots = (double[])src._UKnots.Clone();
+			_VKnots = (double[])src._VKnots.Clone();
+			_Weights = new double[src._Weights.Length][];
+			for (int i = 0; i < _Weights.Length; i++)
+			{
+				_Weights[i] = src._Weights[i] == null ? null : (double[])src._Weights[i].Clone();
+			}
+			_UDegree = src._UDegree;
+			_VDegree = src._VDegree;
+			_UClosed = src._UClosed;
+			_VClosed = src._VClosed;
+		}
+
+		#region Properties
+		[Category("Spline Surface")]
+		public List<Point3FArray> ControlPoints
+		{
+			get { return _ControlPoints; }
+			set { _ControlPoints = value ?? new List<Point3FArray>(); }
+		}
+
+		[Category("Spline Surface")]
+		public double[] UKnots
+		{
+			get { return _UKnots; }
+			set { _UKnots = value ?? new double[0]; }
+		}
+
+		[Category("Spline Surface")]
+		public double[] VKnots
+		{
+			get { return _VKnots; }
+			set { _VKnots = value ?? new double[0]; }
+		}
+
+		[Category("Spline Surface")]
+		public double[][] Weights
+		{
+			get { return _Weights; }
+			set { _Weights = value ?? new double[0][]; }
+		}
+
+		[Category("Spline Surface")]
+		public int UDegree
+		{
+			get { return _UDegree; }
+			set { _UDegree = value; }
+		}
+
+		[Category("Spline Surface")]
+		public int VDegree
+		{
+			get { return _VDegree; }
+			set { _VDegree = value; }
+		}
+
+		[Category("Spline Surface")]
+		public bool UClosed
+		{
+			get { return _UClosed; }
+			set { _UClosed = value; }
+		}
+
+		[Category("Spline Surface")]
+		public bool VClosed
+		{
+			get { return _VClosed; }
+			set { _VClosed = value; }
+		}
+		#endregion
+
+		#region Methods
+		public Surface RenderToMesh(int steps)
+		{
+			throw new NotImplementedException();
+		}
+
+		public override Entity Clone()
+		{
+			return new SplineSurface(this);
+		}
+
+		public override bool ApplyTransformation(Matrix4x4F m)
+		{
+			foreach (Point3FArray row in _ControlPoints)
+			{
+				for (int i = 0; i < row.Count; i++)
+				{
+					row[i] = row[i] * m;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The extent of the control points, which hold the surface.
+		/// </summary>
+		public override void GetExtrema(ref Point3F min, ref Point3F max, bool apply_transformation)
+		{
+			Matrix4x4F m = apply_transformation && !Transform.IsIdentity() ? Transform : null;
+			foreach (Point3FArray row in _ControlPoints)
+			{
+				ExtendExtrema(ref min, ref max, row, m);
+			}
+		}
+		#endregion
+	}
+}
