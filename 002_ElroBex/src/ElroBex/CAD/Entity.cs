@@ -73,7 +73,7 @@ namespace ElroBex.CAD
 		public Matrix4x4F Transform
 		{
 			get { return _Transform; }
-			set { _Transform = value; }
+			set { _Transform = value ?? Matrix4x4F.Identity; }
 		}
 		#endregion
 
