@@ -115,11 +115,6 @@ namespace ElroBex.CAD
 				((Layer)_Parent).Update();
 			}
 		}
-
-		public override string ToString()
-		{
-			return string.IsNullOrEmpty(_Name) ? string.Format("{0} ({1})", GetType().Name, _ID) : _Name;
-		}
 		#endregion
 
 		#region Helpers

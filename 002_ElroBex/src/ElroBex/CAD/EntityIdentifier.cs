@@ -36,10 +36,5 @@ namespace ElroBex.CAD
 		{
 			get { return EntityID < 0; }
 		}
-
-		public override string ToString()
-		{
-			return string.Format("{0}.{1}.{2}", EntityID, SubItem1, SubItem2);
-		}
 	}
 }

@@ -103,11 +103,6 @@ namespace ElroBex.CAD
 			_Entities.SetEntityAddedHandler(null);
 			_Entities.SetEntityRemovedHandler(null);
 		}
-
-		public override string ToString()
-		{
-			return _Name;
-		}
 		#endregion
 	}
 }

@@ -39,10 +39,5 @@ namespace ElroBex.CAD
 			Point = src.Point;
 			Bulge = src.Bulge;
 		}
-
-		public override string ToString()
-		{
-			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0} ({1})", Point, Bulge);
-		}
 	}
 }
