@@ -119,8 +119,8 @@ namespace ElroBex.CAM
 
 	public interface ILeadMoves
 	{
-		CBValue<LeadMoveInfo> LeadInMove { get; set; }
-		CBValue<LeadMoveInfo> LeadOutMove { get; set; }
+		CBValue<LeadIn> LeadInMove { get; set; }
+		CBValue<LeadIn> LeadOutMove { get; set; }
 	}
 
 	public interface IDepthIncrement

@@ -95,7 +95,7 @@ namespace ElroBex.CAM
 
 		private double _ArcFitTolerance;
 
-		private SpindleDirection _SpindleDirection = SpindleDirection.CW;
+		private SpindleDirectionOptions _SpindleDirection = SpindleDirectionOptions.CW;
 
 		private double _DepthIncrement = 1.0;
 
@@ -107,11 +107,11 @@ namespace ElroBex.CAM
 
 		private double _MaxCrossoverDistance = 0.7;
 
-		private InsideOutside _InsideOutside = InsideOutside.Outside;
+		private InsideOutsideOptions _InsideOutside = InsideOutsideOptions.Outside;
 
-		private InsideOutside _InsideOutsideProfile = InsideOutside.Outside;
+		private InsideOutsideOptions _InsideOutsideProfile = InsideOutsideOptions.Outside;
 
-		private InsideOutside _InsideOutsidePocket = InsideOutside.Inside;
+		private InsideOutsideOptions _InsideOutsidePocket = InsideOutsideOptions.Inside;
 
 		private string _CustomScript = string.Empty;
 
@@ -303,8 +303,8 @@ namespace ElroBex.CAM
 			}
 		}
 
-		[DefaultValue(SpindleDirection.CW), Category("Spindle Control")]
-		public SpindleDirection SpindleDirection
+		[DefaultValue(SpindleDirectionOptions.CW), Category("Spindle Control")]
+		public SpindleDirectionOptions SpindleDirection
 		{
 			get
 			{
@@ -472,8 +472,8 @@ namespace ElroBex.CAM
 			}
 		}
 
-		[DefaultValue(InsideOutside.Outside), Category("General")]
-		public InsideOutside InsideOutside
+		[DefaultValue(InsideOutsideOptions.Outside), Category("General")]
+		public InsideOutsideOptions InsideOutside
 		{
 			get
 			{
@@ -485,8 +485,8 @@ namespace ElroBex.CAM
 			}
 		}
 
-		[DefaultValue(InsideOutside.Outside), Category("General")]
-		public InsideOutside InsideOutside_Profile
+		[DefaultValue(InsideOutsideOptions.Outside), Category("General")]
+		public InsideOutsideOptions InsideOutside_Profile
 		{
 			get
 			{
@@ -498,8 +498,8 @@ namespace ElroBex.CAM
 			}
 		}
 
-		[DefaultValue(InsideOutside.Inside), Category("General")]
-		public InsideOutside InsideOutside_Pocket
+		[DefaultValue(InsideOutsideOptions.Inside), Category("General")]
+		public InsideOutsideOptions InsideOutside_Pocket
 		{
 			get
 			{
@@ -575,7 +575,7 @@ namespace ElroBex.CAM
 			}
 		}
 
-		[Category("Drilling"), DefaultValue(DrillingMethods.Normal), Description("Method used to generate the drilling instruction.")]
+		[Category("Drilling"), DefaultValue(DrillingMethods.CannedCycle), Description("Method used to generate the drilling instruction.")]
 		public DrillingMethods DrillingMethod
 		{
 			get

@@ -258,7 +258,7 @@ namespace ElroBex.CAM
                 float[] tmp = (float[])hm.Clone();
                 if (cy > 0 || cx > 0)
                 {
-                    if (direction == Profile3DMethods.X)
+                    if (direction == Profile3DMethods.Horizontal)
                     {
                         // X direction
                         double h;

@@ -1,0 +1,131 @@
+using System;
+using System.ComponentModel;
+using System.Drawing.Design;
+using ElroBex.Geom;
+
+namespace ElroBex.CAM
+{
+	/// <summary>
+	/// Drill: drills a hole at each point of the entities.
+	/// </summary>
+	[Serializable]
+	public class MOPDrill : MOPFromGeometry
+	{
+		private double _TargetDepth;
+
+		private double _StockSurface;
+
+		private double _HoleDiameter;
+
+		private double _PeckDistance;
+
+		private double _Dwell;
+
+		private DrillingMethods _DrillingMethod;
+
+		private string _CustomScript = string.Empty;
+
+		public MOPDrill()
+		{
+		}
+
+		[Category("Cutting Depth"), Description("End depth of the machining operation.")]
+		public double TargetDepth
+		{
+			get
+			{
+				return this._TargetDepth;
+			}
+			set
+			{
+				this._TargetDepth = value;
+			}
+		}
+
+		[Category("Cutting Depth"), Description("The offset from the workplane of the stock surface")]
+		public double StockSurface
+		{
+			get
+			{
+				return this._StockSurface;
+			}
+			set
+			{
+				this._StockSurface = value;
+			}
+		}
+
+		[Category("Drilling"), Description("The diameter of the hole required.  If 0, then uses tooldiameter."), DefaultValue(0)]
+		public double HoleDiameter
+		{
+			get
+			{
+				return this._HoleDiameter;
+			}
+			set
+			{
+				this._HoleDiameter = value;
+			}
+		}
+
+		[Category("Drilling"), DefaultValue(0), Description("The incremental depth to drill before a retract.  If 0, then don't peck drill.")]
+		public double PeckDistance
+		{
+			get
+			{
+				return this._PeckDistance;
+			}
+			set
+			{
+				this._PeckDistance = value;
+			}
+		}
+
+		[Category("Drilling"), DefaultValue(0), Description("The time to pause at the bottom of the drill cycle.")]
+		public double Dwell
+		{
+			get
+			{
+				return this._Dwell;
+			}
+			set
+			{
+				this._Dwell = value;
+			}
+		}
+
+		[Category("Drilling"), DefaultValue(DrillingMethods.CannedCycle), Description("Method used to generate the drilling instruction.")]
+		public DrillingMethods DrillingMethod
+		{
+			get
+			{
+				return this._DrillingMethod;
+			}
+			set
+			{
+				this._DrillingMethod = value;
+			}
+		}
+
+		[Category("Drilling"), Editor(typeof(TextPropertyEditor), typeof(UITypeEditor)), Description("Custom GCode script used for drilling.")]
+		public string CustomScript
+		{
+			get
+			{
+				return this._CustomScript;
+			}
+			set
+			{
+				this._CustomScript = value;
+			}
+		}
+
+		/// <summary>
+		/// The hole positions taken from the entities, or null when there are none.
+		/// </summary>
+		public Point3FArray GetPointList()
+		{
+			throw new NotImplementedException();
+		}
+	}
+}
