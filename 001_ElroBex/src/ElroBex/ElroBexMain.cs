@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using ElroBex.CAD;
-using ElroBex.CAD.Util;
 using ElroBex.UI;
 using System.ComponentModel;
 using System.Security;

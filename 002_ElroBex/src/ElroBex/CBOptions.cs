@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using System.Drawing.Printing;
-using ElroBex.Editor;
-using ElroBex.FileDialogs;
 using ElroBex.UI;
 using ElroBex.Util;
 using ElroBex.CAD;

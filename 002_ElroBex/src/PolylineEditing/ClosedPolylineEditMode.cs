@@ -29,7 +29,7 @@ namespace PolylineEditing
                 // Preview is the picked points plus the cursor point, so a single picked point
                 // already shows one segment to the cursor.
                 Point3FArray paa = new Point3FArray();
-                paa.AddRange(this._SelectedPoints.ToArray());
+                paa.AddRange((Point3F[])this._SelectedPoints.ToArray(typeof(Point3F)));
                 paa.Add(this._emode.CurrentPoint);
                 // The preview uses the active layer's colour and pen width, ensuring a layer
                 // exists on every paint.

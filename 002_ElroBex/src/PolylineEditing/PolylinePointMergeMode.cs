@@ -194,7 +194,7 @@ namespace PolylineEditing {
         }
 
         public override void OnPaint(ICADView a, Display3D b) {
-            if (ReturnStatus != CADEditModeReturn.OK) {
+            if (ReturnStatus != ReturnStatusCode.OK) {
                 return;
             }
             b.LineColor = ElroBex.ElroBexConfig.Defaults.SelectColor;

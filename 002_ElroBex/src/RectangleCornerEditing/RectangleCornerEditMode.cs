@@ -261,7 +261,7 @@ namespace RectangleCornerEditing
 
 		public override void OnPaint(ElroBex.UI.ICADView a, ElroBex.UI.Display3D b)
 		{
-			if (ReturnStatus != ReturnType.None) return;
+			if (ReturnStatus != ReturnStatusCode.Running) return;
 			// colour
 			b.LineColor = ElroBex.ElroBexConfig.Defaults.SelectColor;
 			

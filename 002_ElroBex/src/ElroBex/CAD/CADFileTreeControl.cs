@@ -526,9 +526,9 @@ namespace ElroBex.CAD
 					}
 					else if (node.Tag is Entity)
 					{
-						if (!ElroBexUI.MainUI.ActiveView.IsSelected(node.Tag))
+						if (!ElroBexUI.MainUI.ActiveView.IsSelected((Entity)node.Tag))
 						{
-							ElroBexUI.MainUI.ActiveView.Select(node.Tag);
+							ElroBexUI.MainUI.ActiveView.Select((Entity)node.Tag);
 						}
 					}
 				}

@@ -38,7 +38,7 @@ namespace ElroBex.CAD
 				Layer lyr = _ActiveView.CADFile.ActiveLayer;
 				d3d.LineColor = lyr.Color;
 				d3d.LineWidth = lyr.PenWidth;
-				d3d.Transform = iv.XFormMatrix;
+				d3d.Transform = iv.ViewTransform;
 				d3d.DrawLines(p);
 			}
 			base.OnPaint (iv, d3d);

@@ -87,6 +87,10 @@ namespace ElroBex.UI
 		Entity GetPrimitiveAtPoint(Point pt, ref Point3F NearestVertex);
 		EntityTestResult GetEntityAtViewPoint(Point pt);
 		bool IsViewRotate();
+
+		Matrix4x4F ViewTransform { get; }
+		System.Drawing.Drawing2D.Matrix GetGraphicsTransformMatrix();
+		System.Drawing.Drawing2D.Matrix GetGraphicsTransformMatrix(float scale);
 	}
 
 	interface IContextMenu

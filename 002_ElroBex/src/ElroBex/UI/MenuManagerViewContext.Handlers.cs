@@ -1,0 +1,135 @@
+using System;
+
+namespace ElroBex.UI
+{
+    /// <summary>
+    /// Handlers the designer file wires that no other part of the class defines.
+    /// </summary>
+    partial class MenuManagerViewContext
+    {
+        #region ViewContextMenu > View
+        private void mnuViewReset_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuZoomToFit_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuZoomActualSize_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuShowToolpaths_CheckedChanged(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region CBValueContextMenu
+        private void mnuCBValue_InheritedStyle_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region PostProcessorCollectionContextMenu
+        private void mnuPostProcessorsNew_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorsRefresh_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorsSaveAll_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorsPaste_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region PostProcessorContextMenu
+        private void mnuPostProcessorSetDefault_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorNew_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorSave_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorReload_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorCut_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorCopy_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorPaste_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorDelete_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPostProcessorRename_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+
+        #region PrintViewContextMenu
+        private void mnuPrintViewOptions_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPrintView_Scale1to1_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPrintView_ScaleToFit_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPrintView_ScaleFromView_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+
+        private void mnuPrintView_ScaleCustom_Click(object sender, EventArgs e)
+        {
+            throw new NotImplementedException();
+        }
+        #endregion
+    }
+}
