@@ -240,7 +240,7 @@ namespace ElroBex.CAD
 			if (!(this.m_rightclickednode.Tag is MOPFromGeometry))
 				return;
 
-			EditMode mode = new EditModes.PrimitiveSelectMode(ElroBexUI.MainUI.ActiveView);
+			EditMode mode = new EntitySelectEditMode(ElroBexUI.MainUI.ActiveView);
 			mode.DefaultValue = null;
 			mode.OnReturnOK += new EventHandler(this.SelectGeometry_ReturnOK);
 			ElroBexUI.MainUI.ActiveView.SetEditMode(mode);
@@ -1376,7 +1376,7 @@ namespace ElroBex.CAD
 							Entity ent = this.m_CADFile.FindPrimitive(id);
 							if(ent != null) selobjects.Add(ent);
 						}
-						ElroBexUI.MainUI.ActiveView.Select(selobjects.ToArray());
+						ElroBexUI.MainUI.ActiveView.SelectObjects(selobjects.ToArray());
 					}
 				}
 				ElroBexUI.MainUI.ActiveView.ResumeRefresh();
