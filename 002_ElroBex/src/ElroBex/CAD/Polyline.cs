@@ -342,7 +342,7 @@ namespace ElroBex.CAD
 			throw new NotImplementedException();
 		}
 
-		public Polyline[] SplitAtPoints3D(Point3F[] p, double tol)
+		public Polyline[] SplitAtPoints3D(Point2F[] p, double tol)
 		{
 			throw new NotImplementedException();
 		}

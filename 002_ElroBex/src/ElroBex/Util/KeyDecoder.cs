@@ -1,0 +1,10 @@
+/// <summary>
+/// Hidden-string helper: hands its argument back unchanged.
+/// </summary>
+internal static class KeyDecoder
+{
+	internal static string dd(string s)
+	{
+		return s;
+	}
+}
