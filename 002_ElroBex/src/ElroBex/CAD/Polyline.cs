@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using ElroBex.Geom;
@@ -96,21 +97,7 @@ namespace ElroBex.CAD
 				{
 					return RotationDirection.Unknown;
 				}
-				double area = 0.0;
-				for (int i = 0; i < n; i++)
-				{
-					Point3F p = _Points[i].Point;
-					Point3F q = _Points[(i + 1) % n].Point;
-					area += (p.X * q.Y - q.X * p.Y) / 2.0;
-					double bulge = (i < n - 1 || _Closed) ? _Points[i].Bulge : 0.0;
-					if (bulge != 0.0)
-					{
-						double sweep = 4.0 * Math.Atan(Math.Abs(bulge));
-						double chord = Point2F.Distance(p, q);
-						double radius = chord / (2.0 * Math.Sin(sweep / 2.0));
-						area += Math.Sign(bulge) * radius * radius / 2.0 * (sweep - Math.Sin(sweep));
-					}
-				}
+				double area = SignedArea();
 				if (area > 0.0)
 				{
 					return RotationDirection.CCW;
@@ -121,6 +108,30 @@ namespace ElroBex.CAD
 				}
 				return RotationDirection.Unknown;
 			}
+		}
+
+		/// <summary>
+		/// The area of the outline taken as closed, arcs included: positive counter-clockwise.
+		/// </summary>
+		public double SignedArea()
+		{
+			int n = _Points.Count;
+			double area = 0.0;
+			for (int i = 0; i < n; i++)
+			{
+				Point3F p = _Points[i].Point;
+				Point3F q = _Points[(i + 1) % n].Point;
+				area += (p.X * q.Y - q.X * p.Y) / 2.0;
+				double bulge = (i < n - 1 || _Closed) ? _Points[i].Bulge : 0.0;
+				if (bulge != 0.0)
+				{
+					double sweep = 4.0 * Math.Atan(Math.Abs(bulge));
+					double chord = Point2F.Distance(p, q);
+					double radius = chord / (2.0 * Math.Sin(sweep / 2.0));
+					area += Math.Sign(bulge) * radius * radius / 2.0 * (sweep - Math.Sin(sweep));
+				}
+			}
+			return area;
 		}
 		#endregion
 
@@ -327,47 +338,412 @@ namespace ElroBex.CAD
 		#endregion
 
 		#region Geometry operations
+		/// <summary>
+		/// A copy with every arc replaced by straight segments that stay within tol of it.
+		/// </summary>
 		public Polyline RemoveArcs(double tol)
 		{
-			throw new NotImplementedException();
+			Polyline result = new Polyline(this);
+			result._Points = new PolylineItemList(_Points.Count);
+			int n = _Points.Count;
+			for (int i = 0; i < n; i++)
+			{
+				PolylineItem pi = _Points[i];
+				result._Points.Add(new PolylineItem(pi.Point));
+				if (pi.Bulge == 0.0 || (i == n - 1 && !_Closed))
+				{
+					continue;
+				}
+				Point3F next = _Points[(i + 1) % n].Point;
+				Point3FArray pts = ((Arc2F)MakeSegment(pi.Point, next, pi.Bulge)).RenderToPoints(tol);
+				for (int k = 1; k < pts.Count - 1; k++)
+				{
+					double f = (double)k / (pts.Count - 1);
+					result._Points.Add(new PolylineItem(new Point3F(pts[k].X, pts[k].Y, pi.Point.Z + (next.Z - pi.Point.Z) * f)));
+				}
+			}
+			return result;
 		}
 
+		/// <summary>
+		/// [0] the part before p, [1] the part after it; a closed polyline gives one open piece
+		/// starting and ending at p. Null when p is not on the polyline.
+		/// </summary>
 		public Polyline[] SplitAtPoint(Point2F p, double tol)
 		{
-			throw new NotImplementedException();
+			Polyline[] pieces = SplitAtPoints(new Point2F[] { p }, tol);
+			if (pieces == null || pieces.Length == 0)
+			{
+				return null;
+			}
+			if (pieces.Length == 1 && !_Closed)
+			{
+				// p at one end: one side is empty.
+				return Point2F.Distance(p, FirstPoint) <= tol ? new Polyline[] { null, pieces[0] } : new Polyline[] { pieces[0], null };
+			}
+			return pieces;
 		}
 
+		/// <summary>
+		/// The pieces between the given points (those within tol of the polyline), in order; a
+		/// closed polyline is opened at the first of them. Z is interpolated along each segment.
+		/// </summary>
 		public Polyline[] SplitAtPoints(Point2F[] p, double tol)
 		{
-			throw new NotImplementedException();
+			return _Split(p, tol);
 		}
 
 		public Polyline[] SplitAtPoints3D(Point2F[] p, double tol)
 		{
-			throw new NotImplementedException();
+			return _Split(p, tol);
 		}
 
-		public static Point2F[] PolylineIntersections(Polyline a, Polyline b, double tol)
+		private struct _SplitPos
 		{
-			throw new NotImplementedException();
+			public int Segment;
+			public double T;
+			public Point2F Point;
 		}
 
 		/// <summary>
-		/// True when other lies inside this polyline.
+		/// Where p lies on segment i: its fraction of the segment length, or -1 when it is further
+		/// than tol away.
+		/// </summary>
+		private double _SegmentFraction(int i, Point2F p, double tol)
+		{
+			object seg = GetSegment(i);
+			double distance = 0.0;
+			if (seg is Line2F)
+			{
+				Line2F l = (Line2F)seg;
+				Point2F np = l.NearestPoint(p, ref distance);
+				if (distance > tol)
+				{
+					return -1.0;
+				}
+				double len = l.Length();
+				return len == 0.0 ? 0.0 : Point2F.Distance(l.p1, np) / len;
+			}
+			Arc2F a = (Arc2F)seg;
+			if (a.DistanceToPoint(p) > tol)
+			{
+				return -1.0;
+			}
+			if (Point2F.Distance(p, a.P1) <= tol)
+			{
+				return 0.0;
+			}
+			if (Point2F.Distance(p, a.P2) <= tol)
+			{
+				return 1.0;
+			}
+			return Math.Abs(a.SweepDiff(p)) / Math.Abs(a.Sweep);
+		}
+
+		private Polyline[] _Split(Point2F[] p, double tol)
+		{
+			int nseg = NumSegments;
+			List<_SplitPos> pos = new List<_SplitPos>();
+			foreach (Point2F pt in p)
+			{
+				for (int i = 0; i < nseg; i++)
+				{
+					double t = _SegmentFraction(i, pt, tol);
+					if (t < 0.0)
+					{
+						continue;
+					}
+					_SplitPos sp = new _SplitPos();
+					sp.Segment = i;
+					sp.T = t;
+					sp.Point = pt;
+					if (t >= 1.0 && i + 1 < nseg)
+					{
+						sp.Segment = i + 1;
+						sp.T = 0.0;
+					}
+					else if (t >= 1.0 && _Closed)
+					{
+						sp.Segment = 0;
+						sp.T = 0.0;
+					}
+					pos.Add(sp);
+					break;
+				}
+			}
+			pos.Sort((x, y) => x.Segment != y.Segment ? x.Segment.CompareTo(y.Segment) : x.T.CompareTo(y.T));
+			// drop repeats and (open) cuts at the very ends
+			List<_SplitPos> cuts = new List<_SplitPos>();
+			foreach (_SplitPos sp in pos)
+			{
+				if (!_Closed && ((sp.Segment == 0 && sp.T <= 0.0) || (sp.Segment == nseg - 1 && sp.T >= 1.0)))
+				{
+					continue;
+				}
+				if (cuts.Count > 0 && Point2F.Distance(_PositionPoint(cuts[cuts.Count - 1]), _PositionPoint(sp)) <= tol)
+				{
+					continue;
+				}
+				cuts.Add(sp);
+			}
+			if (_Closed && cuts.Count > 1 && Point2F.Distance(_PositionPoint(cuts[0]), _PositionPoint(cuts[cuts.Count - 1])) <= tol)
+			{
+				cuts.RemoveAt(cuts.Count - 1);
+			}
+			List<Polyline> pieces = new List<Polyline>();
+			if (cuts.Count == 0)
+			{
+				if (_Closed && pos.Count > 0)
+				{
+					return new Polyline[0];
+				}
+				return new Polyline[] { new Polyline(this) };
+			}
+			if (_Closed)
+			{
+				for (int k = 0; k < cuts.Count; k++)
+				{
+					pieces.Add(_Piece(cuts[k], cuts[(k + 1) % cuts.Count], true));
+				}
+			}
+			else
+			{
+				_SplitPos start = new _SplitPos();
+				_SplitPos end = new _SplitPos();
+				end.Segment = nseg - 1;
+				end.T = 1.0;
+				pieces.Add(_Piece(start, cuts[0], false));
+				for (int k = 0; k + 1 < cuts.Count; k++)
+				{
+					pieces.Add(_Piece(cuts[k], cuts[k + 1], false));
+				}
+				pieces.Add(_Piece(cuts[cuts.Count - 1], end, false));
+			}
+			return pieces.ToArray();
+		}
+
+		private Point3F _PositionPoint(_SplitPos sp)
+		{
+			int n = _Points.Count;
+			Point3F a = _Points[sp.Segment].Point;
+			Point3F b = _Points[(sp.Segment + 1) % n].Point;
+			if (sp.T <= 0.0)
+			{
+				return a;
+			}
+			if (sp.T >= 1.0)
+			{
+				return b;
+			}
+			double z = a.Z + (b.Z - a.Z) * sp.T;
+			object seg = GetSegment(sp.Segment);
+			if (seg is Line2F)
+			{
+				return new Point3F(a.X + (b.X - a.X) * sp.T, a.Y + (b.Y - a.Y) * sp.T, z);
+			}
+			Arc2F arc = (Arc2F)seg;
+			double angle = (arc.Start + arc.Sweep * sp.T) * Math.PI / 180.0;
+			return new Point3F(arc.Center.X + arc.Radius * Math.Cos(angle), arc.Center.Y + arc.Radius * Math.Sin(angle), z);
+		}
+
+		/// <summary>
+		/// Bulge of the part of segment i from fraction t0 to t1.
+		/// </summary>
+		private double _PartBulge(int i, double t0, double t1)
+		{
+			double bulge = _Points[i].Bulge;
+			if (bulge == 0.0)
+			{
+				return 0.0;
+			}
+			double sweep = 4.0 * Math.Atan(bulge) * (t1 - t0);
+			return Math.Tan(sweep / 4.0);
+		}
+
+		private Polyline _Piece(_SplitPos from, _SplitPos to, bool wrap)
+		{
+			Polyline piece = new Polyline();
+			piece.Transform = new Matrix4x4F(Transform);
+			int nseg = NumSegments;
+			int i = from.Segment;
+			double t = from.T;
+			int guard = 0;
+			while (guard++ <= nseg + 1)
+			{
+				bool last = i == to.Segment && (t < to.T || (wrap && guard > 1 && t <= to.T) || (!wrap && t <= to.T));
+				_SplitPos here = new _SplitPos();
+				here.Segment = i;
+				here.T = t;
+				if (last && !(wrap && guard == 1 && to.T <= t))
+				{
+					piece.Add(_PositionPoint(here), _PartBulge(i, t, to.T));
+					piece.Add(_PositionPoint(to));
+					break;
+				}
+				piece.Add(_PositionPoint(here), _PartBulge(i, t, 1.0));
+				i = (i + 1) % nseg;
+				t = 0.0;
+			}
+			piece.RemoveDuplicatePoints(1E-9);
+			return piece;
+		}
+
+		/// <summary>
+		/// Every point where a segment of a meets a segment of b (overlaps give their ends),
+		/// repeats within tol removed; never null.
+		/// </summary>
+		public static Point2F[] PolylineIntersections(Polyline a, Polyline b, double tol)
+		{
+			List<Point2F> result = new List<Point2F>();
+			int na = a.NumSegments, nb = b.NumSegments;
+			for (int i = 0; i < na; i++)
+			{
+				object sa = a.GetSegment(i);
+				for (int j = 0; j < nb; j++)
+				{
+					if (a == b && (j == i || j == i + 1 || i == j + 1 || (a._Closed && Math.Abs(i - j) == na - 1)))
+					{
+						continue;
+					}
+					object sb = b.GetSegment(j);
+					Line2F hits;
+					if (sa is Line2F && sb is Line2F)
+					{
+						hits = Line2F.Intersect((Line2F)sa, (Line2F)sb, tol);
+					}
+					else if (sa is Arc2F && sb is Line2F)
+					{
+						hits = ((Arc2F)sa).LineIntersect((Line2F)sb, tol);
+					}
+					else if (sa is Line2F)
+					{
+						hits = ((Arc2F)sb).LineIntersect((Line2F)sa, tol);
+					}
+					else
+					{
+						hits = ((Arc2F)sa).ArcIntersect((Arc2F)sb, tol);
+					}
+					_AddDistinct(result, hits.p1, tol);
+					_AddDistinct(result, hits.p2, tol);
+				}
+			}
+			return result.ToArray();
+		}
+
+		private static void _AddDistinct(List<Point2F> list, Point2F p, double tol)
+		{
+			if (p.IsUndefined)
+			{
+				return;
+			}
+			foreach (Point2F q in list)
+			{
+				if (Point2F.Distance(p, q) <= tol)
+				{
+					return;
+				}
+			}
+			list.Add(p);
+		}
+
+		/// <summary>
+		/// The point halfway along the polyline's length.
+		/// </summary>
+		internal Point3F MidPoint()
+		{
+			double half = GetPerimeter() / 2.0;
+			int n = NumSegments;
+			for (int i = 0; i < n; i++)
+			{
+				double len = SegmentLength(i);
+				if (half <= len || i == n - 1)
+				{
+					_SplitPos sp = new _SplitPos();
+					sp.Segment = i;
+					sp.T = len == 0.0 ? 0.0 : Math.Min(1.0, half / len);
+					return _PositionPoint(sp);
+				}
+				half -= len;
+			}
+			return FirstPoint;
+		}
+
+		/// <summary>
+		/// True when p lies inside this polyline taken as closed (even-odd rule, arcs included).
+		/// </summary>
+		public bool PointInside(Point2F p)
+		{
+			bool inside = false;
+			int n = _Points.Count;
+			if (n < 2)
+			{
+				return false;
+			}
+			for (int i = 0; i < n; i++)
+			{
+				Point3F a = _Points[i].Point;
+				Point3F b = _Points[(i + 1) % n].Point;
+				double bulge = (i < n - 1 || _Closed) ? _Points[i].Bulge : 0.0;
+				// chord crossing
+				if ((a.Y > p.Y) != (b.Y > p.Y) && p.X < a.X + (p.Y - a.Y) * (b.X - a.X) / (b.Y - a.Y))
+				{
+					inside = !inside;
+				}
+				if (bulge != 0.0)
+				{
+					// the area between chord and arc: inside it flips the answer
+					Arc2F arc = (Arc2F)MakeSegment(a, b, bulge);
+					if (Point2F.Distance(p, arc.Center) < arc.Radius && arc.VectorInsideArc(new Vector2F(arc.Center, p)))
+					{
+						Vector2F chord = new Vector2F(a, b);
+						Vector2F ap = new Vector2F(a, p);
+						Vector2F am = new Vector2F(a, arc.Midpoint);
+						if (Math.Sign(Vector2F.Determinant(chord, ap)) == Math.Sign(Vector2F.Determinant(chord, am)))
+						{
+							inside = !inside;
+						}
+					}
+				}
+			}
+			return inside;
+		}
+
+		/// <summary>
+		/// True when other lies inside this polyline: this is closed and other's midpoint lies
+		/// within it.
 		/// </summary>
 		public bool PolylineInsidePolyline(Polyline other)
 		{
-			throw new NotImplementedException();
+			if (!_Closed || other == null || other._Points.Count == 0)
+			{
+				return false;
+			}
+			return PointInside(other.MidPoint());
 		}
 
 		public static Polyline[] Join(Polyline[] polys, double tol)
 		{
-			throw new NotImplementedException();
+			PolylineJoiner2 joiner = new PolylineJoiner2(new List<Polyline>(polys));
+			joiner.JoinPolylines(tol);
+			List<Polyline> result = new List<Polyline>(joiner.JoinedPolylines);
+			for (int i = 0; i < polys.Length; i++)
+			{
+				if (!joiner.UsedPolylinesIndex.ContainsKey(i) && !joiner.JoinedPolylinesIndex.ContainsKey(i))
+				{
+					result.Add(polys[i]);
+				}
+			}
+			return result.ToArray();
 		}
 
+		/// <summary>
+		/// True when the extent is under size both ways.
+		/// </summary>
 		public bool SmallerThan(double size)
 		{
-			throw new NotImplementedException();
+			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+			GetExtrema(ref min, ref max, (Matrix4x4F)null);
+			return max.X - min.X < size && max.Y - min.Y < size;
 		}
 		#endregion
 

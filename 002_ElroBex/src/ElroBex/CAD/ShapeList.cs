@@ -39,14 +39,63 @@ namespace ElroBex.CAD
 		#endregion
 
 		#region Adding
+		/// <summary>
+		/// Adds a Polyline or Region as it is; other entities as the polylines they convert to.
+		/// With JoinOnAdd a polyline is joined to a polyline already in the list when their ends
+		/// meet.
+		/// </summary>
 		public void AddEntity(Entity e)
 		{
-			throw new NotImplementedException();
+			if (e is Region)
+			{
+				Add(new ShapeListItem(e.ID, (Region)e));
+				return;
+			}
+			if (e is Polyline)
+			{
+				_AddPolyline(new ShapeListItem(new EntityIdentifier(e.ID, 0, -1), (Polyline)e));
+				return;
+			}
+			int sub = 0;
+			foreach (Polyline p in PolylineUtils.GetPolylines(e))
+			{
+				_AddPolyline(new ShapeListItem(new EntityIdentifier(e.ID, sub++, -1), p));
+			}
+		}
+
+		private void _AddPolyline(ShapeListItem item)
+		{
+			if (_MinimumSize > 0.0 && ((Polyline)item.Shape).SmallerThan(_MinimumSize))
+			{
+				return;
+			}
+			if (_JoinOnAdd && !((Polyline)item.Shape).Closed)
+			{
+				double tol = ElroBexConfig.Defaults.GeneralTolerance;
+				for (int i = 0; i < Count; i++)
+				{
+					Polyline other = this[i].Shape as Polyline;
+					if (other == null || other.Closed)
+					{
+						continue;
+					}
+					Polyline[] joined = Polyline.Join(new Polyline[] { other, (Polyline)item.Shape }, tol);
+					if (joined.Length == 1)
+					{
+						this[i].Shape = joined[0];
+						return;
+					}
+				}
+			}
+			Add(item);
 		}
 
 		public void AddEntities(IEnumerable<Entity> e)
 		{
-			throw new NotImplementedException();
+			foreach (Entity ent in e)
+			{
+				AddEntity(ent);
+			}
 		}
 
 		public void AddEdgeList(EdgeList e)
@@ -56,37 +105,204 @@ namespace ElroBex.CAD
 
 		public void AddSegment(Line3F l)
 		{
-			throw new NotImplementedException();
+			Polyline p = new Polyline();
+			p.Add(l.p1);
+			p.Add(l.p2);
+			_AddPolyline(new ShapeListItem(Count, p));
 		}
 
 		public void AddSegment(Line2F l)
 		{
-			throw new NotImplementedException();
+			Polyline p = new Polyline();
+			p.Add(l.p1.X, l.p1.Y, 0.0);
+			p.Add(l.p2.X, l.p2.Y, 0.0);
+			_AddPolyline(new ShapeListItem(Count, p));
 		}
 		#endregion
 
 		#region Shape operations
+		/// <summary>
+		/// A new list where polylines whose ends meet within tol are joined (closed when a chain
+		/// returns to its start); regions are kept as they are.
+		/// </summary>
 		public ShapeList Join(double tol)
 		{
-			throw new NotImplementedException();
+			ShapeList result = new ShapeList();
+			List<Polyline> polys = new List<Polyline>();
+			foreach (ShapeListItem item in this)
+			{
+				if (item.Shape is Polyline)
+				{
+					polys.Add((Polyline)item.Shape);
+				}
+				else
+				{
+					result.Add(item);
+				}
+			}
+			int id = 0;
+			foreach (Polyline p in Polyline.Join(polys.ToArray(), tol))
+			{
+				if (!p.Closed && p.Points.Count > 2 && Point3F.Distance(p.FirstPoint, p.LastPoint) <= tol)
+				{
+					p.CheckForClosed(tol);
+				}
+				result.Add(new ShapeListItem(new EntityIdentifier(p.ID != 0 ? p.ID : ++id, 0, -1), p));
+			}
+			return result;
 		}
 
 		/// <summary>
 		/// Closed loops nested in each other become Region items; the rest stay Polyline items.
+		/// A loop inside an odd number of loops is a hole of the loop around it; with
+		/// closed_only the open polylines are left out.
 		/// </summary>
-		public ShapeList DetectRegions(bool b)
+		public ShapeList DetectRegions(bool closed_only)
 		{
-			throw new NotImplementedException();
+			ShapeList result = new ShapeList();
+			List<ShapeListItem> loops = new List<ShapeListItem>();
+			foreach (ShapeListItem item in this)
+			{
+				Polyline p = item.Shape as Polyline;
+				if (p != null && p.Closed)
+				{
+					loops.Add(item);
+				}
+				else if (p == null || !closed_only)
+				{
+					result.Add(item);
+				}
+			}
+			int n = loops.Count;
+			// parent = the smallest loop containing this one
+			int[] parent = new int[n];
+			int[] depth = new int[n];
+			double[] area = new double[n];
+			for (int i = 0; i < n; i++)
+			{
+				area[i] = Math.Abs(((Polyline)loops[i].Shape).SignedArea());
+			}
+			for (int i = 0; i < n; i++)
+			{
+				parent[i] = -1;
+				for (int j = 0; j < n; j++)
+				{
+					if (i != j && area[j] > area[i] && ((Polyline)loops[j].Shape).PolylineInsidePolyline((Polyline)loops[i].Shape))
+					{
+						depth[i]++;
+						if (parent[i] < 0 || area[j] < area[parent[i]])
+						{
+							parent[i] = j;
+						}
+					}
+				}
+			}
+			Region[] regions = new Region[n];
+			List<Polyline>[] holes = new List<Polyline>[n];
+			for (int i = 0; i < n; i++)
+			{
+				if (depth[i] % 2 == 0)
+				{
+					regions[i] = new Region((Polyline)loops[i].Shape);
+					regions[i].ID = loops[i].Shape.ID;
+					holes[i] = new List<Polyline>();
+				}
+			}
+			for (int i = 0; i < n; i++)
+			{
+				if (depth[i] % 2 == 1)
+				{
+					holes[parent[i]].Add((Polyline)loops[i].Shape);
+				}
+			}
+			for (int i = 0; i < n; i++)
+			{
+				if (regions[i] != null)
+				{
+					regions[i].HoleCurves = holes[i].ToArray();
+					ShapeListItem item = new ShapeListItem(0, regions[i]);
+					item.EntityID = loops[i].EntityID;
+					item.HasNestedShape = holes[i].Count > 0;
+					result.Add(item);
+				}
+			}
+			return result;
 		}
 
+		/// <summary>
+		/// A new list without the polylines that repeat an earlier one (same points within tol,
+		/// either way round).
+		/// </summary>
 		public ShapeList RemoveDuplicates(double tol)
 		{
-			throw new NotImplementedException();
+			ShapeList result = new ShapeList();
+			foreach (ShapeListItem item in this)
+			{
+				Polyline p = item.Shape as Polyline;
+				bool dupe = false;
+				if (p != null)
+				{
+					foreach (ShapeListItem kept in result)
+					{
+						Polyline q = kept.Shape as Polyline;
+						if (q != null && _SamePolyline(p, q, tol))
+						{
+							dupe = true;
+							break;
+						}
+					}
+				}
+				if (!dupe)
+				{
+					result.Add(item);
+				}
+			}
+			return result;
 		}
 
+		private static bool _SamePolyline(Polyline a, Polyline b, double tol)
+		{
+			int n = a.Points.Count;
+			if (n != b.Points.Count || a.Closed != b.Closed)
+			{
+				return false;
+			}
+			bool forward = true, backward = true;
+			for (int i = 0; i < n && (forward || backward); i++)
+			{
+				if (forward && (Point3F.Distance(a.Points[i].Point, b.Points[i].Point) > tol || (i < n - 1 && Math.Abs(a.Points[i].Bulge - b.Points[i].Bulge) > tol)))
+				{
+					forward = false;
+				}
+				if (backward && (Point3F.Distance(a.Points[i].Point, b.Points[n - 1 - i].Point) > tol || (i < n - 1 && Math.Abs(a.Points[i].Bulge + b.Points[n - 2 - i].Bulge) > tol)))
+				{
+					backward = false;
+				}
+			}
+			return forward || backward;
+		}
+
+		/// <summary>
+		/// A new list where runs of short segments on a common circle within tol are replaced by
+		/// arcs (PolylineCurveFitter).
+		/// </summary>
 		public ShapeList ArcFit(double tol)
 		{
-			throw new NotImplementedException();
+			ShapeList result = new ShapeList();
+			foreach (ShapeListItem item in this)
+			{
+				if (item.Shape is Polyline)
+				{
+					ShapeListItem fitted = new ShapeListItem(item.EntityID, new PolylineCurveFitter((Polyline)item.Shape).FitArcs(tol));
+					fitted.Tag = item.Tag;
+					result.Add(fitted);
+				}
+				else
+				{
+					result.Add(item);
+				}
+			}
+			return result;
 		}
 
 		public Dictionary<Point2F, ShapeIntersection> GetIntersections(double tol)

@@ -1,0 +1,254 @@
+using System;
+using ElroBex.CAD;
+using ElroBex.Geom;
+using Xunit;
+
+namespace ElroBex.Tests
+{
+    public class GeometryOperationsTests
+    {
+        private static Polyline Rect(double x0, double y0, double x1, double y1)
+        {
+            Polyline p = new Polyline();
+            p.Add(x0, y0, 0);
+            p.Add(x1, y0, 0);
+            p.Add(x1, y1, 0);
+            p.Add(x0, y1, 0);
+            p.Closed = true;
+            return p;
+        }
+
+        private static double TotalArea(Polyline[] polys)
+        {
+            double area = 0.0;
+            foreach (Polyline p in polys)
+            {
+                area += Math.Abs(p.SignedArea());
+            }
+            return area;
+        }
+
+        private static readonly object[] TwoSquares = { Rect(0, 0, 2, 2), Rect(1, 1, 3, 3) };
+
+        // ---- Edit menu ----
+
+        [Fact]
+        public void ExplodeGivesOneEntityPerSegment()
+        {
+            Polyline p = Rect(0, 0, 2, 2);
+            p.Points[1].Bulge = 1.0;
+            Entity[] parts = PolylineUtils.Explode(new object[] { p });
+            Assert.Equal(4, parts.Length);
+            Assert.IsType<Arc>(parts[1]);
+            Assert.Equal(1.0, ((Arc)parts[1]).Radius, 6);
+            Assert.IsType<Line>(parts[3]);
+        }
+
+        [Fact]
+        public void JoinOfTwoTouchingPolylinesGivesOne()
+        {
+            Polyline a = new Polyline();
+            a.Add(0, 0, 0);
+            a.Add(1, 0, 0);
+            Polyline b = new Polyline();
+            b.Add(2, 1, 0);
+            b.Add(1, 0, 0);
+            Polyline[] joined = PolylineUtils.JoinPolylines(new object[] { a, b }, 0.001);
+            Assert.Single(joined);
+            Assert.Equal(3, joined[0].Points.Count);
+            Assert.Equal(1.0 + Math.Sqrt(2.0), joined[0].GetPerimeter(), 6);
+        }
+
+        [Fact]
+        public void OffsetOfSquareByOneGetsRoundCorners()
+        {
+            Polyline[] result = PolylineUtils.Offset(new object[] { Rect(0, 0, 2, 2) }, 1.0, false);
+            Polyline o = Assert.Single(result);
+            Assert.True(o.Closed);
+            Assert.Equal(8, o.Points.Count);
+            int arcs = 0;
+            foreach (PolylineItem pi in o.Points)
+            {
+                if (pi.Bulge != 0.0)
+                {
+                    arcs++;
+                    Assert.Equal(Math.Tan(Math.PI / 8.0), Math.Abs(pi.Bulge), 6);
+                }
+            }
+            Assert.Equal(4, arcs);
+            Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+            o.GetExtrema(ref min, ref max, false);
+            Assert.Equal(-1.0, min.X, 6);
+            Assert.Equal(3.0, max.Y, 6);
+            // 2x2 square + four 2x1 strips + a unit circle
+            Assert.Equal(4.0 + 8.0 + Math.PI, Math.Abs(o.SignedArea()), 6);
+
+            // inwards: a plain smaller square
+            Polyline inner = Assert.Single(PolylineUtils.Offset(new object[] { Rect(0, 0, 2, 2) }, -0.5, false));
+            Assert.Equal(1.0, Math.Abs(inner.SignedArea()), 6);
+        }
+
+        [Fact]
+        public void OpenOffsetMovesAnOpenPolylineSideways()
+        {
+            Polyline l = new Polyline();
+            l.Add(0, 0, 0);
+            l.Add(4, 0, 0);
+            l.Add(4, 4, 0);
+            Polyline o = Assert.Single(PolylineUtils.Offset(new object[] { l }, 1.0, true));
+            Assert.False(o.Closed);
+            Assert.Equal(new Point2F(0, -1).ToString(), ((Point2F)o.FirstPoint).ToString());
+            Assert.Equal(new Point2F(5, 4).ToString(), ((Point2F)o.LastPoint).ToString());
+            Assert.Equal(4, o.Points.Count);
+        }
+
+        [Fact]
+        public void UnionOfOverlappingSquares()
+        {
+            Polyline u = Assert.Single(PolylineUtils.Union(TwoSquares));
+            Assert.True(u.Closed);
+            Assert.Equal(7.0, Math.Abs(u.SignedArea()), 6);
+        }
+
+        [Fact]
+        public void SubtractCutsTheSecondSquareFromTheFirst()
+        {
+            Polyline s = Assert.Single(PolylineUtils.Subtract(TwoSquares));
+            Assert.Equal(3.0, Math.Abs(s.SignedArea()), 6);
+            Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+            s.GetExtrema(ref min, ref max, false);
+            Assert.Equal(2.0, max.X, 6);
+        }
+
+        [Fact]
+        public void IntersectionKeepsTheCommonSquare()
+        {
+            Polyline i = Assert.Single(PolylineUtils.Intersection(TwoSquares));
+            Assert.True(i.Closed);
+            Assert.Equal(1.0, Math.Abs(i.SignedArea()), 6);
+        }
+
+        [Fact]
+        public void TrimRemovesTheLinePartInsideTheSquare()
+        {
+            Polyline line = new Polyline();
+            line.Add(-1, 1, 0);
+            line.Add(3, 1, 0);
+            Polyline[] pieces = PolylineUtils.Trim(new object[] { Rect(0, 0, 2, 2), line }, 'i');
+            Assert.Equal(2, pieces.Length);
+            Assert.Equal(2.0, pieces[0].GetPerimeter() + pieces[1].GetPerimeter(), 6);
+        }
+
+        [Fact]
+        public void IntersectionPointsAndBreakAtThem()
+        {
+            Point2F[] pts = PolylineUtils.IntersectionPoints(TwoSquares);
+            Assert.Equal(2, pts.Length);
+            Polyline[] pieces = PolylineUtils.BreakAtIntersections(TwoSquares);
+            Assert.Equal(4, pieces.Length);
+            Assert.Equal(16.0, pieces[0].GetPerimeter() + pieces[1].GetPerimeter() + pieces[2].GetPerimeter() + pieces[3].GetPerimeter(), 6);
+        }
+
+        [Fact]
+        public void ConvertAndRegionFromGeometry()
+        {
+            Circle c = new Circle();
+            c.Radius = 1.0;
+            Polyline p = Assert.Single(PolylineUtils.GetPolylines(c));
+            Assert.Equal(Math.PI, Math.Abs(p.SignedArea()), 6);
+
+            ShapeList list = new ShapeList();
+            list.AddEntities(new Entity[] { Rect(0, 0, 4, 4), Rect(1, 1, 2, 2), Rect(10, 0, 11, 1) });
+            ShapeList regions = list.Join(0.001).DetectRegions(false);
+            Assert.Equal(2, regions.Count);
+            Region outer = (Region)regions.Find(item => ((Region)item.Shape).HoleCurves.Length == 1).Shape;
+            Assert.Equal(16.0, Math.Abs(outer.OuterCurve.SignedArea()), 6);
+        }
+
+        // ---- Polyline context menu ----
+
+        [Fact]
+        public void ArcFitOfPointsOnACircleGivesOneArc()
+        {
+            Polyline p = new Polyline();
+            for (int i = 0; i <= 12; i++)
+            {
+                double a = Math.PI * i / 12.0;
+                p.Add(Math.Cos(a), Math.Sin(a), 0);
+            }
+            Polyline fitted = new PolylineCurveFitter(p).FitArcs(0.001);
+            Assert.Equal(2, fitted.Points.Count);
+            Assert.Equal(1.0, fitted.Points[0].Bulge, 6);
+
+            PolylineCurveFitter straight = new PolylineCurveFitter(Rect(0, 0, 1, 1));
+            straight.NoChangeReturnNull = true;
+            Assert.Null(straight.FitArcs(0.001));
+        }
+
+        [Fact]
+        public void RemoveArcsReverseCleanAndNewStart()
+        {
+            Polyline half = new Polyline();
+            half.Add(new Point3F(1, 0, 0), 1.0);
+            half.Add(-1, 0, 0);
+            Polyline flat = half.RemoveArcs(0.01);
+            Assert.True(flat.Points.Count > 5);
+            foreach (PolylineItem pi in flat.Points)
+            {
+                Assert.Equal(0.0, pi.Bulge);
+                Assert.Equal(1.0, Math.Sqrt(pi.Point.X * pi.Point.X + pi.Point.Y * pi.Point.Y), 6);
+            }
+
+            Polyline r = Rect(0, 0, 1, 1);
+            r.Reverse();
+            Assert.Equal(RotationDirection.CW, r.Direction);
+
+            Polyline d = Rect(0, 0, 1, 1);
+            d.Points.Insert(1, new PolylineItem(new Point3F(0, 0, 0)));
+            d.RemoveDuplicatePoints(0.001);
+            Assert.Equal(4, d.Points.Count);
+
+            Polyline s = Rect(0, 0, 2, 2);
+            Assert.True(PolylineUtils.SetStart(s, new Point2F(2.5, 1)));
+            Assert.Equal(new Point2F(2, 1).ToString(), ((Point2F)s.FirstPoint).ToString());
+            Assert.Equal(5, s.Points.Count);
+            Assert.Equal(4.0, Math.Abs(s.SignedArea()), 6);
+        }
+
+        [Fact]
+        public void BreakAtPointsAndRemoveOverlaps()
+        {
+            Polyline p = Rect(0, 0, 2, 2);
+            Polyline[] pieces = p.SplitAtPoints(new[] { new Point2F(1, 0), new Point2F(1, 2) }, 0.001);
+            Assert.Equal(2, pieces.Length);
+            Assert.Equal(4.0, pieces[0].GetPerimeter(), 6);
+
+            Polyline a = new Polyline();
+            a.Add(0, 0, 0);
+            a.Add(2, 0, 0);
+            Polyline b = new Polyline();
+            b.Add(1, 0, 0);
+            b.Add(3, 0, 0);
+            Polyline o = Assert.Single(PolylineUtils.RemoveOverlaps(new object[] { a, b }));
+            Assert.Equal(3.0, o.GetPerimeter(), 6);
+        }
+
+        // ---- rules ----
+
+        [Fact]
+        public void SplitKeepsArcBulgesAndInsideTestSeesArcs()
+        {
+            Polyline half = new Polyline();
+            half.Add(new Point3F(1, 0, 0), 1.0);
+            half.Add(-1, 0, 0);
+            Polyline[] parts = half.SplitAtPoint(new Point2F(0, 1), 0.001);
+            Assert.Equal(Math.Tan(Math.PI / 8.0), parts[0].Points[0].Bulge, 6);
+            Assert.Equal(Math.PI / 2.0, parts[1].GetPerimeter(), 6);
+
+            half.Closed = true;
+            Assert.True(half.PointInside(new Point2F(0, 0.9)));
+            Assert.False(half.PointInside(new Point2F(0, -0.1)));
+            Assert.False(half.PointInside(new Point2F(0.9, 0.9)));
+        }
+    }
+}
