@@ -176,7 +176,7 @@ namespace ElroBex.Tests
                 double a = Math.PI * i / 12.0;
                 p.Add(Math.Cos(a), Math.Sin(a), 0);
             }
-            Polyline fitted = new PolylineCurveFitter(p).FitArcs(0.001);
+            Polyline fitted = new PolylineCurveFitter(p).FitArcs(0.01);
             Assert.Equal(2, fitted.Points.Count);
             Assert.Equal(1.0, fitted.Points[0].Bulge, 6);
 

@@ -437,7 +437,7 @@ namespace ElroBex.CAD
 			{
 				return 1.0;
 			}
-			return Math.Abs(a.SweepDiff(p)) / Math.Abs(a.Sweep);
+			return Math.Abs(a.SweepDiff(p)) * 180.0 / Math.PI / Math.Abs(a.Sweep);
 		}
 
 		private Polyline[] _Split(Point2F[] p, double tol)
