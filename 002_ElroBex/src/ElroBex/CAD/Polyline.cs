@@ -280,9 +280,30 @@ namespace ElroBex.CAD
 			return MakeSegment(a.Point, b.Point, a.Bulge);
 		}
 
+		/// <summary>
+		/// The part of the polyline from length start to length end along it.
+		/// </summary>
 		public Polyline GetSegment(double start, double end)
 		{
-			throw new NotImplementedException();
+			return _Piece(_AtLength(start), _AtLength(end), false);
+		}
+
+		private _SplitPos _AtLength(double length)
+		{
+			_SplitPos sp = new _SplitPos();
+			int n = NumSegments;
+			for (int i = 0; i < n; i++)
+			{
+				double len = SegmentLength(i);
+				if (length <= len || i == n - 1)
+				{
+					sp.Segment = i;
+					sp.T = len == 0.0 ? 0.0 : Math.Max(0.0, Math.Min(1.0, length / len));
+					return sp;
+				}
+				length -= len;
+			}
+			return sp;
 		}
 
 		/// <summary>
@@ -570,11 +591,12 @@ namespace ElroBex.CAD
 			int guard = 0;
 			while (guard++ <= nseg + 1)
 			{
-				bool last = i == to.Segment && (t < to.T || (wrap && guard > 1 && t <= to.T) || (!wrap && t <= to.T));
+				// a closed piece from a cut back to the same cut goes once round first
+				bool last = i == to.Segment && t <= to.T && !(wrap && guard == 1 && to.T <= t);
 				_SplitPos here = new _SplitPos();
 				here.Segment = i;
 				here.T = t;
-				if (last && !(wrap && guard == 1 && to.T <= t))
+				if (last)
 				{
 					piece.Add(_PositionPoint(here), _PartBulge(i, t, to.T));
 					piece.Add(_PositionPoint(to));
@@ -651,21 +673,19 @@ namespace ElroBex.CAD
 		/// </summary>
 		internal Point3F MidPoint()
 		{
-			double half = GetPerimeter() / 2.0;
-			int n = NumSegments;
-			for (int i = 0; i < n; i++)
+			return PointAtLength(GetPerimeter() / 2.0);
+		}
+
+		/// <summary>
+		/// The point at the given length along the polyline.
+		/// </summary>
+		public Point3F PointAtLength(double length)
+		{
+			if (NumSegments == 0)
 			{
-				double len = SegmentLength(i);
-				if (half <= len || i == n - 1)
-				{
-					_SplitPos sp = new _SplitPos();
-					sp.Segment = i;
-					sp.T = len == 0.0 ? 0.0 : Math.Min(1.0, half / len);
-					return _PositionPoint(sp);
-				}
-				half -= len;
+				return FirstPoint;
 			}
-			return FirstPoint;
+			return _PositionPoint(_AtLength(length));
 		}
 
 		/// <summary>
