@@ -233,6 +233,102 @@ namespace ElroBex.Tests
             Assert.Equal(3.0, o.GetPerimeter(), 6);
         }
 
+        [Fact]
+        public void FilletRoundsTheCornersOfASquare()
+        {
+            Polyline p = Rect(0, 0, 4, 4);
+            Assert.Equal(4, CADUtils.Fillet(p, 1.0));
+            Assert.Equal(8, p.Points.Count);
+            Assert.Equal(16.0 - 4.0 + Math.PI, Math.Abs(p.SignedArea()), 6);
+            Assert.Equal(0, CADUtils.Fillet(Rect(0, 0, 1, 1), 1.0));
+        }
+
+        // ---- Fill Region ----
+
+        [Fact]
+        public void RegionFillOffsetsAndHatches()
+        {
+            Region r = new Region(Rect(0, 0, 10, 10));
+            r.HoleCurves = new[] { Rect(4, 4, 6, 6) };
+            Polyline[] inside = RegionUtils.RegionFill(r, RegionFillStyles.InsideOffsets, 1.0);
+            // 9x9, 7x7, 5x5, 3x3 round the hole; the next would lie in the hole
+            Assert.Equal(4, inside.Length);
+            Assert.Equal(81.0, Math.Abs(inside[0].SignedArea()), 6);
+            Assert.Equal(9.0, Math.Abs(inside[3].SignedArea()), 6);
+            Polyline[] outside = RegionUtils.RegionFill(r, RegionFillStyles.OutsideOffsets, 1.0);
+            // the hole grown to 3x3, 5x5, 7x7, 9x9; the next would leave the region
+            Assert.Equal(4, outside.Length);
+            Assert.Equal(RegionUtils.RegionFill(r, RegionFillStyles.InsideOutsideOffsets, 1.0).Length, inside.Length + outside.Length);
+
+            Polyline[] hatch = RegionUtils.RegionFill(r, RegionFillStyles.HorizontalHatch, 1.0);
+            // 10 lines, the two through the hole in two pieces each
+            Assert.Equal(12, hatch.Length);
+            double length = 0.0;
+            foreach (Polyline l in hatch)
+            {
+                length += l.GetPerimeter();
+            }
+            Assert.Equal(100.0 - 4.0, length, 6);
+            Assert.Equal(12, RegionUtils.RegionFill(r, RegionFillStyles.VerticalHatch, 1.0).Length);
+        }
+
+        // ---- Draw > Points ----
+
+        [Fact]
+        public void PointsFromGeometry()
+        {
+            Polyline sq = Rect(0, 0, 2, 2);
+            Assert.Equal(8, PointListUtils.Divide(sq, 8).Points.Count);
+            Assert.Equal(new Point3F(1, 0, 0).ToString(), PointListUtils.Divide(sq, 8).Points[1].ToString());
+            Assert.Equal(16, PointListUtils.Steps(sq, 0.5).Points.Count);
+
+            Region r = new Region(Rect(0, 0, 4, 4));
+            r.HoleCurves = new[] { Rect(1.2, 1.2, 2.8, 2.8) };
+            // 4x4 grid from 0.5 to 3.5 less the 2x2 in the hole
+            Assert.Equal(12, PointListUtils.Fill(r, 1.0).Points.Count);
+            Assert.True(PointListUtils.FillOffset(r, 1.0).Points.Count > 0);
+
+            object[] sel = { new Circle(5, 5, 1), Rect(0, 0, 2, 2) };
+            PointList centers = PointListUtils.Centers(sel);
+            Assert.Equal(new Point3F(5, 5, 0).ToString(), centers.Points[0].ToString());
+            Assert.Equal(new Point3F(1, 1, 0).ToString(), centers.Points[1].ToString());
+            PointList ext = PointListUtils.Extents(sel);
+            Assert.Equal(new Point3F(6, 6, 0).ToString(), ext.Points[1].ToString());
+        }
+
+        // ---- Draw > Surface ----
+
+        private static double MeshArea(Surface s)
+        {
+            double area = 0.0;
+            foreach (TriangleFace f in s.Faces)
+            {
+                Vector3F ab = new Vector3F(s.Points[f.A], s.Points[f.B]);
+                Vector3F ac = new Vector3F(s.Points[f.A], s.Points[f.C]);
+                area += Vector3F.CrossProduct(ab, ac).Length / 2.0;
+            }
+            return area;
+        }
+
+        [Fact]
+        public void SurfacesFromARegionWithAHole()
+        {
+            Region r = new Region(Rect(0, 0, 4, 4));
+            r.HoleCurves = new[] { Rect(1, 1, 3, 3) };
+            Surface fill = CAD3DUtils.RegionToSurface(r, 0.01);
+            Assert.Equal(12.0, MeshArea(fill), 6);
+            for (int i = 0; i < fill.Faces.Length; i++)
+            {
+                Assert.True(fill.Normal(i).Z > 0.99);
+            }
+            Surface walls = CAD3DUtils.ExtrudeRegion(r, 2.0, false, 0.01);
+            Assert.Equal((16.0 + 8.0) * 2.0, MeshArea(walls), 6);
+            Assert.Equal(48.0 + 24.0, MeshArea(CAD3DUtils.ExtrudeRegion(r, 2.0, true, 0.01)), 6);
+
+            Surface grid = CAD3DUtils.RegionToCylinderSurface(new Region(Rect(0, 0, 4, 4)), 0.01, 0, 4, 0, 4, 1.0, 1.0);
+            Assert.Equal(32, grid.Faces.Length);
+        }
+
         // ---- rules ----
 
         [Fact]

@@ -8,9 +8,68 @@ namespace ElroBex.CAD
 	/// </summary>
 	public static class CADUtils
 	{
+		/// <summary>
+		/// Rounds the corners between straight segments of the selected polylines with the asked
+		/// radius.
+		/// </summary>
 		public static void Fillet()
 		{
-			throw new NotImplementedException();
+			ElroBex.UI.ICADView view = ElroBex.UI.ElroBexUI.MainUI.ActiveView;
+			if (view.SelectedEntities.Length == 0)
+			{
+				ThisApplication.MsgBox(ElroBex.Util.TextTranslation.Resource("SELECT_OBJECTS_FIRST"));
+				return;
+			}
+			object value = ThisApplication.PromptForValue("Fillet", "Radius", typeof(double));
+			if (value == null)
+			{
+				return;
+			}
+			double radius = Convert.ToDouble(value);
+			PolylineUtils._InPlace(view, "Fillet", p => Fillet(p, radius) > 0);
+		}
+
+		/// <summary>
+		/// Replaces each corner between two straight segments by an arc of the radius tangent to
+		/// both; corners whose arc would need more than half of either segment stay. Returns the
+		/// number of corners rounded.
+		/// </summary>
+		public static int Fillet(Polyline p, double radius)
+		{
+			int n = p.Points.Count;
+			if (radius <= 0.0 || n < 3)
+			{
+				return 0;
+			}
+			PolylineItemList result = new PolylineItemList();
+			int rounded = 0;
+			for (int i = 0; i < n; i++)
+			{
+				PolylineItem v = p.Points[i];
+				bool corner = p.Closed || (i > 0 && i < n - 1);
+				PolylineItem prev = p.Points[(i + n - 1) % n];
+				PolylineItem next = p.Points[(i + 1) % n];
+				if (corner && prev.Bulge == 0.0 && v.Bulge == 0.0)
+				{
+					Vector2F u1 = new Vector2F(prev.Point, v.Point);
+					Vector2F u2 = new Vector2F(v.Point, next.Point);
+					double l1 = u1.Length, l2 = u2.Length;
+					double turn = Math.Atan2(Vector2F.Determinant(u1, u2), Vector2F.DotProduct(u1, u2));
+					double t = Math.Abs(radius * Math.Tan(turn / 2.0));
+					if (l1 > 0.0 && l2 > 0.0 && Math.Abs(turn) > 1E-9 && Math.Abs(turn) < Math.PI - 1E-9 && t <= l1 / 2.0 + 1E-12 && t <= l2 / 2.0 + 1E-12)
+					{
+						Point3F a = new Point3F(v.Point.X - u1.X / l1 * t, v.Point.Y - u1.Y / l1 * t, v.Point.Z);
+						Point3F b = new Point3F(v.Point.X + u2.X / l2 * t, v.Point.Y + u2.Y / l2 * t, v.Point.Z);
+						result.Add(new PolylineItem(a, Math.Tan(turn / 4.0)));
+						result.Add(new PolylineItem(b, 0.0));
+						rounded++;
+						continue;
+					}
+				}
+				result.Add(new PolylineItem(v.Point, v.Bulge));
+			}
+			p.Points = result;
+			return rounded;
 		}
 
 		public static void DrawTangent()

@@ -1028,7 +1028,7 @@ namespace ElroBex.CAD
 		/// <summary>
 		/// Changes each selected polyline in place, each recorded for undo first.
 		/// </summary>
-		private static void _InPlace(ICADView view, string name, Func<Polyline, bool> change)
+		internal static void _InPlace(ICADView view, string name, Func<Polyline, bool> change)
 		{
 			object[] sel = _Selection(view);
 			if (sel == null)
