@@ -514,10 +514,6 @@ namespace ElroBex.CAD
 			List<Polyline> pieces = new List<Polyline>();
 			if (cuts.Count == 0)
 			{
-				if (_Closed && pos.Count > 0)
-				{
-					return new Polyline[0];
-				}
 				return new Polyline[] { new Polyline(this) };
 			}
 			if (_Closed)

@@ -75,7 +75,7 @@ namespace ElroBex.CAD
 				return;
 			}
 			Polyline[] result = op == '&' ? Intersection(sel) : op == '-' ? Subtract(sel) : Union(sel);
-			_Replace(view, "Intersection", result, null);
+			_Replace(view, op == '&' ? "Intersection" : op == '-' ? "Subtract" : "Union", result, null);
 		}
 
 		/// <summary>
@@ -947,22 +947,18 @@ namespace ElroBex.CAD
 			{
 				if (o is Entity && !(o is PointList))
 				{
+					// in drawing coordinates; a shape whose transform would bend its arcs is left out
 					foreach (Polyline p in GetPolylines((Entity)o))
 					{
-						if (p.Transform.IsIdentity() || (p.ApplyTransformation(p.Transform) && _Identity(p)))
+						if (p.Transform.IsIdentity() || p.ApplyTransformation(p.Transform))
 						{
+							p.Transform = Matrix4x4F.Identity;
 							result.Add(p);
 						}
 					}
 				}
 			}
 			return result;
-		}
-
-		private static bool _Identity(Polyline p)
-		{
-			p.Transform = Matrix4x4F.Identity;
-			return true;
 		}
 
 		private static List<Entity> _Sources(object[] sel)
