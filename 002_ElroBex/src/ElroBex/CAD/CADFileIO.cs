@@ -41,14 +41,20 @@ namespace ElroBex.CAD
 			get { return string.Empty; }
 		}
 
+		/// <summary>
+		/// Reads the file; a reader that reads nothing returns false.
+		/// </summary>
 		public virtual bool ReadFile(string path)
 		{
-			throw new NotImplementedException();
+			return false;
 		}
 
+		/// <summary>
+		/// Adds what ReadFile read to doc; false when nothing was added.
+		/// </summary>
 		public virtual bool AddToDocument(CADFile doc)
 		{
-			throw new NotImplementedException();
+			return false;
 		}
 
 		/// <summary>

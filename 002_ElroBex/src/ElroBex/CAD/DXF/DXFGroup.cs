@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace ElroBex.CAD.DXF
 {
@@ -7,6 +8,11 @@ namespace ElroBex.CAD.DXF
 	/// </summary>
 	public class DXFGroup : DXFEnt
 	{
+		/// <summary>
+		/// The groups that follow this one up to (not including) its end group.
+		/// </summary>
+		public List<DXFEnt> Groups = new List<DXFEnt>();
+
 		public DXFGroup()
 		{
 		}
@@ -27,9 +33,12 @@ namespace ElroBex.CAD.DXF
 			}
 		}
 
+		/// <summary>
+		/// A record runs until the next group code 0.
+		/// </summary>
 		public virtual bool IsEndGroup(DXFEnt ent)
 		{
-			throw new NotImplementedException();
+			return ent.GroupCode == 0;
 		}
 
 		public virtual bool IsDrawingEntity
