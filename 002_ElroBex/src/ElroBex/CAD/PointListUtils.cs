@@ -32,9 +32,28 @@ namespace ElroBex.CAD
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// From Text File: the points a pattern (asked for by TextFileToPointList) finds in the
+		/// file, as one point list on the active layer.
+		/// </summary>
 		public static void InsertPointListFromTextFile()
 		{
-			throw new NotImplementedException();
+			System.Windows.Forms.OpenFileDialog dlg = new System.Windows.Forms.OpenFileDialog();
+			dlg.Filter = "Text Files (*.txt,*.csv)|*.txt;*.csv|All Files (*.*)|*.*";
+			if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+			{
+				return;
+			}
+			PointList pl = new TextFileToPointList(dlg.FileName).ParsePoints();
+			if (pl == null)
+			{
+				return;
+			}
+			ElroBex.UI.ICADView view = ElroBex.UI.ElroBexUI.MainUI.ActiveView;
+			ElroBex.UI.ElroBexUI.MainUI.UndoBuffer.AddUndoPoint("Points From Text File");
+			ElroBex.UI.ElroBexUI.MainUI.UndoBuffer.Add(view.CADFile.EnsureActiveLayer(true).Entities);
+			view.CADFile.Add(pl);
+			view.RefreshView();
 		}
 	}
 }
