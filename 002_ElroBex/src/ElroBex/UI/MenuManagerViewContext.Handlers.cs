@@ -106,29 +106,69 @@ namespace ElroBex.UI
         #endregion
 
         #region PrintViewContextMenu
+        // The menu's Tag is the PrintFile of the open print preview (PrintFile.ShowPrintPreview).
         private void mnuPrintViewOptions_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            ElroBex.CAD.Print.PrintFile pf = PrintViewContextMenu.Tag as ElroBex.CAD.Print.PrintFile;
+            if (pf == null)
+            {
+                return;
+            }
+            using (System.Windows.Forms.Form dlg = new System.Windows.Forms.Form())
+            {
+                System.Windows.Forms.PropertyGrid grid = new System.Windows.Forms.PropertyGrid();
+                grid.Dock = System.Windows.Forms.DockStyle.Fill;
+                grid.ToolbarVisible = false;
+                grid.SelectedObject = pf;
+                dlg.Text = mnuPrintViewOptions.Text;
+                dlg.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                dlg.Size = new System.Drawing.Size(360, 260);
+                dlg.Controls.Add(grid);
+                dlg.ShowDialog();
+            }
         }
 
         private void mnuPrintView_Scale1to1_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            ElroBex.CAD.Print.PrintFile pf = PrintViewContextMenu.Tag as ElroBex.CAD.Print.PrintFile;
+            if (pf != null)
+            {
+                pf.ScaleActualSize();
+            }
         }
 
         private void mnuPrintView_ScaleToFit_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            ElroBex.CAD.Print.PrintFile pf = PrintViewContextMenu.Tag as ElroBex.CAD.Print.PrintFile;
+            if (pf != null)
+            {
+                pf.ScaleToFit();
+            }
         }
 
         private void mnuPrintView_ScaleFromView_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            ElroBex.CAD.Print.PrintFile pf = PrintViewContextMenu.Tag as ElroBex.CAD.Print.PrintFile;
+            if (pf != null)
+            {
+                CADView view = ElroBexUI.MainUI.ActiveView;
+                System.Drawing.Size size = view.ClientSize;
+                pf.ScaleFromView(view.ScreenToDrawing(new System.Drawing.PointF(0, 0)), view.ScreenToDrawing(new System.Drawing.PointF(size.Width, size.Height)));
+            }
         }
 
         private void mnuPrintView_ScaleCustom_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            ElroBex.CAD.Print.PrintFile pf = PrintViewContextMenu.Tag as ElroBex.CAD.Print.PrintFile;
+            if (pf == null)
+            {
+                return;
+            }
+            object value = ThisApplication.PromptForValue("Scale", "Millimetres of paper per drawing unit.", typeof(double));
+            if (value != null)
+            {
+                pf.ScaleCustom(Convert.ToDouble(value));
+            }
         }
         #endregion
     }
