@@ -8,7 +8,7 @@ namespace ElroBex.CAD
 	/// brightness (0 black to 1 white) times the given height, two triangles per square of four
 	/// neighbouring pixels. The top row of the image is the far side (largest y).
 	/// </summary>
-	internal class BitmapToSurface
+	public class BitmapToSurface
 	{
 		protected string _filename;
 
