@@ -84,6 +84,7 @@ namespace ElroBex.Tests
                 "10", "0", "20", "0", "30", "0", "10", "1", "20", "1", "30", "0", "10", "2", "20", "0", "30", "0",
                 "0", "TEXT", "8", "Outline", "10", "1", "20", "2", "30", "0", "40", "3.5", "1", "Hello",
                 "0", "MTEXT", "8", "Outline", "10", "0", "20", "0", "30", "0", "40", "2", "3", "one\\P", "1", "two",
+                "0", "ARC", "8", "Outline", "10", "2", "20", "0", "30", "0", "40", "1", "50", "0", "51", "90", "210", "0", "220", "0", "230", "-1",
                 "0", "POINT", "8", "Holes", "10", "7", "20", "8", "30", "9",
                 "0", "CIRCLE", "8", "Holes", "10", "5", "20", "5", "30", "0", "40", "2.5",
                 "0", "INSERT", "8", "Holes", "2", "B", "10", "10", "20", "10", "30", "0", "50", "90",
@@ -112,6 +113,12 @@ namespace ElroBex.Tests
             Assert.Equal("Hello", ((MText)outline[5]).Text);
             Assert.Equal(3.5, ((MText)outline[5]).Height);
             Assert.Equal("one\r\ntwo", ((MText)outline[6]).Text);
+
+            // Drawn seen from below: centre (-2,0), from 90 to 180 degrees.
+            Arc below = (Arc)outline[7];
+            Assert.Equal(-2.0, below.Point.X);
+            Assert.Equal(90.0, below.Start);
+            Assert.Equal(90.0, below.Sweep);
 
             List<Entity> holes = On(doc, "Holes");
             Assert.Equal(new Point3F(7, 8, 9), ((PointList)holes[0]).Points[0]);

@@ -341,6 +341,20 @@ namespace ElroBex.CAD.DXF
 		#endregion
 
 		#region Entities
+		/// <summary>
+		/// True for an entity drawn in the plane seen from below (extrusion direction 0,0,-1),
+		/// whose own x and z axes are the drawing's -x and -z.
+		/// </summary>
+		private static bool Mirrored(DXFGroup g)
+		{
+			return GetDouble(g, 230, 1.0) < 0.0;
+		}
+
+		private static Point3F FromOCS(DXFGroup g, Point3F p)
+		{
+			return Mirrored(g) ? new Point3F(-p.X, p.Y, -p.Z) : p;
+		}
+
 		private void AddEntity(List<KeyValuePair<string, Entity>> target, DXFGroup g, Entity e)
 		{
 			if (e != null)
@@ -363,14 +377,22 @@ namespace ElroBex.CAD.DXF
 				case "LINE":
 					return new Line(GetPoint(g, 10), GetPoint(g, 11));
 				case "CIRCLE":
-					return new Circle(GetPoint(g, 10), GetDouble(g, 40, 0.0));
+					return new Circle(FromOCS(g, GetPoint(g, 10)), GetDouble(g, 40, 0.0));
 				case "ARC":
 				{
 					Arc a = new Arc();
-					a.Point = GetPoint(g, 10);
+					a.Point = FromOCS(g, GetPoint(g, 10));
 					a.Radius = GetDouble(g, 40, 0.0);
 					double start = GetDouble(g, 50, 0.0);
-					double sweep = GetDouble(g, 51, 0.0) - start;
+					double end = GetDouble(g, 51, 0.0);
+					if (Mirrored(g))
+					{
+						// Seen from below the arc runs the other way: angle t is 180 - t.
+						double t = start;
+						start = 180.0 - end;
+						end = 180.0 - t;
+					}
+					double sweep = end - start;
 					while (sweep <= 0.0)
 					{
 						sweep += 360.0;
@@ -382,12 +404,12 @@ namespace ElroBex.CAD.DXF
 				case "LWPOLYLINE":
 				{
 					Polyline p = new Polyline();
-					double z = GetDouble(g, 38, 0.0);
+					double z = (Mirrored(g) ? -1.0 : 1.0) * GetDouble(g, 38, 0.0);
 					foreach (DXFEnt e in g.Groups)
 					{
 						if (e.GroupCode == 10)
 						{
-							p.Add(new Point3F((double)e.Value, 0.0, z), 0.0);
+							p.Add(new Point3F((Mirrored(g) ? -1.0 : 1.0) * (double)e.Value, 0.0, z), 0.0);
 						}
 						else if (p.Points.Count > 0)
 						{
@@ -398,7 +420,7 @@ namespace ElroBex.CAD.DXF
 							}
 							else if (e.GroupCode == 42)
 							{
-								last.Bulge = (double)e.Value;
+								last.Bulge = (Mirrored(g) ? -1.0 : 1.0) * (double)e.Value;
 							}
 						}
 					}
@@ -459,6 +481,10 @@ namespace ElroBex.CAD.DXF
 				}
 				case "INSERT":
 					InsertBlock(g);
+					return null;
+				case "SEQEND":
+				case "ATTRIB":
+					// The attributes of an INSERT and their end.
 					return null;
 				default:
 					Skip(g.Name);
