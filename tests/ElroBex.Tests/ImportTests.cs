@@ -54,11 +54,8 @@ namespace ElroBex.Tests
         /// </summary>
         private static CADFile Open(string path)
         {
-            CADFileIO io = CADFileIO.CreateHandler(path);
-            Assert.IsType<DXFFile>(io);
-            Assert.True(io.ReadFile(path));
             CADFile doc = new CADFile();
-            Assert.True(io.AddToDocument(doc));
+            Assert.True(CADFileIO.ImportFile(path, doc));
             return doc;
         }
 
@@ -137,11 +134,13 @@ namespace ElroBex.Tests
         public void MalformedDxfNamesTheLine()
         {
             string path = Write("bad.dxf", Dxf("0", "SECTION", "2", "ENTITIES", "0", "LINE", "10", "abc"));
-            FormatException ex = Assert.Throws<FormatException>(() => new DXFFile().ReadFile(path));
+            FormatException ex = Assert.Throws<FormatException>(() => CADFileIO.ImportFile(path, new CADFile()));
             Assert.Contains("line 8", ex.Message);
             path = Write("bad2.dxf", Dxf("0", "SECTION", "x", "ENTITIES"));
             ex = Assert.Throws<FormatException>(() => new DXFFile().ReadFile(path));
             Assert.Contains("line 3", ex.Message);
+            // No reader takes the extension.
+            Assert.False(CADFileIO.ImportFile(Write("a.txt", "0\nEOF\n"), new CADFile()));
         }
 
         [Fact]
@@ -222,7 +221,7 @@ namespace ElroBex.Tests
 
             foreach (string path in new[] { asciiPath, binPath })
             {
-                STLFile stl = (STLFile)CADFileIO.CreateHandler(path) ?? new STLFile(path);
+                STLFile stl = new STLFile(path);
                 Assert.True(stl.ReadFile(path));
                 CADFile doc = new CADFile();
                 Assert.True(stl.AddToDocument(doc));

@@ -134,5 +134,21 @@ namespace ElroBex.CAD
 			}
 			return null;
 		}
+
+		/// <summary>
+		/// File > Open and the command line for a file that is not a drawing: reads path with the
+		/// registered reader its extension names and adds what it read to doc. False when no
+		/// reader takes the extension or nothing was added; the reader's exceptions (a malformed
+		/// file) propagate.
+		/// </summary>
+		public static bool ImportFile(string path, CADFile doc)
+		{
+			CADFileIO io = CreateHandler(path);
+			if (io == null)
+			{
+				return false;
+			}
+			return io.ReadFile(path) && io.AddToDocument(doc);
+		}
 	}
 }
