@@ -437,7 +437,7 @@ namespace ElroBex.CAD.DXF
 					s.ControlPoints = GetPoints(g, 10);
 					if (s.ControlPoints.Count == 0)
 					{
-						// A spline given only by fit points passes through them.
+						// A spline given only by fit points keeps them as its control points.
 						s.ControlPoints = GetPoints(g, 11);
 					}
 					return s;
@@ -493,8 +493,8 @@ namespace ElroBex.CAD.DXF
 		}
 
 		/// <summary>
-		/// POLYLINE with its VERTEX records; polygon meshes and polyface meshes (flags 16, 64)
-		/// are skipped.
+		/// POLYLINE with its VERTEX records: a 3D polyline (flag 8) takes each vertex's z, a 2D
+		/// one its elevation; polygon meshes and polyface meshes (flags 16, 64) are skipped.
 		/// </summary>
 		private Entity ReadPolyline(DXFGroup g, List<DXFGroup> vertices)
 		{
@@ -507,7 +507,13 @@ namespace ElroBex.CAD.DXF
 			Polyline p = new Polyline();
 			foreach (DXFGroup v in vertices)
 			{
-				p.Add(GetPoint(v, 10), GetDouble(v, 42, 0.0));
+				Point3F pt = GetPoint(v, 10);
+				if ((flags & 8) == 0)
+				{
+					// A 2D polyline lies at the elevation its own point gives.
+					pt = FromOCS(g, new Point3F(pt.X, pt.Y, GetDouble(g, 30, 0.0)));
+				}
+				p.Add(pt, (Mirrored(g) ? -1.0 : 1.0) * GetDouble(v, 42, 0.0));
 			}
 			p.Closed = (flags & 1) != 0;
 			return p;

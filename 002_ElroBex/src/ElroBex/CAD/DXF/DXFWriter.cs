@@ -71,7 +71,7 @@ namespace ElroBex.CAD.DXF
 				Line l = (Line)e;
 				for (int i = 0; i + 1 < l.Points.Count; i++)
 				{
-					Start("LINE", layer);
+					Start("LINE", layer, "AcDbLine");
 					Point(10, l.Points[i]);
 					Point(11, l.Points[i + 1]);
 				}
@@ -80,9 +80,10 @@ namespace ElroBex.CAD.DXF
 			if (e is Arc)
 			{
 				Arc a = (Arc)e;
-				Start("ARC", layer);
+				Start("ARC", layer, "AcDbCircle");
 				Point(10, a.Point);
 				Group(40, a.Radius);
+				Subclass("AcDbArc");
 				// DXF arcs run counter-clockwise from 50 to 51.
 				double start = a.Sweep < 0.0 ? a.Start + a.Sweep : a.Start;
 				Group(50, start);
@@ -92,7 +93,7 @@ namespace ElroBex.CAD.DXF
 			if (e is Circle)
 			{
 				Circle c = (Circle)e;
-				Start("CIRCLE", layer);
+				Start("CIRCLE", layer, "AcDbCircle");
 				Point(10, c.Point);
 				Group(40, c.Radius);
 				return true;
@@ -106,7 +107,7 @@ namespace ElroBex.CAD.DXF
 			{
 				foreach (Point3F p in ((PointList)e).Points)
 				{
-					Start("POINT", layer);
+					Start("POINT", layer, "AcDbPoint");
 					Point(10, p);
 				}
 				return true;
@@ -114,10 +115,11 @@ namespace ElroBex.CAD.DXF
 			if (e is MText)
 			{
 				MText t = (MText)e;
-				Start("TEXT", layer);
+				Start("TEXT", layer, "AcDbText");
 				Point(10, t.Position);
 				Group(40, t.Height);
 				Group(1, t.Text.Replace("\r\n", " ").Replace("\n", " "));
+				Subclass("AcDbText");
 				return true;
 			}
 			if (e is Spline)
@@ -128,7 +130,7 @@ namespace ElroBex.CAD.DXF
 					WritePolyline(s.ToPolyline(ElroBexConfig.Defaults.GeneralTolerance), layer);
 					return true;
 				}
-				Start("SPLINE", layer);
+				Start("SPLINE", layer, "AcDbSpline");
 				Group(70, (s.Closed ? 1 : 0) | (s.Weights.Length > 0 ? 4 : 0) | 8);
 				Group(71, s.Degree);
 				Group(72, s.Knots.Length);
@@ -153,7 +155,7 @@ namespace ElroBex.CAD.DXF
 				Surface sf = (Surface)e;
 				foreach (TriangleFace f in sf.Faces)
 				{
-					Start("3DFACE", layer);
+					Start("3DFACE", layer, "AcDbFace");
 					Point(10, sf.Points[f.A]);
 					Point(11, sf.Points[f.B]);
 					Point(12, sf.Points[f.C]);
@@ -164,28 +166,66 @@ namespace ElroBex.CAD.DXF
 			return false;
 		}
 
+		/// <summary>
+		/// A flat polyline is a 2D POLYLINE at its elevation, with bulges; one whose vertices
+		/// differ in z is a 3D POLYLINE (flag 8, vertex flag 32), which holds no arcs, so its arcs
+		/// are first replaced by lines.
+		/// </summary>
 		private void WritePolyline(Polyline p, string layer)
 		{
-			Start("POLYLINE", layer);
-			Group(66, 1);
-			Point(10, new Point3F(0.0, 0.0, p.Points.Count > 0 ? p.Points[0].Point.Z : 0.0));
-			Group(70, p.Closed ? 1 : 0);
+			double z = p.Points.Count > 0 ? p.Points[0].Point.Z : 0.0;
+			bool flat = true;
+			bool arcs = false;
 			foreach (PolylineItem item in p.Points)
 			{
-				Start("VERTEX", layer);
+				flat &= item.Point.Z == z;
+				arcs |= item.Bulge != 0.0;
+			}
+			if (!flat && arcs)
+			{
+				p = p.RemoveArcs(ElroBexConfig.Defaults.GeneralTolerance);
+			}
+			Start("POLYLINE", layer, flat ? "AcDb2dPolyline" : "AcDb3dPolyline");
+			Group(66, 1);
+			Point(10, new Point3F(0.0, 0.0, flat ? z : 0.0));
+			Group(70, (p.Closed ? 1 : 0) | (flat ? 0 : 8));
+			foreach (PolylineItem item in p.Points)
+			{
+				Start("VERTEX", layer, "AcDbVertex");
+				Subclass(flat ? "AcDb2dVertex" : "AcDb3dPolylineVertex");
 				Point(10, item.Point);
-				if (item.Bulge != 0.0)
+				if (flat && item.Bulge != 0.0)
 				{
 					Group(42, item.Bulge);
 				}
+				if (!flat)
+				{
+					Group(70, 32);
+				}
 			}
-			Start("SEQEND", layer);
+			Start("SEQEND", layer, null);
 		}
 
-		private void Start(string name, string layer)
+		/// <summary>
+		/// The start of an entity; from R13 on with the subclass markers the format asks for.
+		/// </summary>
+		private void Start(string name, string layer, string subclass)
 		{
 			Group(0, name);
+			Subclass("AcDbEntity");
 			Group(8, layer);
+			if (subclass != null)
+			{
+				Subclass(subclass);
+			}
+		}
+
+		private void Subclass(string name)
+		{
+			if (_Version >= ACADVersion.R13)
+			{
+				Group(100, name);
+			}
 		}
 
 		private void Point(int code, Point3F p)
