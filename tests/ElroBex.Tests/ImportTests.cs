@@ -231,6 +231,54 @@ namespace ElroBex.Tests
             }
         }
 
+        private static byte[] Chunk(ushort tag, params byte[][] parts)
+        {
+            MemoryStream body = new MemoryStream();
+            foreach (byte[] p in parts)
+            {
+                body.Write(p, 0, p.Length);
+            }
+            MemoryStream ms = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(ms);
+            w.Write(tag);
+            w.Write((uint)(6 + body.Length));
+            w.Write(body.ToArray());
+            return ms.ToArray();
+        }
+
+        [Fact]
+        public void ThreeDSMeshesBecomeSurfaces()
+        {
+            MemoryStream v = new MemoryStream();
+            MemoryStream f = new MemoryStream();
+            BinaryWriter vw = new BinaryWriter(v);
+            BinaryWriter fw = new BinaryWriter(f);
+            vw.Write((ushort)4);
+            foreach (float c in new float[] { 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0, 1 })
+            {
+                vw.Write(c);
+            }
+            fw.Write((ushort)Tetra.Length);
+            foreach (ushort[] t in new[] { new ushort[] { 0, 1, 2 }, new ushort[] { 0, 3, 1 }, new ushort[] { 0, 2, 3 }, new ushort[] { 1, 3, 2 } })
+            {
+                fw.Write(t[0]); fw.Write(t[1]); fw.Write(t[2]); fw.Write((ushort)0);
+            }
+            byte[] mesh = Chunk(0x4100, Chunk(0x4110, v.ToArray()), Chunk(0x4120, f.ToArray(), Chunk(0x4130, System.Text.Encoding.ASCII.GetBytes("red\0"), new byte[] { 1, 0, 3, 0 })));
+            // A chunk the reader does not know (a light) is passed over.
+            byte[] obj = Chunk(0x4000, System.Text.Encoding.ASCII.GetBytes("Tet\0"), Chunk(0x4600, new byte[12]), mesh);
+            string path = Path.Combine(_dir, "t.3ds");
+            File.WriteAllBytes(path, Chunk(0x4D4D, Chunk(0x0002, new byte[4]), Chunk(0x3D3D, obj)));
+
+            _3DSFile io = new _3DSFile(path);
+            Assert.True(io.ReadFile(path));
+            CADFile doc = new CADFile();
+            Assert.True(io.AddToDocument(doc));
+            Surface s = (Surface)doc.ActiveLayer.Entities[0];
+            Assert.Equal("Tet", s.Name);
+            Assert.Equal(4, s.Faces.Length);
+            Assert.Equal(new Point3F(0, 0, 1), s.GetFace(1).B);
+        }
+
         [Fact]
         public void BitmapBrightnessIsHeight()
         {

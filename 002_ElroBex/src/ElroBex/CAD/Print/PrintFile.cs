@@ -97,7 +97,7 @@ namespace ElroBex.CAD.Print
 		}
 
 		/// <summary>
-		/// The printable area in millimetres: the paper (A4 until a page is printed) less the
+		/// The printable area in millimetres: the paper (A4 until the printer's is read) less the
 		/// margins, turned with the orientation.
 		/// </summary>
 		[Browsable(false)]
@@ -214,10 +214,7 @@ namespace ElroBex.CAD.Print
 		private void PrintPage(object sender, PrintPageEventArgs e)
 		{
 			Graphics g = e.Graphics;
-			// Page sizes are in hundredths of an inch; the paper size is given upright.
-			_PaperWidth = e.PageSettings.PaperSize.Width * 0.254f;
-			_PaperHeight = e.PageSettings.PaperSize.Height * 0.254f;
-			_Margin = e.PageSettings.Margins.Left * 0.254f;
+			SetPaper(e.PageSettings);
 			g.PageUnit = GraphicsUnit.Millimeter;
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			SizeF page = PrintableSize;
@@ -239,6 +236,17 @@ namespace ElroBex.CAD.Print
 				}
 			}
 			e.HasMorePages = false;
+		}
+
+		/// <summary>
+		/// Paper size and margin from the printer's page settings: sizes are in hundredths of an
+		/// inch, the paper size given upright.
+		/// </summary>
+		private void SetPaper(PageSettings ps)
+		{
+			_PaperWidth = ps.PaperSize.Width * 0.254f;
+			_PaperHeight = ps.PaperSize.Height * 0.254f;
+			_Margin = ps.Margins.Left * 0.254f;
 		}
 
 		/// <summary>
@@ -355,6 +363,8 @@ namespace ElroBex.CAD.Print
 		public static void ShowPrintPreview(ICADView view)
 		{
 			PrintFile pf = new PrintFile(view.CADFile);
+			pf.SetPaper(pf.Document.DefaultPageSettings);
+			pf.ScaleToFit();
 			PrintPreviewDialog dlg = new PrintPreviewDialog();
 			dlg.Document = pf.Document;
 			ContextMenuStrip menu = ElroBexUI.MainUI.ViewContextMenus.PrintViewContextMenu;
