@@ -215,7 +215,9 @@ namespace ElroBex.CAD.Print
 		{
 			Graphics g = e.Graphics;
 			SetPaper(e.PageSettings);
-			g.PageUnit = GraphicsUnit.Millimeter;
+			// Printer graphics count in hundredths of an inch; one step more makes them millimetres.
+			g.PageUnit = GraphicsUnit.Display;
+			g.ScaleTransform(100f / 25.4f, 100f / 25.4f);
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			SizeF page = PrintableSize;
 			g.TranslateTransform(_Margin + page.Width / 2f, _Margin + page.Height / 2f);
