@@ -9,7 +9,7 @@ namespace ElroBex.CAD
 	/// sweep runs clockwise.
 	/// </summary>
 	[Serializable]
-	public class Arc : Entity
+	public class Arc : Entity, IToPolylines
 	{
 		public enum Direction
 		{
@@ -86,6 +86,21 @@ namespace ElroBex.CAD
 		public override Entity Clone()
 		{
 			return new Arc(this);
+		}
+
+		[Browsable(false)]
+		public bool CanConvertToPolylines
+		{
+			get { return true; }
+		}
+
+		public Polyline[] ConvertToPolylines(bool apply_transformations)
+		{
+			Polyline p = new Polyline();
+			p.Add(PointAt(_Start), Math.Tan(_Sweep * Math.PI / 180.0 / 4.0));
+			p.Add(PointAt(_Start + _Sweep));
+			p.Transform = Transform;
+			return p.ConvertToPolylines(apply_transformations);
 		}
 
 		/// <summary>

@@ -5,7 +5,7 @@ using ElroBex.Geom;
 namespace ElroBex.CAD
 {
 	[Serializable]
-	public class Circle : Entity
+	public class Circle : Entity, IToPolylines
 	{
 		private Point3F _Point;
 		private double _Radius;
@@ -69,6 +69,17 @@ namespace ElroBex.CAD
 		public override Entity Clone()
 		{
 			return new Circle(this);
+		}
+
+		[Browsable(false)]
+		public bool CanConvertToPolylines
+		{
+			get { return true; }
+		}
+
+		public Polyline[] ConvertToPolylines(bool apply_transformations)
+		{
+			return ToPolyline().ConvertToPolylines(apply_transformations);
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace ElroBex.CAD
 	/// Straight segments through a list of points.
 	/// </summary>
 	[Serializable]
-	public class Line : Entity
+	public class Line : Entity, IToPolylines
 	{
 		private Point3FArray _Points = new Point3FArray();
 
@@ -53,6 +53,23 @@ namespace ElroBex.CAD
 		public override Entity Clone()
 		{
 			return new Line(this);
+		}
+
+		[Browsable(false)]
+		public bool CanConvertToPolylines
+		{
+			get { return true; }
+		}
+
+		public Polyline[] ConvertToPolylines(bool apply_transformations)
+		{
+			Polyline p = new Polyline();
+			foreach (Point3F pt in _Points)
+			{
+				p.Add(pt);
+			}
+			p.Transform = Transform;
+			return p.ConvertToPolylines(apply_transformations);
 		}
 
 		public override bool ApplyTransformation(Matrix4x4F m)

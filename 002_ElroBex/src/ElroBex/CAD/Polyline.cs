@@ -10,7 +10,7 @@ namespace ElroBex.CAD
 	/// vertex back to the first, whose bulge is the last vertex's.
 	/// </summary>
 	[Serializable]
-	public class Polyline : Entity
+	public class Polyline : Entity, IToPolylines
 	{
 		private PolylineItemList _Points = new PolylineItemList();
 		private bool _Closed;
@@ -375,6 +375,26 @@ namespace ElroBex.CAD
 		public override Entity Clone()
 		{
 			return new Polyline(this);
+		}
+
+		[Browsable(false)]
+		public bool CanConvertToPolylines
+		{
+			get { return true; }
+		}
+
+		/// <summary>
+		/// A copy, with the transform baked into its points when apply_transformations is set
+		/// and the transform keeps its arcs.
+		/// </summary>
+		public Polyline[] ConvertToPolylines(bool apply_transformations)
+		{
+			Polyline p = new Polyline(this);
+			if (apply_transformations && p.ApplyTransformation())
+			{
+				p.Transform = Matrix4x4F.Identity;
+			}
+			return new Polyline[] { p };
 		}
 
 		/// <summary>

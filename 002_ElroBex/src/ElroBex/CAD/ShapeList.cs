@@ -51,7 +51,10 @@ namespace ElroBex.CAD
 
 		public void AddEdgeList(EdgeList e)
 		{
-			throw new NotImplementedException();
+			foreach (EdgeListItem item in e)
+			{
+				AddSegment(item.Edge);
+			}
 		}
 
 		public void AddSegment(Line3F l)

@@ -106,9 +106,79 @@ namespace ElroBex.CAD
 		#endregion
 
 		#region Methods
+		/// <summary>
+		/// A triangle mesh through points of the surface: each knot span cut in steps in both
+		/// directions, two triangles per cell, facing along the u by v cross product. It takes a
+		/// copy of the transform.
+		/// </summary>
 		public Surface RenderToMesh(int steps)
 		{
-			throw new NotImplementedException();
+			int nu = _ControlPoints.Count;
+			int nv = _ControlPoints[0].Count;
+			List<double> us = _Parameters(_UKnots, _UDegree, nu, steps);
+			List<double> vs = _Parameters(_VKnots, _VDegree, nv, steps);
+			Surface s = new Surface();
+			foreach (double u in us)
+			{
+				int uspan = Spline.FindSpan(_UKnots, _UDegree, nu, u);
+				double[] ubasis = Spline.BasisFunctions(_UKnots, _UDegree, uspan, u);
+				foreach (double v in vs)
+				{
+					int vspan = Spline.FindSpan(_VKnots, _VDegree, nv, v);
+					double[] vbasis = Spline.BasisFunctions(_VKnots, _VDegree, vspan, v);
+					double x = 0.0, y = 0.0, z = 0.0, w = 0.0;
+					for (int a = 0; a <= _UDegree; a++)
+					{
+						int i = uspan - _UDegree + a;
+						for (int b = 0; b <= _VDegree; b++)
+						{
+							int j = vspan - _VDegree + b;
+							double bw = ubasis[a] * vbasis[b] * (i < _Weights.Length && j < _Weights[i].Length ? _Weights[i][j] : 1.0);
+							Point3F p = _ControlPoints[i][j];
+							x += bw * p.X;
+							y += bw * p.Y;
+							z += bw * p.Z;
+							w += bw;
+						}
+					}
+					s.Points.Add(new Point3F(x / w, y / w, z / w));
+				}
+			}
+			int cols = vs.Count;
+			List<TriangleFace> faces = new List<TriangleFace>();
+			for (int i = 0; i < us.Count - 1; i++)
+			{
+				for (int j = 0; j < cols - 1; j++)
+				{
+					int k = i * cols + j;
+					faces.Add(new TriangleFace(k, k + cols, k + cols + 1));
+					faces.Add(new TriangleFace(k, k + cols + 1, k + 1));
+				}
+			}
+			s.Faces = faces.ToArray();
+			s.Transform = new Matrix4x4F(Transform);
+			return s;
+		}
+
+		/// <summary>
+		/// The parameters of the mesh along one direction: each knot span that is not empty cut
+		/// in steps, and the end of the range.
+		/// </summary>
+		private static List<double> _Parameters(double[] knots, int degree, int n, int steps)
+		{
+			List<double> t = new List<double>();
+			for (int k = degree; k < n; k++)
+			{
+				if (knots[k + 1] > knots[k])
+				{
+					for (int s = 0; s < steps; s++)
+					{
+						t.Add(knots[k] + (knots[k + 1] - knots[k]) * s / steps);
+					}
+				}
+			}
+			t.Add(knots[n]);
+			return t;
 		}
 
 		public override Entity Clone()
