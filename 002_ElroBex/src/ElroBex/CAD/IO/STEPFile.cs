@@ -2342,10 +2342,9 @@ namespace ElroBex.CAD.IO
             lexer.AddErrorListener(erl);
             var tokens = new CommonTokenStream(lexer);
             STEPFileIO.STEPFileParser parser = new STEPFileIO.STEPFileParser(tokens);
+            // The error listener throws at the first syntax error, with its line, instead of
+            // letting the parser recover, so a malformed file never reaches the visitor.
             parser.ErrorListeners.Add(erl);
-            // BailErrorStrategy makes the ANTLR parser throw at the first syntax error instead of
-            // recovering, so a malformed file never reaches the visitor.
-            parser.ErrorHandler = new BailErrorStrategy();
             ThisApplication.AddLogMessage("Parsing file...");
             STEPFileIO.STEPFileParser.CompileUnitContext unit = parser.compileUnit();
 
