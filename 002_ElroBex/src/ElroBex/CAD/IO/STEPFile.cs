@@ -2344,7 +2344,7 @@ namespace ElroBex.CAD.IO
             STEPFileIO.STEPFileParser parser = new STEPFileIO.STEPFileParser(tokens);
             // The error listener throws at the first syntax error, with its line, instead of
             // letting the parser recover, so a malformed file never reaches the visitor.
-            parser.ErrorListeners.Add(erl);
+            parser.AddErrorListener(erl);
             ThisApplication.AddLogMessage("Parsing file...");
             STEPFileIO.STEPFileParser.CompileUnitContext unit = parser.compileUnit();
 
