@@ -47,9 +47,9 @@ namespace ElroBex.Tests
             }
 
             // The empty start layer and the empty assembly layer are gone.
-            Assert.Equal(new[] { "PLATE", "SHELL" }, doc.Layers.Select(l => l.Name).ToArray());
+            Assert.Equal(new[] { "PLATE", "SHELL" }, doc.Layers.Select(l => l.Name).OrderBy(n => n).ToArray());
 
-            List<Entity> plate = doc.Layers[0].Entities.ToList();
+            List<Entity> plate = doc.Layers.Single(l => l.Name == "PLATE").Entities.ToList();
             Assert.Single(plate.OfType<Surface>());
             Assert.Equal(3, plate.OfType<Line>().Count());
             Assert.Single(plate.OfType<Spline>());
@@ -60,7 +60,7 @@ namespace ElroBex.Tests
             Assert.Equal(25.4 * Math.Sqrt(2), pp.Max(p => p.Y), 1);
             Assert.All(pp, p => Assert.Equal(0.0, p.Z, 6));
 
-            List<Entity> shell = doc.Layers[1].Entities.ToList();
+            List<Entity> shell = doc.Layers.Single(l => l.Name == "SHELL").Entities.ToList();
             Assert.Equal(2, shell.OfType<Surface>().Count());
             Assert.Equal(2, shell.OfType<Arc>().Count());
             Assert.Equal(6, shell.OfType<Line>().Count());

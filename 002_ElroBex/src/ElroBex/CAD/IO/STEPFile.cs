@@ -2319,17 +2319,21 @@ namespace ElroBex.CAD.IO
 
         /// <summary>
         /// A garbage collection is forced once reading ends, whether or not it succeeded.
-        /// Exceptions from parsing are not caught here.
+        /// Exceptions from parsing are not caught here. Numbers are read with the invariant
+        /// culture, whatever the thread's culture is.
         /// </summary>
         public override bool ReadFile(string path)
         {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
                 this.FullPath = path;
                 return _ReadFile();
             }
             finally
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
                 System.GC.Collect();
             }
         }
