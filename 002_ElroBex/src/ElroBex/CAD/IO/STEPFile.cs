@@ -3324,7 +3324,14 @@ namespace ElroBex.CAD.IO
                         // Atan2(b sin t × a / b, a cos t) gives the parameter t itself.
                         double x = Math.Atan2(ts.Y * semi, ts.X);
                         double y = Math.Atan2(te.Y * semi, te.X);
-
+                        // The arc runs counter-clockwise from x to y, so it starts at the curve's
+                        // start only when the edge runs with the curve; otherwise the angles swap.
+                        if (orientation != edge_curve.SameSense)
+                        {
+                            double t = x;
+                            x = y;
+                            y = t;
+                        }
 
                         Point3F upper = new Point3F(-Math.Abs(el.SemiAxis1), -Math.Abs(el.SemiAxis2), 0);
                         Point3F lower = new Point3F( Math.Abs(el.SemiAxis1),  Math.Abs(el.SemiAxis2), 0);
