@@ -2319,17 +2319,21 @@ namespace ElroBex.CAD.IO
 
         /// <summary>
         /// A garbage collection is forced once reading ends, whether or not it succeeded.
-        /// Exceptions from parsing are not caught here.
+        /// Exceptions from parsing are not caught here. Numbers are read with the invariant
+        /// culture, whatever the thread's culture is.
         /// </summary>
         public override bool ReadFile(string path)
         {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
                 this.FullPath = path;
                 return _ReadFile();
             }
             finally
             {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
                 System.GC.Collect();
             }
         }
@@ -2342,10 +2346,9 @@ namespace ElroBex.CAD.IO
             lexer.AddErrorListener(erl);
             var tokens = new CommonTokenStream(lexer);
             STEPFileIO.STEPFileParser parser = new STEPFileIO.STEPFileParser(tokens);
-            parser.ErrorListeners.Add(erl);
-            // BailErrorStrategy makes the ANTLR parser throw at the first syntax error instead of
-            // recovering, so a malformed file never reaches the visitor.
-            parser.ErrorHandler = new BailErrorStrategy();
+            // The error listener throws at the first syntax error, with its line, instead of
+            // letting the parser recover, so a malformed file never reaches the visitor.
+            parser.AddErrorListener(erl);
             ThisApplication.AddLogMessage("Parsing file...");
             STEPFileIO.STEPFileParser.CompileUnitContext unit = parser.compileUnit();
 
@@ -3321,7 +3324,14 @@ namespace ElroBex.CAD.IO
                         // Atan2(b sin t × a / b, a cos t) gives the parameter t itself.
                         double x = Math.Atan2(ts.Y * semi, ts.X);
                         double y = Math.Atan2(te.Y * semi, te.X);
-
+                        // The arc runs counter-clockwise from x to y, so it starts at the curve's
+                        // start only when the edge runs with the curve; otherwise the angles swap.
+                        if (orientation != edge_curve.SameSense)
+                        {
+                            double t = x;
+                            x = y;
+                            y = t;
+                        }
 
                         Point3F upper = new Point3F(-Math.Abs(el.SemiAxis1), -Math.Abs(el.SemiAxis2), 0);
                         Point3F lower = new Point3F( Math.Abs(el.SemiAxis1),  Math.Abs(el.SemiAxis2), 0);
