@@ -83,6 +83,20 @@ namespace ElroBex.CAD
 			return new Point3F(_Point.X + _Radius * Math.Cos(a), _Point.Y + _Radius * Math.Sin(a), _Point.Z);
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			Point3FArray pts = new Arc2F(_Point, _Radius, _Start, _Sweep).RenderToPoints(d3d.PixelSize / 4.0);
+			if (pts == null)
+			{
+				return;
+			}
+			for (int i = 0; i < pts.Count; i++)
+			{
+				pts[i] = new Point3F(pts[i].X, pts[i].Y, _Point.Z);
+			}
+			d3d.DrawLines(pts);
+		}
+
 		public override Entity Clone()
 		{
 			return new Arc(this);

@@ -66,6 +66,21 @@ namespace ElroBex.CAD
 			return p;
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			Point3FArray pts = new Arc2F(_Point, _Radius, 0.0, 360.0).RenderToPoints(d3d.PixelSize / 4.0);
+			if (pts == null)
+			{
+				d3d.DrawPoint(_Point, d3d.LineWidth + 2f);
+				return;
+			}
+			for (int i = 0; i < pts.Count; i++)
+			{
+				pts[i] = new Point3F(pts[i].X, pts[i].Y, _Point.Z);
+			}
+			d3d.DrawLines(pts);
+		}
+
 		public override Entity Clone()
 		{
 			return new Circle(this);

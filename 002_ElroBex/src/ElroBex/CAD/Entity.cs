@@ -100,9 +100,12 @@ namespace ElroBex.CAD
 		/// </summary>
 		public abstract void GetExtrema(ref Point3F min, ref Point3F max, bool apply_transformation);
 
+		/// <summary>
+		/// Draws the entity through d3d in its colour and width; the caller sets the transforms
+		/// (the entity's own Transform included), the entity draws its plain coordinates.
+		/// </summary>
 		public virtual void Paint(Display3D d3d)
 		{
-			throw new NotImplementedException();
 		}
 
 		/// <summary>

@@ -50,6 +50,11 @@ namespace ElroBex.CAD
 			set { _Points = value ?? new Point3FArray(); }
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			d3d.DrawLines(_Points);
+		}
+
 		public override Entity Clone()
 		{
 			return new Line(this);

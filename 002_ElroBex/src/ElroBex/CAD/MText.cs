@@ -95,6 +95,17 @@ namespace ElroBex.CAD
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// The outlines of the text.
+		/// </summary>
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			foreach (Region r in ToRegions())
+			{
+				r.Paint(d3d);
+			}
+		}
+
 		public override Entity Clone()
 		{
 			return new MText(this);

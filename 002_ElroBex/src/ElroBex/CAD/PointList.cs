@@ -35,6 +35,17 @@ namespace ElroBex.CAD
 			_Points.Add(new Point3F(x, y, z));
 		}
 
+		/// <summary>
+		/// A dot for each point.
+		/// </summary>
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			foreach (Point3F p in _Points)
+			{
+				d3d.DrawPoint(p, d3d.LineWidth + 3f);
+			}
+		}
+
 		public override Entity Clone()
 		{
 			return new PointList(this);

@@ -372,6 +372,56 @@ namespace ElroBex.CAD
 		#endregion
 
 		#region Entity
+		/// <summary>
+		/// Draws the vertices joined by their lines and arcs; the caller sets the transforms.
+		/// </summary>
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			d3d.DrawLines(RenderToPoints(d3d.PixelSize / 4.0));
+		}
+
+		/// <summary>
+		/// The vertices with each arc split into chords no further than tol from it; Z runs evenly
+		/// along an arc from one vertex to the next.
+		/// </summary>
+		internal Point3FArray RenderToPoints(double tol)
+		{
+			Point3FArray pts = new Point3FArray();
+			int n = NumSegments;
+			if (n == 0)
+			{
+				if (_Points.Count == 1)
+				{
+					pts.Add(_Points[0].Point);
+				}
+				return pts;
+			}
+			for (int i = 0; i < n; i++)
+			{
+				Point3F a = _Points[i].Point;
+				Point3F b = _Points[(i + 1) % _Points.Count].Point;
+				if (i == 0)
+				{
+					pts.Add(a);
+				}
+				object seg = GetSegment(i);
+				if (seg is Arc2F)
+				{
+					Point3FArray arc = ((Arc2F)seg).RenderToPoints(tol);
+					if (arc != null)
+					{
+						for (int k = 1; k < arc.Count - 1; k++)
+						{
+							double z = a.Z + (b.Z - a.Z) * k / (arc.Count - 1);
+							pts.Add(new Point3F(arc[k].X, arc[k].Y, z));
+						}
+					}
+				}
+				pts.Add(b);
+			}
+			return pts;
+		}
+
 		public override Entity Clone()
 		{
 			return new Polyline(this);

@@ -55,6 +55,30 @@ namespace ElroBex.CAD
 		#endregion
 
 		#region Methods
+		/// <summary>
+		/// The outer curve and the holes, each through its own transform as well.
+		/// </summary>
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			if (_OuterCurve == null)
+			{
+				return;
+			}
+			Matrix4x4F model = d3d.ModelTransform;
+			_PaintCurve(d3d, _OuterCurve, model);
+			foreach (Polyline hole in _HoleCurves)
+			{
+				_PaintCurve(d3d, hole, model);
+			}
+			d3d.ModelTransform = model;
+		}
+
+		private static void _PaintCurve(ElroBex.UI.Display3D d3d, Polyline curve, Matrix4x4F model)
+		{
+			d3d.ModelTransform = curve.Transform.IsIdentity() ? model : curve.Transform * model;
+			curve.Paint(d3d);
+		}
+
 		public override Entity Clone()
 		{
 			return new Region(this);

@@ -73,6 +73,11 @@ namespace ElroBex.CAD
 			throw new NotImplementedException();
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			ToPolyline(ElroBexConfig.Defaults.SplineToPolylineTolerance).Paint(d3d);
+		}
+
 		public override Entity Clone()
 		{
 			return new Spline(this);

@@ -111,6 +111,11 @@ namespace ElroBex.CAD
 			throw new NotImplementedException();
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			RenderToMesh(ElroBexConfig.Defaults.SplineCurveSteps).Paint(d3d);
+		}
+
 		public override Entity Clone()
 		{
 			return new SplineSurface(this);

@@ -87,6 +87,51 @@ namespace ElroBex.CAD
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// In wireframe the triangle edges; else the triangles filled back to front, lighter the more
+		/// they face the viewer.
+		/// </summary>
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			if (d3d.Wireframe)
+			{
+				foreach (TriangleFace f in _Faces)
+				{
+					Point3FArray tri = new Point3FArray(4, true);
+					tri.Add(_Points[f.A]);
+					tri.Add(_Points[f.B]);
+					tri.Add(_Points[f.C]);
+					tri.Add(_Points[f.A]);
+					d3d.DrawLines(tri);
+				}
+				return;
+			}
+			int n = _Faces.Length;
+			double[] depth = new double[n];
+			int[] order = new int[n];
+			for (int i = 0; i < n; i++)
+			{
+				order[i] = i;
+				depth[i] = d3d.Depth(_Points[_Faces[i].A]) + d3d.Depth(_Points[_Faces[i].B]) + d3d.Depth(_Points[_Faces[i].C]);
+			}
+			Array.Sort(depth, order);
+			System.Drawing.Color c = d3d.LineColor;
+			foreach (int i in order)
+			{
+				TriangleFace f = _Faces[i];
+				Point3F a = d3d.Project(_Points[f.A]);
+				Point3F b = d3d.Project(_Points[f.B]);
+				Point3F cc = d3d.Project(_Points[f.C]);
+				double nx = (b.Y - a.Y) * (cc.Z - a.Z) - (b.Z - a.Z) * (cc.Y - a.Y);
+				double ny = (b.Z - a.Z) * (cc.X - a.X) - (b.X - a.X) * (cc.Z - a.Z);
+				double nz = (b.X - a.X) * (cc.Y - a.Y) - (b.Y - a.Y) * (cc.X - a.X);
+				double len = Math.Sqrt(nx * nx + ny * ny + nz * nz);
+				double light = len > 0.0 ? 0.35 + 0.65 * Math.Abs(nz) / len : 0.35;
+				System.Drawing.Color shade = System.Drawing.Color.FromArgb(c.A, (int)(c.R * light), (int)(c.G * light), (int)(c.B * light));
+				d3d.FillPolygon(new Point3F[] { _Points[f.A], _Points[f.B], _Points[f.C] }, shade);
+			}
+		}
+
 		public override Entity Clone()
 		{
 			return new Surface(this);

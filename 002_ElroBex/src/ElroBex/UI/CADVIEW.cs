@@ -38,21 +38,70 @@ namespace ElroBex.UI
 
 	/// <summary>
 	/// The drawing view: shows a CADFile, keeps its selection, and passes mouse and key input to
-	/// the current edit mode first.
+	/// the current edit mode first. It draws with GDI+ (DisplayModes.GDI) through a Display3D:
+	/// grid, axis, the entities of the visible layers in their layer colours, the toolpaths, the
+	/// selection and the edit mode's marks. The wheel zooms at the cursor, the middle button pans,
+	/// the RotationMode buttons turn the drawing in 3D, the left button selects (click or window)
+	/// and the right button opens the view's context menu.
 	/// </summary>
 	public class CADView : UserControl, ICADView
 	{
+		private enum MouseDrag
+		{
+			None,
+			Pan,
+			Rotate,
+			Window,
+		}
+
+		private static readonly Color ToolpathColor = Color.FromArgb(0, 120, 255);
+		private static readonly Color RapidColor = Color.FromArgb(255, 120, 0);
+
 		private int _SuspendRefreshCount;
+		private int _ThinkingCount;
+		private CADFile _CADFile;
+		private readonly List<Point3F> _SnapPoints = new List<Point3F>();
+		private MouseDrag _Drag;
+		private Point _MouseDownPoint;
+		private Point _LastMousePoint;
+		private bool _MouseMoved;
+		private Panel _ToolpathFilterPanel;
+		private CheckedListBox _ToolpathFilterList;
+		private readonly List<object> _HiddenToolpaths = new List<object>();
+
+		public event CADFileChangedEventHandler CADFileChanged;
+
+		/// <summary>
+		/// Raised when the selection changes through the view.
+		/// </summary>
+		public event EventHandler SelectionChanged;
 
 		public CADView()
 		{
 			Selection = new CADSelections();
 			ViewProjection = new ViewProjection();
 			Grid = new DrawingGrid();
+			RotationMode = RotationModes.ALT_Left;
+			BackColor = Color.White;
+			SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
 		}
 
 		#region Document and parts
-		public CADFile CADFile { get; set; }
+		public CADFile CADFile
+		{
+			get { return _CADFile; }
+			set
+			{
+				CADFile old = _CADFile;
+				_CADFile = value;
+				Selection.Clear();
+				_HiddenToolpaths.Clear();
+				if (CADFileChanged != null)
+					CADFileChanged(this, new CADFileChangedEventArgs(old, value));
+				RefreshView();
+			}
+		}
+
 		public CBFileTreeView DrawingTree { get; set; }
 
 		public UserControl Control
@@ -62,6 +111,16 @@ namespace ElroBex.UI
 
 		public ViewProjection ViewProjection { get; private set; }
 		public DrawingGrid Grid { get; private set; }
+
+		/// <summary>
+		/// The mouse buttons that turn the drawing in 3D.
+		/// </summary>
+		public RotationModes RotationMode { get; set; }
+
+		public DisplayModes DisplayMode
+		{
+			get { return DisplayModes.GDI; }
+		}
 
 		public void AddControl(System.Windows.Forms.Control c)
 		{
@@ -77,59 +136,181 @@ namespace ElroBex.UI
 		#region Coordinates
 		public PointF DrawingToScreen(Point3F pDrawing)
 		{
-			throw new NotImplementedException();
+			Point3F s = pDrawing * ViewTransform;
+			return new PointF((float)s.X, (float)s.Y);
 		}
 
+		/// <summary>
+		/// The drawing point under the screen point in the XY plane (Z = 0); when the view looks
+		/// along that plane, the point in the plane of the screen through the view centre.
+		/// </summary>
 		public Point3F ScreenToDrawing(PointF pScreen)
 		{
-			throw new NotImplementedException();
+			Matrix4x4F inv = ViewTransform.Invert();
+			Point3F a = new Point3F(pScreen.X, pScreen.Y, 0.0) * inv;
+			Point3F b = new Point3F(pScreen.X, pScreen.Y, 1.0) * inv;
+			double dz = b.Z - a.Z;
+			if (Math.Abs(dz) < 1E-12)
+				return a;
+			double t = -a.Z / dz;
+			return new Point3F(a.X + t * (b.X - a.X), a.Y + t * (b.Y - a.Y), 0.0);
 		}
 
+		/// <summary>
+		/// The drawing point for the mouse: with snap to objects, the nearest entity point or
+		/// added snap point within tolerance pixels; else with snap to grid, the nearest grid
+		/// point; else the point under the mouse.
+		/// </summary>
 		public Point3F GetSnapPoint(Point mp, float tolerance)
 		{
-			throw new NotImplementedException();
+			if (ElroBexConfig.Defaults.SnapToPoints)
+			{
+				double best = tolerance;
+				Point3F found = Point3F.Undefined;
+				foreach (Point3F p in _AllSnapPoints())
+				{
+					PointF s = DrawingToScreen(p);
+					double d = Math.Sqrt((s.X - mp.X) * (s.X - mp.X) + (s.Y - mp.Y) * (s.Y - mp.Y));
+					if (d <= best)
+					{
+						best = d;
+						found = p;
+					}
+				}
+				if (!found.IsUndefined)
+					return found;
+			}
+			Point3F pt = ScreenToDrawing(mp);
+			if (ElroBexConfig.Defaults.SnapToGrid)
+				return Grid.Snap(pt);
+			return pt;
 		}
 
 		public Point3F GetSelectionPoint(Point mp)
 		{
-			throw new NotImplementedException();
+			return GetSnapPoint(mp, 5f);
 		}
 
+		/// <summary>
+		/// A point the mouse snaps to until the edit mode changes.
+		/// </summary>
 		public void AddSnapPoint(Point3F p)
 		{
-			throw new NotImplementedException();
+			_SnapPoints.Add(p);
 		}
 
+		private IEnumerable<Point3F> _AllSnapPoints()
+		{
+			foreach (Point3F p in _SnapPoints)
+				yield return p;
+			if (_CADFile == null)
+				yield break;
+			foreach (Layer layer in _CADFile.Layers)
+			{
+				if (!layer.Visible)
+					continue;
+				foreach (Entity e in layer.Entities)
+				{
+					foreach (Point3F p in _EntityPoints(e))
+						yield return e.Transform.IsIdentity() ? p : p * e.Transform;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The points of an entity one snaps to: vertices, centres and arc ends.
+		/// </summary>
+		private static IEnumerable<Point3F> _EntityPoints(Entity e)
+		{
+			if (e is Polyline)
+			{
+				foreach (PolylineItem pi in ((Polyline)e).Points)
+					yield return pi.Point;
+			}
+			else if (e is Line)
+			{
+				foreach (Point3F p in ((Line)e).Points)
+					yield return p;
+			}
+			else if (e is PointList)
+			{
+				foreach (Point3F p in ((PointList)e).Points)
+					yield return p;
+			}
+			else if (e is Circle)
+			{
+				yield return ((Circle)e).Point;
+			}
+			else if (e is Arc)
+			{
+				Arc a = (Arc)e;
+				yield return a.Point;
+				Arc2F arc = new Arc2F(a.Point, a.Radius, a.Start, a.Sweep);
+				yield return new Point3F(arc.P1.X, arc.P1.Y, a.Point.Z);
+				yield return new Point3F(arc.P2.X, arc.P2.Y, a.Point.Z);
+			}
+			else if (e is ElroBex.CAD.Region && ((ElroBex.CAD.Region)e).OuterCurve != null)
+			{
+				ElroBex.CAD.Region r = (ElroBex.CAD.Region)e;
+				foreach (PolylineItem pi in r.OuterCurve.Points)
+					yield return pi.Point;
+				foreach (Polyline hole in r.HoleCurves)
+				{
+					foreach (PolylineItem pi in hole.Points)
+						yield return pi.Point;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Drawing to screen pixels.
+		/// </summary>
 		public Matrix4x4F ViewTransform
 		{
-			get { throw new NotImplementedException(); }
+			get { return ViewProjection.GetTransform(ClientSize); }
 		}
 
+		/// <summary>
+		/// The second name some edit modes use for ViewTransform.
+		/// </summary>
+		public Matrix4x4F XFormMatrix
+		{
+			get { return ViewTransform; }
+		}
+
+		/// <summary>
+		/// The Graphics transform for points from DrawingToScreen: these are pixels already, so
+		/// this is the identity.
+		/// </summary>
 		public Matrix GetGraphicsTransformMatrix()
 		{
-			throw new NotImplementedException();
+			return GetGraphicsTransformMatrix(1f);
 		}
 
+		/// <summary>
+		/// The same, scaled for a device with scale times as many pixels.
+		/// </summary>
 		public Matrix GetGraphicsTransformMatrix(float scale)
 		{
-			throw new NotImplementedException();
+			return new Matrix(scale, 0f, 0f, scale, 0f, 0f);
 		}
 		#endregion
 
 		#region Drawing
 		public void RefreshView()
 		{
-			throw new NotImplementedException();
+			if (_SuspendRefreshCount == 0)
+				Invalidate();
 		}
 
 		public void RefreshView(bool repaint_edit_mode)
 		{
-			throw new NotImplementedException();
+			RefreshView();
 		}
 
 		public void UpdateViewport()
 		{
-			throw new NotImplementedException();
+			RefreshView();
 		}
 
 		public void SuspendRefresh()
@@ -148,24 +329,355 @@ namespace ElroBex.UI
 				RefreshView();
 		}
 
+		/// <summary>
+		/// Shows the whole drawing (its visible layers), keeping the rotation; an empty drawing
+		/// shows the area around the origin at actual size.
+		/// </summary>
 		public void ZoomToFit()
 		{
-			throw new NotImplementedException();
+			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+			if (_CADFile != null)
+			{
+				foreach (Layer layer in _CADFile.Layers)
+				{
+					if (!layer.Visible)
+						continue;
+					foreach (Entity e in layer.Entities)
+						e.GetExtrema(ref min, ref max);
+				}
+			}
+			if (min.IsUndefined || max.IsUndefined)
+			{
+				ViewProjection.Center = new Point3F(0, 0, 0);
+				ViewProjection.Scale = _ActualScale();
+				RefreshView();
+				return;
+			}
+			ViewProjection.Center = new Point3F((min.X + max.X) / 2.0, (min.Y + max.Y) / 2.0, (min.Z + max.Z) / 2.0);
+			// The extent's corners as seen through the rotation, at scale 1.
+			double w = 0.0, h = 0.0;
+			Matrix4x4F r = ViewProjection.Rotation;
+			for (int i = 0; i < 8; i++)
+			{
+				Point3F c = new Point3F(((i & 1) == 0 ? min.X : max.X) - ViewProjection.Center.X, ((i & 2) == 0 ? min.Y : max.Y) - ViewProjection.Center.Y, ((i & 4) == 0 ? min.Z : max.Z) - ViewProjection.Center.Z) * r;
+				w = Math.Max(w, 2.0 * Math.Abs(c.X));
+				h = Math.Max(h, 2.0 * Math.Abs(c.Y));
+			}
+			// A margin of 5% on each side.
+			double cw = Math.Max(ClientSize.Width, 1) * 0.9, ch = Math.Max(ClientSize.Height, 1) * 0.9;
+			double sx = w > 0 ? cw / w : double.MaxValue;
+			double sy = h > 0 ? ch / h : double.MaxValue;
+			double scale = Math.Min(sx, sy);
+			ViewProjection.Scale = scale == double.MaxValue ? _ActualScale() : scale;
+			RefreshView();
 		}
 
+		/// <summary>
+		/// One drawing unit shown at its real size on the screen.
+		/// </summary>
 		public void ZoomActualSize()
 		{
-			throw new NotImplementedException();
+			Point3F center = ScreenToDrawing(new PointF(ClientSize.Width / 2f, ClientSize.Height / 2f));
+			ViewProjection.Scale = _ActualScale();
+			ViewProjection.Center = center;
+			RefreshView();
 		}
 
+		/// <summary>
+		/// Pixels per drawing unit at real size, from the screen resolution and the drawing units.
+		/// </summary>
+		private double _ActualScale()
+		{
+			double dpi = 96.0;
+			using (Graphics g = CreateGraphics())
+			{
+				dpi = g.DpiX;
+			}
+			double mm = _CADFile != null ? Unit.GetFactor(_CADFile.DrawingUnits) : 1.0;
+			return dpi / 25.4 * mm;
+		}
+
+		/// <summary>
+		/// Back to the plain top view of the whole drawing.
+		/// </summary>
 		public void ResetTranslations()
 		{
-			throw new NotImplementedException();
+			ViewProjection.Rotation = Matrix4x4F.Identity;
+			ZoomToFit();
 		}
 
+		/// <summary>
+		/// True while the mouse buttons (and keys) of RotationMode are held.
+		/// </summary>
 		public bool IsViewRotate()
 		{
-			throw new NotImplementedException();
+			MouseButtons b = MouseButtons;
+			switch (RotationMode)
+			{
+				case RotationModes.Left_Middle:
+					return (b & (MouseButtons.Left | MouseButtons.Middle)) == (MouseButtons.Left | MouseButtons.Middle);
+				case RotationModes.Left_Right:
+					return (b & (MouseButtons.Left | MouseButtons.Right)) == (MouseButtons.Left | MouseButtons.Right);
+				default:
+					return (b & MouseButtons.Left) != 0 && (ModifierKeys & Keys.Alt) != 0;
+			}
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			PaintView(e.Graphics);
+			base.OnPaint(e);
+		}
+
+		/// <summary>
+		/// Draws the whole view on g.
+		/// </summary>
+		public void PaintView(Graphics g)
+		{
+			ElroBexConfig config = ElroBexConfig.Defaults;
+			g.Clear(BackColor);
+			g.SmoothingMode = config.AntiAlias ? SmoothingMode.AntiAlias : SmoothingMode.None;
+			Display3D d = new Display3D(g);
+			d.Transform = ViewTransform;
+			d.Wireframe = config.View3DWireframe;
+			if (config.ShowGrid)
+				_PaintGrid(d);
+			if (config.ViewAxis)
+				_PaintAxis(d);
+			if (_CADFile != null)
+			{
+				foreach (Layer layer in _CADFile.Layers)
+				{
+					if (!layer.Visible)
+						continue;
+					foreach (Entity ent in layer.Entities)
+					{
+						d.LineColor = layer.Color;
+						d.LineWidth = layer.PenWidth;
+						d.ModelTransform = ent.Transform;
+						ent.Paint(d);
+					}
+				}
+				d.ModelTransform = Matrix4x4F.Identity;
+				if (_CADFile.ShowToolpaths)
+					_PaintToolpaths(d);
+				if (CurrentEditMode == null || CurrentEditMode.PaintSelection)
+					_PaintSelection(d);
+			}
+			if (CurrentEditMode != null)
+			{
+				d.ModelTransform = Matrix4x4F.Identity;
+				d.Transform = ViewTransform;
+				d.Wireframe = true;
+				d.LineWidth = 1f;
+				CurrentEditMode.OnPaint(this, d);
+			}
+			if (_Drag == MouseDrag.Window && _MouseMoved)
+			{
+				using (Pen pen = new Pen(Color.Gray, 1f))
+				{
+					pen.DashStyle = DashStyle.Dash;
+					g.DrawRectangle(pen, _WindowRectangle());
+				}
+			}
+		}
+
+		private void _PaintGrid(Display3D d)
+		{
+			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+			Size size = ClientSize;
+			PointF[] corners = { new PointF(0, 0), new PointF(size.Width, 0), new PointF(0, size.Height), new PointF(size.Width, size.Height) };
+			foreach (PointF c in corners)
+				_Extend(ref min, ref max, ScreenToDrawing(c));
+			Grid.Paint(d, min, max, ViewProjection.Scale);
+		}
+
+		private static void _Extend(ref Point3F min, ref Point3F max, Point3F p)
+		{
+			if (min.IsUndefined)
+			{
+				min = p;
+				max = p;
+				return;
+			}
+			min = new Point3F(Math.Min(min.X, p.X), Math.Min(min.Y, p.Y), Math.Min(min.Z, p.Z));
+			max = new Point3F(Math.Max(max.X, p.X), Math.Max(max.Y, p.Y), Math.Max(max.Z, p.Z));
+		}
+
+		/// <summary>
+		/// X red, Y green and Z blue from the drawing origin, 50 pixels long.
+		/// </summary>
+		private void _PaintAxis(Display3D d)
+		{
+			double l = 50.0 / ViewProjection.Scale;
+			Point3F o = new Point3F(0, 0, 0);
+			d.LineWidth = 2f;
+			d.LineColor = Color.Red;
+			d.DrawLine(o, new Point3F(l, 0, 0));
+			d.LineColor = Color.Green;
+			d.DrawLine(o, new Point3F(0, l, 0));
+			d.LineColor = Color.Blue;
+			d.DrawLine(o, new Point3F(0, 0, l));
+		}
+
+		private void _PaintSelection(Display3D d)
+		{
+			d.LineColor = ElroBexConfig.Defaults.SelectColor;
+			d.Wireframe = true;
+			foreach (object o in Selection)
+			{
+				Entity ent = o as Entity;
+				if (ent == null || (ent.Parent is Layer && !((Layer)ent.Parent).Visible))
+					continue;
+				d.LineWidth = ent is Surface ? 1f : 2f;
+				d.ModelTransform = ent.Transform;
+				ent.Paint(d);
+			}
+			d.ModelTransform = Matrix4x4F.Identity;
+			d.Wireframe = ElroBexConfig.Defaults.View3DWireframe;
+		}
+
+		/// <summary>
+		/// The toolpaths of the enabled operations the filter shows; with the drawing's options,
+		/// their cut widths (the tool diameter), the rapid moves between them and an arrow at the
+		/// start of each.
+		/// </summary>
+		private void _PaintToolpaths(Display3D d)
+		{
+			foreach (ElroBex.CAM.MachineOp mop in _CADFile.MachineOps)
+			{
+				if (!mop.Enabled || _HiddenToolpaths.Contains(mop) || mop.ToolPaths == null)
+					continue;
+				Polyline previous = null;
+				foreach (Polyline tp in mop.ToolPaths)
+				{
+					if (tp == null || tp.Points.Count == 0)
+						continue;
+					if (_CADFile.ShowCutWidths && mop.ToolDiameter > 0)
+					{
+						d.LineColor = Color.FromArgb(60, ToolpathColor);
+						d.LineWidth = (float)(mop.ToolDiameter / d.PixelSize);
+						tp.Paint(d);
+					}
+					d.LineColor = ToolpathColor;
+					d.LineWidth = 1f;
+					tp.Paint(d);
+					if (_CADFile.ShowDirectionVector)
+						_PaintDirectionArrow(d, tp);
+					if (_CADFile.ShowRapids && previous != null)
+					{
+						d.LineColor = RapidColor;
+						d.DrawLine(previous.Closed ? previous.FirstPoint : previous.LastPoint, tp.FirstPoint);
+					}
+					previous = tp;
+				}
+			}
+		}
+
+		private void _PaintDirectionArrow(Display3D d, Polyline tp)
+		{
+			if (tp.Points.Count < 2)
+				return;
+			PointF a = d.ToScreen(tp.Points[0].Point);
+			PointF b = d.ToScreen(tp.Points[1].Point);
+			object seg = tp.GetSegment(0);
+			if (seg is Arc2F)
+			{
+				Vector2F t = ((Arc2F)seg).P1Tangent();
+				Point3F p = tp.Points[0].Point;
+				b = d.ToScreen(new Point3F(p.X + t.X, p.Y + t.Y, p.Z));
+			}
+			double dx = b.X - a.X, dy = b.Y - a.Y;
+			double len = Math.Sqrt(dx * dx + dy * dy);
+			if (len < 1E-9)
+				return;
+			dx /= len;
+			dy /= len;
+			const float size = 12f;
+			PointF tip = new PointF((float)(a.X + dx * size), (float)(a.Y + dy * size));
+			PointF left = new PointF((float)(a.X - dy * size / 3), (float)(a.Y + dx * size / 3));
+			PointF right = new PointF((float)(a.X + dy * size / 3), (float)(a.Y - dx * size / 3));
+			using (Brush br = new SolidBrush(ToolpathColor))
+			{
+				d.Graphics.FillPolygon(br, new PointF[] { tip, left, right });
+			}
+		}
+		#endregion
+
+		#region Toolpath filter
+		/// <summary>
+		/// Whether the toolpath filter list (on the right of the view) shows.
+		/// </summary>
+		public bool ToolpathFilterVisible
+		{
+			get { return _ToolpathFilterPanel != null && _ToolpathFilterPanel.Visible; }
+		}
+
+		/// <summary>
+		/// Shows or hides the list of machining operations whose toolpaths the view draws; an
+		/// operation unticked there is not drawn.
+		/// </summary>
+		public void ShowToolpathFilter(bool show)
+		{
+			if (_ToolpathFilterPanel == null)
+			{
+				_ToolpathFilterList = new CheckedListBox();
+				_ToolpathFilterList.Dock = DockStyle.Fill;
+				_ToolpathFilterList.CheckOnClick = true;
+				_ToolpathFilterList.ItemCheck += _ToolpathFilterList_ItemCheck;
+				_ToolpathFilterPanel = new Panel();
+				_ToolpathFilterPanel.Dock = DockStyle.Right;
+				_ToolpathFilterPanel.Width = 180;
+				_ToolpathFilterPanel.Controls.Add(_ToolpathFilterList);
+				Controls.Add(_ToolpathFilterPanel);
+			}
+			if (show)
+				_FillToolpathFilter();
+			_ToolpathFilterPanel.Visible = show;
+			RefreshView();
+		}
+
+		private void _FillToolpathFilter()
+		{
+			_ToolpathFilterList.ItemCheck -= _ToolpathFilterList_ItemCheck;
+			_ToolpathFilterList.Items.Clear();
+			if (_CADFile != null)
+			{
+				foreach (ElroBex.CAM.MachineOp mop in _CADFile.MachineOps)
+					_ToolpathFilterList.Items.Add(new _FilterItem(mop), !_HiddenToolpaths.Contains(mop));
+			}
+			_ToolpathFilterList.ItemCheck += _ToolpathFilterList_ItemCheck;
+		}
+
+		private void _ToolpathFilterList_ItemCheck(object sender, ItemCheckEventArgs e)
+		{
+			SetToolpathsVisible(((_FilterItem)_ToolpathFilterList.Items[e.Index]).Op, e.NewValue == CheckState.Checked);
+		}
+
+		/// <summary>
+		/// Shows or hides the toolpaths of one operation.
+		/// </summary>
+		public void SetToolpathsVisible(object mop, bool visible)
+		{
+			_HiddenToolpaths.Remove(mop);
+			if (!visible)
+				_HiddenToolpaths.Add(mop);
+			RefreshView();
+		}
+
+		private class _FilterItem
+		{
+			public readonly ElroBex.CAM.MachineOp Op;
+
+			public _FilterItem(ElroBex.CAM.MachineOp op)
+			{
+				Op = op;
+			}
+
+			public override string ToString()
+			{
+				return string.IsNullOrEmpty(Op.Name) ? Op.GetType().Name : Op.Name;
+			}
 		}
 		#endregion
 
@@ -179,22 +691,225 @@ namespace ElroBex.UI
 
 		public void SetEditMode(EditMode em)
 		{
-			throw new NotImplementedException();
+			SetEditMode(em, true);
 		}
 
+		/// <summary>
+		/// Makes em the current mode. A running mode is cancelled first when replaceexisting is
+		/// set; otherwise it stays and em is not started.
+		/// </summary>
 		public void SetEditMode(EditMode em, bool replaceexisting)
 		{
-			throw new NotImplementedException();
+			EditMode old = CurrentEditMode;
+			if (old != null && old != em && old.ReturnStatus == EditMode.ReturnStatusCode.Running)
+			{
+				if (!replaceexisting)
+					return;
+				old.ReturnCancel();
+			}
+			_SnapPoints.Clear();
+			CurrentEditMode = em;
+			Focus();
+			RefreshView();
 		}
 
 		public void RepaintEditMode()
 		{
-			throw new NotImplementedException();
+			Invalidate();
 		}
 
+		/// <summary>
+		/// After the mode handled an event: a mode that ended OK and can repeat goes on, any
+		/// other ended mode is dropped.
+		/// </summary>
+		private void _CheckEditModeReturn()
+		{
+			EditMode em = CurrentEditMode;
+			if (em == null || em.ReturnStatus == EditMode.ReturnStatusCode.Running)
+				return;
+			if (em.ReturnStatus == EditMode.ReturnStatusCode.OK && em.Repeat())
+			{
+				RefreshView();
+				return;
+			}
+			if (CurrentEditMode == em)
+			{
+				CurrentEditMode = null;
+				_SnapPoints.Clear();
+			}
+			RefreshView();
+		}
+
+		/// <summary>
+		/// Key input from the view or from another control (the drawing tree passes its keys on).
+		/// </summary>
 		public void OnKeyDown(object sender, KeyEventArgs e)
 		{
-			throw new NotImplementedException();
+			if (CurrentEditMode != null)
+			{
+				CurrentEditMode.OnKeyDown(sender, e);
+				_CheckEditModeReturn();
+			}
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			OnKeyDown(this, e);
+			base.OnKeyDown(e);
+		}
+
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			if (CurrentEditMode != null)
+			{
+				CurrentEditMode.OnKeyUp(this, e);
+				_CheckEditModeReturn();
+			}
+			base.OnKeyUp(e);
+		}
+
+		protected override void OnKeyPress(KeyPressEventArgs e)
+		{
+			if (CurrentEditMode != null)
+			{
+				CurrentEditMode.OnKeyPress(this, e);
+				_CheckEditModeReturn();
+			}
+			base.OnKeyPress(e);
+		}
+
+		protected override bool IsInputKey(Keys keyData)
+		{
+			switch (keyData & Keys.KeyCode)
+			{
+				case Keys.Escape:
+				case Keys.Enter:
+				case Keys.Left:
+				case Keys.Right:
+				case Keys.Up:
+				case Keys.Down:
+					return true;
+			}
+			return base.IsInputKey(keyData);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			Focus();
+			_MouseDownPoint = e.Location;
+			_LastMousePoint = e.Location;
+			_MouseMoved = false;
+			if (IsViewRotate())
+			{
+				_Drag = MouseDrag.Rotate;
+				return;
+			}
+			if (CurrentEditMode != null && CurrentEditMode.OnMouseDown(this, e))
+			{
+				_CheckEditModeReturn();
+				return;
+			}
+			_CheckEditModeReturn();
+			if (e.Button == MouseButtons.Middle)
+				_Drag = MouseDrag.Pan;
+			else if (e.Button == MouseButtons.Left && CurrentEditMode == null)
+				_Drag = MouseDrag.Window;
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			base.OnMouseMove(e);
+			_ShowCoordinates(e.Location);
+			int dx = e.X - _LastMousePoint.X, dy = e.Y - _LastMousePoint.Y;
+			if (Math.Abs(e.X - _MouseDownPoint.X) > 2 || Math.Abs(e.Y - _MouseDownPoint.Y) > 2)
+				_MouseMoved = true;
+			_LastMousePoint = e.Location;
+			if (_Drag == MouseDrag.None && IsViewRotate())
+				_Drag = MouseDrag.Rotate;
+			switch (_Drag)
+			{
+				case MouseDrag.Rotate:
+					ViewProjection.Rotate(dx, dy);
+					RefreshView();
+					return;
+				case MouseDrag.Pan:
+					ViewProjection.Pan(dx, dy);
+					RefreshView();
+					return;
+				case MouseDrag.Window:
+					Invalidate();
+					return;
+			}
+			if (CurrentEditMode != null)
+			{
+				CurrentEditMode.OnMouseMove(this, e);
+				_CheckEditModeReturn();
+			}
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			MouseDrag drag = _Drag;
+			if (drag == MouseDrag.Rotate || drag == MouseDrag.Pan)
+			{
+				if (MouseButtons == MouseButtons.None)
+					_Drag = MouseDrag.None;
+				return;
+			}
+			_Drag = MouseDrag.None;
+			if (drag == MouseDrag.Window)
+			{
+				if (_MouseMoved)
+					_SelectWindow(_WindowRectangle(), (ModifierKeys & (Keys.Control | Keys.Shift)) != 0);
+				else
+					_SelectAt(e.Location, (ModifierKeys & (Keys.Control | Keys.Shift)) != 0);
+				return;
+			}
+			if (CurrentEditMode != null && CurrentEditMode.OnMouseUp(this, e))
+			{
+				_CheckEditModeReturn();
+				return;
+			}
+			_CheckEditModeReturn();
+			if (e.Button == MouseButtons.Right && CurrentEditMode == null)
+			{
+				ContextMenuPoint = e.Location;
+				if (ElroBexUI.MainUI != null)
+					ElroBexUI.MainUI.ViewContextMenus.ViewContextMenu.Show(this, e.Location);
+			}
+		}
+
+		protected override void OnMouseWheel(MouseEventArgs e)
+		{
+			base.OnMouseWheel(e);
+			if (CurrentEditMode != null && CurrentEditMode.OnMouseWheel(e))
+			{
+				_CheckEditModeReturn();
+				return;
+			}
+			if (e.Delta == 0)
+				return;
+			ViewProjection.ZoomAt(Math.Pow(1.2, e.Delta / 120.0), e.Location, ClientSize);
+			_ShowCoordinates(e.Location);
+			RefreshView();
+		}
+
+		/// <summary>
+		/// The drawing point under the mouse in the status bar.
+		/// </summary>
+		private void _ShowCoordinates(Point mp)
+		{
+			if (ElroBexUI.StatusBarCoordinates == null)
+				return;
+			Point3F p = ScreenToDrawing(mp);
+			ElroBexUI.StatusBarCoordinates.Text = string.Format(System.Globalization.CultureInfo.InvariantCulture, "X {0:0.###}  Y {1:0.###}", p.X, p.Y);
+		}
+
+		private Rectangle _WindowRectangle()
+		{
+			return Rectangle.FromLTRB(Math.Min(_MouseDownPoint.X, _LastMousePoint.X), Math.Min(_MouseDownPoint.Y, _LastMousePoint.Y), Math.Max(_MouseDownPoint.X, _LastMousePoint.X), Math.Max(_MouseDownPoint.Y, _LastMousePoint.Y));
 		}
 		#endregion
 
@@ -211,81 +926,237 @@ namespace ElroBex.UI
 			return Selection.Contains(ent);
 		}
 
-		public void ClearSelections()
+		private void _OnSelectionChanged()
 		{
-			throw new NotImplementedException();
+			RefreshView();
+			if (SelectionChanged != null)
+				SelectionChanged(this, EventArgs.Empty);
 		}
 
+		public void ClearSelections()
+		{
+			Selection.Clear();
+			_OnSelectionChanged();
+		}
+
+		/// <summary>
+		/// Adds the entity to the selection.
+		/// </summary>
 		public void Select(Entity ent)
 		{
-			throw new NotImplementedException();
+			if (ent != null && !Selection.Contains(ent))
+				Selection.Add(ent);
+			_OnSelectionChanged();
 		}
 
 		public void Select(ICollection<Entity> entities)
 		{
-			throw new NotImplementedException();
+			foreach (Entity ent in entities)
+			{
+				if (!Selection.Contains(ent))
+					Selection.Add(ent);
+			}
+			_OnSelectionChanged();
 		}
 
 		public void Select(ArrayList objects)
 		{
-			throw new NotImplementedException();
+			SelectObjects(objects.ToArray());
 		}
 
 		public void SelectObjects(object[] objects)
 		{
-			throw new NotImplementedException();
+			foreach (object o in objects)
+			{
+				if (o != null && !Selection.Contains(o))
+					Selection.Add(o);
+			}
+			_OnSelectionChanged();
 		}
 
 		public void SelectAllVisibleGeometry()
 		{
-			throw new NotImplementedException();
+			Selection.Clear();
+			if (_CADFile != null)
+			{
+				foreach (Layer layer in _CADFile.Layers)
+				{
+					if (layer.Visible)
+						Selection.AddRange(layer.Entities);
+				}
+			}
+			_OnSelectionChanged();
 		}
 
 		public void SelectAllLayerGeometry(Layer layer)
 		{
-			throw new NotImplementedException();
+			Selection.Clear();
+			if (layer != null)
+				Selection.AddRange(layer.Entities);
+			_OnSelectionChanged();
 		}
 
+		/// <summary>
+		/// Everything on the active layer.
+		/// </summary>
 		public void SelectAllLayerGeometry()
 		{
-			throw new NotImplementedException();
+			SelectAllLayerGeometry(_CADFile != null ? _CADFile.ActiveLayer : null);
+		}
+
+		/// <summary>
+		/// A click selects the entity under the mouse (adding to the selection when add is set,
+		/// a second click on a selected one then drops it); a click on nothing clears it.
+		/// </summary>
+		private void _SelectAt(Point pt, bool add)
+		{
+			Entity ent = GetPrimitiveAtPoint(pt);
+			if (!add)
+				Selection.Clear();
+			if (ent != null)
+			{
+				if (add && Selection.Contains(ent))
+					Selection.Remove(ent);
+				else
+					Selection.Add(ent);
+			}
+			_OnSelectionChanged();
+		}
+
+		/// <summary>
+		/// Selects the visible entities lying wholly inside the screen rectangle.
+		/// </summary>
+		private void _SelectWindow(Rectangle r, bool add)
+		{
+			if (!add)
+				Selection.Clear();
+			foreach (KeyValuePair<Entity, List<PointF[]>> item in _ScreenOutlines())
+			{
+				bool inside = item.Value.Count > 0;
+				foreach (PointF[] run in item.Value)
+				{
+					foreach (PointF p in run)
+						inside = inside && r.Contains((int)Math.Round(p.X), (int)Math.Round(p.Y));
+				}
+				if (inside && !Selection.Contains(item.Key))
+					Selection.Add(item.Key);
+			}
+			_OnSelectionChanged();
+		}
+
+		/// <summary>
+		/// What each visible entity paints, as screen point runs.
+		/// </summary>
+		private List<KeyValuePair<Entity, List<PointF[]>>> _ScreenOutlines()
+		{
+			List<KeyValuePair<Entity, List<PointF[]>>> result = new List<KeyValuePair<Entity, List<PointF[]>>>();
+			if (_CADFile == null)
+				return result;
+			Display3D d = new Display3D(null);
+			d.Transform = ViewTransform;
+			d.Wireframe = true;
+			foreach (Layer layer in _CADFile.Layers)
+			{
+				if (!layer.Visible)
+					continue;
+				foreach (Entity ent in layer.Entities)
+				{
+					d.ModelTransform = ent.Transform;
+					d.Recorded = new List<PointF[]>();
+					ent.Paint(d);
+					result.Add(new KeyValuePair<Entity, List<PointF[]>>(ent, d.Recorded));
+				}
+			}
+			return result;
 		}
 
 		public Entity GetPrimitiveAtPoint(Point pt)
 		{
-			throw new NotImplementedException();
+			Point3F nearest = Point3F.Undefined;
+			return GetPrimitiveAtPoint(pt, ref nearest);
 		}
 
+		/// <summary>
+		/// The visible entity drawn nearest to the point, within 5 pixels, or null; NearestVertex
+		/// is the drawing point on it nearest to the mouse.
+		/// </summary>
 		public Entity GetPrimitiveAtPoint(Point pt, ref Point3F NearestVertex)
 		{
-			throw new NotImplementedException();
+			const double tolerance = 5.0;
+			double best = tolerance;
+			Entity found = null;
+			PointF foundPoint = PointF.Empty;
+			foreach (KeyValuePair<Entity, List<PointF[]>> item in _ScreenOutlines())
+			{
+				foreach (PointF[] run in item.Value)
+				{
+					for (int i = 0; i < run.Length; i++)
+					{
+						PointF a = run[i];
+						PointF b = i + 1 < run.Length ? run[i + 1] : run[i];
+						PointF q;
+						double dist = _DistanceToSegment(pt, a, b, out q);
+						if (dist <= best)
+						{
+							best = dist;
+							found = item.Key;
+							foundPoint = q;
+						}
+					}
+				}
+			}
+			if (found != null)
+				NearestVertex = ScreenToDrawing(foundPoint);
+			return found;
+		}
+
+		private static double _DistanceToSegment(Point p, PointF a, PointF b, out PointF nearest)
+		{
+			double dx = b.X - a.X, dy = b.Y - a.Y;
+			double l2 = dx * dx + dy * dy;
+			double t = l2 > 0 ? ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / l2 : 0.0;
+			t = Math.Max(0.0, Math.Min(1.0, t));
+			nearest = new PointF((float)(a.X + t * dx), (float)(a.Y + t * dy));
+			double ex = p.X - nearest.X, ey = p.Y - nearest.Y;
+			return Math.Sqrt(ex * ex + ey * ey);
 		}
 
 		public EntityTestResult GetEntityAtViewPoint(Point pt)
 		{
-			throw new NotImplementedException();
+			Point3F nearest = Point3F.Undefined;
+			Entity ent = GetPrimitiveAtPoint(pt, ref nearest);
+			if (ent == null)
+				return null;
+			return new EntityTestResult(ent, new EntityIdentifier(ent.ID), nearest);
 		}
 		#endregion
 
 		#region Busy indicator
 		public void StartThinking()
 		{
-			throw new NotImplementedException();
+			StartThinking(false);
 		}
 
+		/// <summary>
+		/// Shows the wait cursor until the matching StopThinking.
+		/// </summary>
 		public void StartThinking(bool bShowCancel)
 		{
-			throw new NotImplementedException();
+			_ThinkingCount++;
+			Cursor = Cursors.WaitCursor;
 		}
 
 		public void StopThinking()
 		{
-			throw new NotImplementedException();
+			if (_ThinkingCount > 0)
+				_ThinkingCount--;
+			if (_ThinkingCount == 0)
+				Cursor = Cursors.Default;
 		}
 
 		public bool IsThinking
 		{
-			get { throw new NotImplementedException(); }
+			get { return _ThinkingCount > 0; }
 		}
 		#endregion
 	}

@@ -247,12 +247,12 @@ namespace ElroBex.UI
 		#region Toolpath filter
 		public bool ToolpathFilterVisible
 		{
-			get { throw new NotImplementedException(); }
+			get { return ActiveView.ToolpathFilterVisible; }
 		}
 
 		public void ShowToolpathFilter(bool show)
 		{
-			throw new NotImplementedException();
+			ActiveView.ShowToolpathFilter(show);
 		}
 		#endregion
 	}

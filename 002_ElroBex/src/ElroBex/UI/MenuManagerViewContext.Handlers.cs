@@ -10,22 +10,29 @@ namespace ElroBex.UI
         #region ViewContextMenu > View
         private void mnuViewReset_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _view.ResetTranslations();
         }
 
         private void mnuZoomToFit_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _view.ZoomToFit();
         }
 
         private void mnuZoomActualSize_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _view.ZoomActualSize();
         }
 
         private void mnuShowToolpaths_CheckedChanged(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            if (ElroBexUI.MainUI == null)
+            {
+                return;
+            }
+
+            this._view.CADFile.ShowToolpaths = this.mnuShowToolpaths.Checked;
+            this._view.RefreshView();
+            ElroBexUI.MainUI.Menus.RefreshCheckedMenus();
         }
         #endregion
 
