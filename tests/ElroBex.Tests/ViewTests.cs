@@ -1,0 +1,219 @@
+using System.Drawing;
+using System.Windows.Forms;
+using ElroBex.CAD;
+using ElroBex.Geom;
+using ElroBex.UI;
+using Xunit;
+
+namespace ElroBex.Tests
+{
+    public class ViewTests
+    {
+        /// <summary>
+        /// A CADView whose mouse input the tests can feed as the window would.
+        /// </summary>
+        private class TestView : CADView
+        {
+            public void MouseDown(MouseButtons b, int x, int y) { OnMouseDown(new MouseEventArgs(b, 1, x, y, 0)); }
+            public void MouseMove(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0)); }
+            public void MouseUp(MouseButtons b, int x, int y) { OnMouseUp(new MouseEventArgs(b, 1, x, y, 0)); }
+            public void Wheel(int x, int y, int delta) { OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, x, y, delta)); }
+        }
+
+        private class ClickMode : EditMode
+        {
+            public int Downs;
+            public ClickMode(ICADView v) : base(v) { }
+            public override bool OnMouseDown(object sender, MouseEventArgs e)
+            {
+                Downs++;
+                ReturnOK();
+                return true;
+            }
+        }
+
+        private static TestView NewView(CADFile doc)
+        {
+            TestView view = new TestView();
+            view.Size = new Size(400, 300);
+            view.CADFile = doc;
+            return view;
+        }
+
+        private static Polyline Rectangle(double x0, double y0, double x1, double y1)
+        {
+            Polyline p = new Polyline();
+            p.Add(x0, y0, 0);
+            p.Add(x1, y0, 0);
+            p.Add(x1, y1, 0);
+            p.Add(x0, y1, 0);
+            p.Closed = true;
+            return p;
+        }
+
+        private static ToolStripMenuItem FindItem(ToolStripItemCollection items, string name)
+        {
+            foreach (ToolStripItem i in items)
+            {
+                ToolStripMenuItem m = i as ToolStripMenuItem;
+                if (m == null)
+                    continue;
+                if (m.Name == name)
+                    return m;
+                ToolStripMenuItem found = FindItem(m.DropDownItems, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static int CountPixels(CADView view, System.Func<Color, bool> match)
+        {
+            using (Bitmap bmp = new Bitmap(view.Width, view.Height))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    view.PaintView(g);
+                int n = 0;
+                for (int x = 0; x < bmp.Width; x++)
+                    for (int y = 0; y < bmp.Height; y++)
+                        if (match(bmp.GetPixel(x, y)))
+                            n++;
+                return n;
+            }
+        }
+
+        [Fact]
+        public void ZoomToFitShowsTheDrawingWithAMargin()
+        {
+            CADFile doc = new CADFile();
+            doc.Add(Rectangle(0, 0, 200, 100));
+            TestView view = NewView(doc);
+            view.ZoomToFit();
+            // 400 x 300 less 5% on each side: 360 / 200 wide limits the scale to 1.8.
+            PointF lowerLeft = view.DrawingToScreen(new Point3F(0, 0, 0));
+            PointF upperRight = view.DrawingToScreen(new Point3F(200, 100, 0));
+            Assert.Equal(20f, lowerLeft.X, 3);
+            Assert.Equal(240f, lowerLeft.Y, 3);
+            Assert.Equal(380f, upperRight.X, 3);
+            Assert.Equal(60f, upperRight.Y, 3);
+        }
+
+        [Fact]
+        public void ScreenAndDrawingPointsMapBothWaysAfterZoomPanAndRotate()
+        {
+            CADFile doc = new CADFile();
+            doc.Add(Rectangle(-50, -20, 70, 40));
+            TestView view = NewView(doc);
+            view.ZoomToFit();
+            // The wheel zooms about the cursor: the drawing point under it stays put.
+            Point3F under = view.ScreenToDrawing(new PointF(300, 80));
+            view.Wheel(300, 80, 240);
+            Point3F after = view.ScreenToDrawing(new PointF(300, 80));
+            Assert.Equal(under.X, after.X, 6);
+            Assert.Equal(under.Y, after.Y, 6);
+            // The middle button pans by the mouse move.
+            PointF before = view.DrawingToScreen(new Point3F(10, 5, 0));
+            view.MouseDown(MouseButtons.Middle, 100, 100);
+            view.MouseMove(130, 90);
+            view.MouseUp(MouseButtons.Middle, 130, 90);
+            PointF moved = view.DrawingToScreen(new Point3F(10, 5, 0));
+            Assert.Equal(before.X + 30, moved.X, 3);
+            Assert.Equal(before.Y - 10, moved.Y, 3);
+            foreach (ElroBex.UI.ProjectionModes mode in new[] { ElroBex.UI.ProjectionModes.Orthographic, ElroBex.UI.ProjectionModes.Perspective })
+            {
+                view.ViewProjection.Projection = mode;
+                view.ViewProjection.Rotate(40, -25);
+                Point3F p = new Point3F(12.5, -7.25, 0);
+                Point3F back = view.ScreenToDrawing(view.DrawingToScreen(p));
+                Assert.Equal(p.X, back.X, 3);
+                Assert.Equal(p.Y, back.Y, 3);
+            }
+            // Reset brings back the plain top view of the whole drawing.
+            view.ResetTranslations();
+            Assert.True(view.ViewProjection.Rotation.IsIdentity());
+        }
+
+        [Fact]
+        public void ShowGridItemReachesTheSettingsAndThePicture()
+        {
+            ElroBexConfig.Defaults.AntiAlias = false;
+            ElroBexConfig.Defaults.ViewAxis = false;
+            TestView view = NewView(new CADFile());
+            view.ZoomToFit();
+            MenuManagerViewContext menus = new MenuManagerViewContext(view);
+            ToolStripMenuItem item = FindItem(menus.ViewContextMenu.Items, "mnuShowGrid");
+            System.Func<Color, bool> notWhite = c => c.R != 255 || c.G != 255 || c.B != 255;
+
+            item.Checked = true;
+            Assert.True(ElroBexConfig.Defaults.ShowGrid);
+            Assert.True(CountPixels(view, notWhite) > 1000);
+
+            item.Checked = false;
+            Assert.False(ElroBexConfig.Defaults.ShowGrid);
+            Assert.Equal(0, CountPixels(view, notWhite));
+            ElroBexConfig.Defaults.ShowGrid = true;
+            ElroBexConfig.Defaults.ViewAxis = true;
+        }
+
+        [Fact]
+        public void EntitiesOfVisibleLayersShowInTheirLayerColour()
+        {
+            ElroBexConfig.Defaults.AntiAlias = false;
+            CADFile doc = new CADFile();
+            doc.ActiveLayer.Color = Color.FromArgb(255, 0, 0);
+            doc.Add(Rectangle(0, 0, 100, 50));
+            doc.Add(new Circle(50, 25, 20));
+            Layer hidden = doc.CreateLayer("hidden");
+            hidden.Color = Color.FromArgb(0, 0, 255);
+            hidden.Visible = false;
+            doc.ActiveLayer = hidden;
+            doc.Add(Rectangle(10, 10, 90, 40));
+            TestView view = NewView(doc);
+            view.ZoomToFit();
+            Assert.True(CountPixels(view, c => c.R == 255 && c.G == 0 && c.B == 0) > 400);
+            Assert.Equal(0, CountPixels(view, c => c.R == 0 && c.G == 0 && c.B == 255));
+        }
+
+        [Fact]
+        public void ClicksGoToTheEditModeFirstAndSelectOtherwise()
+        {
+            CADFile doc = new CADFile();
+            Polyline p = Rectangle(0, 0, 200, 100);
+            doc.Add(p);
+            TestView view = NewView(doc);
+            view.ZoomToFit();
+            Point onEdge = Point.Round(view.DrawingToScreen(new Point3F(100, 0, 0)));
+
+            ClickMode mode = new ClickMode(view);
+            view.SetEditMode(mode);
+            view.MouseDown(MouseButtons.Left, onEdge.X, onEdge.Y);
+            view.MouseUp(MouseButtons.Left, onEdge.X, onEdge.Y);
+            Assert.Equal(1, mode.Downs);
+            Assert.Null(view.CurrentEditMode);
+            Assert.Empty(view.Selection);
+
+            view.MouseDown(MouseButtons.Left, onEdge.X, onEdge.Y + 2);
+            view.MouseUp(MouseButtons.Left, onEdge.X, onEdge.Y + 2);
+            Assert.Same(p, Assert.Single(view.Selection));
+            EntityTestResult hit = view.GetEntityAtViewPoint(new Point(onEdge.X, onEdge.Y + 2));
+            Assert.Equal(p.ID, hit.EntityID.EntityID);
+            Assert.Equal(0.0, hit.Nearest.Y, 1);
+
+            view.MouseDown(MouseButtons.Left, 5, 5);
+            view.MouseUp(MouseButtons.Left, 5, 5);
+            Assert.Empty(view.Selection);
+        }
+
+        [Fact]
+        public void MouseCoordinatesShowInTheStatusBar()
+        {
+            ElroBexConfig.Defaults.SnapToGrid = false;
+            TestView view = NewView(new CADFile());
+            view.ViewProjection.Scale = 2.0;
+            ElroBexUI.StatusBarCoordinates = new StatusBarPanel();
+            view.MouseMove(220, 130);
+            Assert.Equal("X 10  Y 10", ElroBexUI.StatusBarCoordinates.Text);
+            ElroBexUI.StatusBarCoordinates = null;
+        }
+    }
+}
