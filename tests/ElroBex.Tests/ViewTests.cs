@@ -32,6 +32,14 @@ namespace ElroBex.Tests
             }
         }
 
+        /// <summary>
+        /// An operation holding toolpaths as a generation leaves them.
+        /// </summary>
+        private class PathsOp : ElroBex.CAM.MOPEngrave
+        {
+            public PathsOp(params Polyline[] paths) { _ToolPaths = paths; }
+        }
+
         private static TestView NewView(CADFile doc)
         {
             TestView view = new TestView();
@@ -172,6 +180,30 @@ namespace ElroBex.Tests
             view.ZoomToFit();
             Assert.True(CountPixels(view, c => c.R == 255 && c.G == 0 && c.B == 0) > 400);
             Assert.Equal(0, CountPixels(view, c => c.R == 0 && c.G == 0 && c.B == 255));
+        }
+
+        [Fact]
+        public void ToolpathsShowUnlessFilteredOutOrSwitchedOff()
+        {
+            ElroBexConfig.Defaults.AntiAlias = false;
+            CADFile doc = new CADFile();
+            doc.Add(Rectangle(0, 0, 100, 50));
+            PathsOp op = new PathsOp(Rectangle(5, 5, 95, 45), Rectangle(10, 10, 90, 40));
+            doc.MachineOps.Add(op);
+            TestView view = NewView(doc);
+            view.ZoomToFit();
+            System.Func<Color, bool> toolpath = c => c.R == 0 && c.G == 120 && c.B == 255;
+            Assert.True(CountPixels(view, toolpath) > 400);
+
+            view.ShowToolpathFilter(true);
+            Assert.True(view.ToolpathFilterVisible);
+            CheckedListBox list = (CheckedListBox)view.Controls[0].Controls[0];
+            Assert.Equal(1, list.Items.Count);
+            list.SetItemChecked(0, false);
+            Assert.Equal(0, CountPixels(view, toolpath));
+            list.SetItemChecked(0, true);
+            doc.ShowToolpaths = false;
+            Assert.Equal(0, CountPixels(view, toolpath));
         }
 
         [Fact]

@@ -442,8 +442,6 @@ namespace ElroBex.UI
 			d.Wireframe = config.View3DWireframe;
 			if (config.ShowGrid)
 				_PaintGrid(d);
-			if (config.ViewAxis)
-				_PaintAxis(d);
 			if (_CADFile != null)
 			{
 				foreach (Layer layer in _CADFile.Layers)
@@ -459,6 +457,11 @@ namespace ElroBex.UI
 					}
 				}
 				d.ModelTransform = Matrix4x4F.Identity;
+			}
+			if (config.ViewAxis)
+				_PaintAxis(d);
+			if (_CADFile != null)
+			{
 				if (_CADFile.ShowToolpaths)
 					_PaintToolpaths(d);
 				if (CurrentEditMode == null || CurrentEditMode.PaintSelection)
@@ -811,9 +814,10 @@ namespace ElroBex.UI
 				return;
 			}
 			_CheckEditModeReturn();
+			// What the mode left: the middle button pans, the left one selects.
 			if (e.Button == MouseButtons.Middle)
 				_Drag = MouseDrag.Pan;
-			else if (e.Button == MouseButtons.Left && CurrentEditMode == null)
+			else if (e.Button == MouseButtons.Left)
 				_Drag = MouseDrag.Window;
 		}
 
@@ -827,25 +831,25 @@ namespace ElroBex.UI
 			_LastMousePoint = e.Location;
 			if (_Drag == MouseDrag.None && IsViewRotate())
 				_Drag = MouseDrag.Rotate;
-			switch (_Drag)
+			if (_Drag == MouseDrag.Rotate)
 			{
-				case MouseDrag.Rotate:
-					ViewProjection.Rotate(dx, dy);
-					RefreshView();
-					return;
-				case MouseDrag.Pan:
-					ViewProjection.Pan(dx, dy);
-					RefreshView();
-					return;
-				case MouseDrag.Window:
-					Invalidate();
-					return;
+				ViewProjection.Rotate(dx, dy);
+				RefreshView();
+				return;
+			}
+			if (_Drag == MouseDrag.Pan)
+			{
+				ViewProjection.Pan(dx, dy);
+				RefreshView();
+				return;
 			}
 			if (CurrentEditMode != null)
 			{
 				CurrentEditMode.OnMouseMove(this, e);
 				_CheckEditModeReturn();
 			}
+			if (_Drag == MouseDrag.Window)
+				Invalidate();
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
@@ -859,20 +863,22 @@ namespace ElroBex.UI
 				return;
 			}
 			_Drag = MouseDrag.None;
-			if (drag == MouseDrag.Window)
-			{
-				if (_MouseMoved)
-					_SelectWindow(_WindowRectangle(), (ModifierKeys & (Keys.Control | Keys.Shift)) != 0);
-				else
-					_SelectAt(e.Location, (ModifierKeys & (Keys.Control | Keys.Shift)) != 0);
-				return;
-			}
 			if (CurrentEditMode != null && CurrentEditMode.OnMouseUp(this, e))
 			{
 				_CheckEditModeReturn();
+				Invalidate();
 				return;
 			}
 			_CheckEditModeReturn();
+			bool add = (ModifierKeys & (Keys.Control | Keys.Shift)) != 0;
+			if (drag == MouseDrag.Window)
+			{
+				if (_MouseMoved)
+					_SelectWindow(_WindowRectangle(), add);
+				else
+					_SelectAt(e.Location, add);
+				return;
+			}
 			if (e.Button == MouseButtons.Right && CurrentEditMode == null)
 			{
 				ContextMenuPoint = e.Location;
