@@ -237,6 +237,34 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void SnapItemsDecideThePickedPoint()
+        {
+            CADFile doc = new CADFile();
+            doc.Add(Rectangle(0, 0, 200, 100));
+            TestView view = NewView(doc);
+            view.ZoomToFit();
+            MenuManagerViewContext menus = new MenuManagerViewContext(view);
+            ToolStripMenuItem toGrid = FindItem(menus.ViewContextMenu.Items, "mnuViewSnapToGrid");
+            ToolStripMenuItem toObjects = FindItem(menus.ViewContextMenu.Items, "mnuViewSnapToObjects");
+            PointF nearCorner = view.DrawingToScreen(new Point3F(198.5, 99, 0));
+            Point mouse = Point.Round(view.DrawingToScreen(new Point3F(23, 42, 0)));
+
+            toGrid.Checked = false;
+            toObjects.Checked = true;
+            Point3F p = view.GetSelectionPoint(Point.Round(nearCorner));
+            Assert.Equal(200.0, p.X, 6);
+            Assert.Equal(100.0, p.Y, 6);
+            p = view.GetSelectionPoint(mouse);
+            Assert.NotEqual(20.0, p.X, 3);
+
+            toGrid.Checked = true;
+            p = view.GetSelectionPoint(mouse);
+            Assert.Equal(20.0, p.X, 6);
+            Assert.Equal(40.0, p.Y, 6);
+            toGrid.Checked = false;
+        }
+
+        [Fact]
         public void MouseCoordinatesShowInTheStatusBar()
         {
             ElroBexConfig.Defaults.SnapToGrid = false;

@@ -271,14 +271,6 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
-		/// The second name some edit modes use for ViewTransform.
-		/// </summary>
-		public Matrix4x4F XFormMatrix
-		{
-			get { return ViewTransform; }
-		}
-
-		/// <summary>
 		/// The Graphics transform for points from DrawingToScreen: these are pixels already, so
 		/// this is the identity.
 		/// </summary>

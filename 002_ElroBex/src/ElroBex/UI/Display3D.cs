@@ -29,11 +29,6 @@ namespace ElroBex.UI
 			LineWidth = 1f;
 		}
 
-		public DisplayModes DisplayMode
-		{
-			get { return DisplayModes.GDI; }
-		}
-
 		public Graphics Graphics
 		{
 			get { return _Graphics; }
