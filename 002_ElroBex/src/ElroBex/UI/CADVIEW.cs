@@ -773,6 +773,40 @@ namespace ElroBex.UI
 			base.OnKeyPress(e);
 		}
 
+		/// <summary>
+		/// The shortcut keys of the view's context menu (Select All, Snap to grid, ...) work while
+		/// the view has the focus, as they would if the menu were its ContextMenuStrip.
+		/// </summary>
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			if (ElroBexUI.MainUI != null && CurrentEditMode == null)
+			{
+				ToolStripMenuItem item = _FindShortcut(ElroBexUI.MainUI.ViewContextMenus.ViewContextMenu.Items, keyData);
+				if (item != null)
+				{
+					item.PerformClick();
+					return true;
+				}
+			}
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
+
+		private static ToolStripMenuItem _FindShortcut(ToolStripItemCollection items, Keys keyData)
+		{
+			foreach (ToolStripItem i in items)
+			{
+				ToolStripMenuItem m = i as ToolStripMenuItem;
+				if (m == null || !m.Enabled)
+					continue;
+				if (m.ShortcutKeys == keyData)
+					return m;
+				ToolStripMenuItem found = _FindShortcut(m.DropDownItems, keyData);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
 		protected override bool IsInputKey(Keys keyData)
 		{
 			switch (keyData & Keys.KeyCode)
