@@ -96,7 +96,7 @@ namespace ElroBex.Tests
             CADFile doc = new CADFile();
             doc.Add(Rectangle(0, 0, 200, 100));
             TestView view = NewView(doc);
-            view.ZoomToFit();
+            FindItem(new MenuManagerViewContext(view).ViewContextMenu.Items, "mnuZoomToFit").PerformClick();
             // 400 x 300 less 5% on each side: 360 / 200 wide limits the scale to 1.8.
             PointF lowerLeft = view.DrawingToScreen(new Point3F(0, 0, 0));
             PointF upperRight = view.DrawingToScreen(new Point3F(200, 100, 0));
@@ -137,7 +137,7 @@ namespace ElroBex.Tests
                 Assert.Equal(p.Y, back.Y, 3);
             }
             // Reset brings back the plain top view of the whole drawing.
-            view.ResetTranslations();
+            FindItem(new MenuManagerViewContext(view).ViewContextMenu.Items, "mnuViewReset").PerformClick();
             Assert.True(view.ViewProjection.Rotation.IsIdentity());
         }
 
@@ -255,7 +255,7 @@ namespace ElroBex.Tests
             Assert.Equal(200.0, p.X, 6);
             Assert.Equal(100.0, p.Y, 6);
             p = view.GetSelectionPoint(mouse);
-            Assert.NotEqual(20.0, p.X, 3);
+            Assert.InRange(p.X, 22.5, 23.5);
 
             toGrid.Checked = true;
             p = view.GetSelectionPoint(mouse);
