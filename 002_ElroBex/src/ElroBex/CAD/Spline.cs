@@ -197,6 +197,11 @@ namespace ElroBex.CAD
 			return basis;
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			ToPolyline(ElroBexConfig.Defaults.SplineToPolylineTolerance).Paint(d3d);
+		}
+
 		public override Entity Clone()
 		{
 			return new Spline(this);

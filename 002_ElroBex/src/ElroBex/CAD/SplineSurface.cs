@@ -181,6 +181,11 @@ namespace ElroBex.CAD
 			return t;
 		}
 
+		public override void Paint(ElroBex.UI.Display3D d3d)
+		{
+			RenderToMesh(ElroBexConfig.Defaults.SplineCurveSteps).Paint(d3d);
+		}
+
 		public override Entity Clone()
 		{
 			return new SplineSurface(this);
