@@ -22,7 +22,7 @@ namespace ElroBex.UI
 
         private readonly RichTextBox m_Editor = new RichTextBox();
         private readonly IFindTextControl m_Find;
-        private readonly ToolStripTextBox m_FindText = new ToolStripTextBox();
+        private readonly TextBox m_FindText = new TextBox();
 
         public Scripts()
         {
@@ -54,8 +54,14 @@ namespace ElroBex.UI
             menu.Items.Add(edit);
             menu.Items.Add(run);
 
-            ToolStrip findBar = new ToolStrip();
-            findBar.Items.Add(new ToolStripLabel(TextTranslation.Translate("Find")));
+            FlowLayoutPanel findBar = new FlowLayoutPanel();
+            findBar.Dock = DockStyle.Top;
+            findBar.Height = 30;
+            Label findLabel = new Label();
+            findLabel.Text = TextTranslation.Translate("Find");
+            findLabel.AutoSize = true;
+            findLabel.Anchor = AnchorStyles.Left;
+            m_FindText.Width = 200;
             m_FindText.KeyDown += delegate(object sender, KeyEventArgs e)
             {
                 if (e.KeyCode == Keys.Enter)
@@ -64,8 +70,13 @@ namespace ElroBex.UI
                     e.SuppressKeyPress = true;
                 }
             };
-            findBar.Items.Add(m_FindText);
-            findBar.Items.Add(new ToolStripButton(TextTranslation.Translate("Find Next"), null, delegate { FindNext(); }));
+            Button findNext = new Button();
+            findNext.Text = TextTranslation.Translate("Find Next");
+            findNext.AutoSize = true;
+            findNext.Click += delegate { FindNext(); };
+            findBar.Controls.Add(findLabel);
+            findBar.Controls.Add(m_FindText);
+            findBar.Controls.Add(findNext);
 
             Controls.Add(m_Editor);
             Controls.Add(findBar);
