@@ -33,6 +33,9 @@ namespace ElroBex
 			// Configuration is initialised before any control is built, and the status bar panels
 			// are published to ElroBexUI before ElroBexUI is created.
 			ElroBexConfig.Initialise();
+			// Cancelling the licence key form ends start-up through Main's "bye!" path.
+			if (ElroBexConfig.Defaults.ShowLicenseForm && !Registration.Licence.CheckAtStart())
+				throw new Exception("bye!");
 			//
 			// Required for Windows Form Designer support
 			//

@@ -1,4 +1,5 @@
 using System;
+using Licensing;
 
 namespace Registration
 {
@@ -13,7 +14,7 @@ namespace Registration
 		/// </summary>
 		public static bool IsValid()
 		{
-			throw new NotImplementedException();
+			return LicenseManager.CheckLicense();
 		}
 
 		/// <summary>
@@ -21,7 +22,19 @@ namespace Registration
 		/// </summary>
 		public static bool IsLicensed()
 		{
-			throw new NotImplementedException();
+			string key = null;
+			return LicenseManager.TryGetLicenseKey(ref key);
+		}
+
+		/// <summary>
+		/// The check at start: without a licence the key form asks for one, then the trial is
+		/// counted. False only when the user cancels the form.
+		/// </summary>
+		public static bool CheckAtStart()
+		{
+			bool cancelled = false;
+			LicenseManager.ValidateLicense(true, ref cancelled);
+			return !cancelled;
 		}
 	}
 }

@@ -62,7 +62,7 @@ namespace TrialRegistry
 				Registry.ClassesRoot.CreateSubKey(name);
 				Registry.ClassesRoot.DeleteSubKey(name, false);
 				this.rootKey = Registry.ClassesRoot;
-				registryKey = this.rootKey.OpenSubKey("CLSID", true);
+				registryKey = this.rootKey.CreateSubKey("CLSID");
 				this.countKeyName = ClassesCountKeyName;
 				this.firstRunKeyName = ClassesFirstRunKeyName;
 				this.lastRunKeyName = ClassesLastRunKeyName;
@@ -70,7 +70,7 @@ namespace TrialRegistry
 			catch
 			{
 				this.rootKey = Registry.CurrentUser;
-				registryKey = this.rootKey.OpenSubKey("Identities", true);
+				registryKey = this.rootKey.CreateSubKey("Identities");
 				// If Software\Classes is also missing, registryKey stays null and FindTrialKey
 				// throws below, so the trial is marked invalid.
 				if (registryKey == null)

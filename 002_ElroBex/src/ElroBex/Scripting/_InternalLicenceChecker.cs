@@ -12,7 +12,7 @@ namespace ElroBex.Scripting
         /// </summary>
         public static bool IsLicenced()
         {
-            throw new NotImplementedException();
+            return Licensing.LicenseManager.CheckLicense();
         }
     }
 }
