@@ -66,7 +66,7 @@ namespace LicenseUi {
             this.okButton.Click += new EventHandler(this.OnOkButtonClick);
             this.descriptionLabel.Location = new Point(12, 12);
             this.descriptionLabel.Size = new Size(376, 32);
-            this.descriptionLabel.Text = "Enter the licence key for {0}.";
+            this.descriptionLabel.Text = "Enter your licence key.";
             this.descriptionLabel.Name = StringDecoder.bp("");
             this.keyTextBox.Location = new Point(96, 52);
             this.keyTextBox.Size = new Size(292, 20);
@@ -108,7 +108,7 @@ namespace LicenseUi {
             this.ClientSize = new Size(400, 171);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "{0} Licence";
+            this.Text = "Licence";
             base.CancelButton = this.cancelButton;
             base.Controls.Add(this.cancelButton);
             base.Controls.Add(this.exceptionCaptionLabel);
