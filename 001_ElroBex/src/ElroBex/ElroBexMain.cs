@@ -33,9 +33,6 @@ namespace ElroBex
 			// Configuration is initialised before any control is built, and the status bar panels
 			// are published to ElroBexUI before ElroBexUI is created.
 			ElroBexConfig.Initialise();
-			// Cancelling the licence key form ends start-up through Main's "bye!" path.
-			if (ElroBexConfig.Defaults.ShowLicenseForm && !Registration.Licence.CheckAtStart())
-				throw new Exception("bye!");
 			//
 			// Required for Windows Form Designer support
 			//
@@ -228,6 +225,9 @@ namespace ElroBex
 			}
 			try
 			{
+				// Cancelling the licence key form ends start-up through the "bye!" path below.
+				if (ElroBexConfig.Defaults.ShowLicenseForm && !Registration.Licence.CheckAtStart())
+					throw new Exception("bye!");
 				Application.Run(new ElroBexMain());
 			}
 			catch (Exception exx)
