@@ -225,6 +225,9 @@ namespace ElroBex
 			}
 			try
 			{
+				// Cancelling the licence key form ends start-up through the "bye!" path below.
+				if (ElroBexConfig.Defaults.ShowLicenseForm && !Registration.Licence.CheckAtStart())
+					throw new Exception("bye!");
 				Application.Run(new ElroBexMain());
 			}
 			catch (Exception exx)
