@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace ElroBex
@@ -39,11 +41,17 @@ namespace ElroBex
 		}
 
 		/// <summary>
-		/// Fills in the details from the program's assembly and the runtime.
+		/// Fills in the details from the program's assembly and the runtime. The build date is
+		/// the date the program file was written.
 		/// </summary>
 		private void About_Load(object sender, EventArgs e)
 		{
-			throw new NotImplementedException();
+			Assembly program = typeof(About).Assembly;
+			_DetailsLabel.Text = string.Format(
+				"ElroBex\n\nVersion : {0}\nBuild Date : {1}\nFramework Version : {2}",
+				program.GetName().Version,
+				File.GetLastWriteTime(program.Location),
+				Environment.Version);
 		}
 	}
 }

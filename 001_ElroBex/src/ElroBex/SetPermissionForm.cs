@@ -46,9 +46,13 @@ namespace ElroBex
 			Controls.Add(_CloseButton);
 		}
 
+		/// <summary>
+		/// Restarts the program as administrator with the -p switch, then closes.
+		/// </summary>
 		private void SetButton_Click(object sender, EventArgs e)
 		{
-			throw new NotImplementedException();
+			ElroBexAdmin.RunAsAdmin("-p");
+			Close();
 		}
 	}
 }

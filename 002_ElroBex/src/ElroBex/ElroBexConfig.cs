@@ -2,6 +2,8 @@ namespace ElroBex
 {
 	using System;
 	using System.Drawing;
+	using System.IO;
+	using System.Xml.Serialization;
 
 	using ElroBex.CAM;
 	using ElroBex.Library;
@@ -21,7 +23,11 @@ namespace ElroBex
 		public double STEPResolution { get; set; }
 		public int SplineCurveSteps { get; set; }
 		public string DefaultFontFamily { get; set; }
+		// XmlSerializer writes a Color as an empty element and reads it back as Color.Empty, so
+		// the colours are not saved and keep their defaults.
+		[XmlIgnore]
 		public Color SelectColor { get; set; }
+		[XmlIgnore]
 		public ColorStyle XmlViewTextColor { get; set; }
 		public bool AutoApplyTransformations { get; set; }
 
@@ -71,19 +77,80 @@ namespace ElroBex
 		}
 
 		/// <summary>
-		/// Replaces Defaults with the settings saved in the user's config file, if there is one.
+		/// The user's settings folder: writable on Linux too, where Mono's CommonApplicationData
+		/// is /usr/share.
 		/// </summary>
-		public static void ReadConfigFile()
+		public static string SettingsFolder
 		{
-			throw new NotImplementedException();
+			get
+			{
+				return Path.Combine(
+					Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+					"ElroBex");
+			}
+		}
+
+		public static string ConfigFilename
+		{
+			get { return Path.Combine(SettingsFolder, "ElroBex.config"); }
 		}
 
 		/// <summary>
-		/// Prepares the settings before the main window is built.
+		/// Replaces Defaults with the settings saved in the user's config file, if there is one.
+		/// A setting the file lacks keeps its default, and a file that cannot be read leaves the
+		/// defaults in place.
+		/// </summary>
+		public static void ReadConfigFile()
+		{
+			if (!File.Exists(ConfigFilename))
+				return;
+			try
+			{
+				XmlSerializer xs = new XmlSerializer(typeof(ElroBexConfig));
+				using (TextReader str = new StreamReader(ConfigFilename))
+				{
+					Defaults = (ElroBexConfig)xs.Deserialize(str);
+				}
+			}
+			catch (Exception ex)
+			{
+				ThisApplication.AddLogMessage(LogLevel.Error,
+					string.Format("Error reading config file : {0}\r\n{1}", ConfigFilename, ex.Message));
+			}
+		}
+
+		/// <summary>
+		/// Writes Defaults to the user's config file; false, with the reason logged, when it
+		/// cannot be written.
+		/// </summary>
+		public static bool WriteConfigFile()
+		{
+			try
+			{
+				Directory.CreateDirectory(SettingsFolder);
+				XmlSerializer xs = new XmlSerializer(typeof(ElroBexConfig));
+				using (TextWriter str = new StreamWriter(ConfigFilename, false))
+				{
+					xs.Serialize(str, Defaults);
+				}
+			}
+			catch (Exception ex)
+			{
+				ThisApplication.AddLogMessage(LogLevel.Error,
+					string.Format("Error writing config file : {0}\r\n{1}", ConfigFilename, ex.Message));
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Prepares the settings before the main window is built: a config file without a
+		/// metrics list still gets an empty one.
 		/// </summary>
 		public static void Initialise()
 		{
-			throw new NotImplementedException();
+			if (Defaults.FormMetricList == null)
+				Defaults.FormMetricList = new FormMetricList();
 		}
 	}
 }

@@ -1,11 +1,13 @@
 namespace ElroBex.UI
 {
+	using System.Drawing;
 	using System.Windows.Forms;
 
 	/// <summary>
-	/// The main window's layout: on the left the drawing tree, the system tree and the property
-	/// grid one above the other (split by HSplitter1 and HSplitter2), and the drawing view on the
-	/// right of VSplitter1.
+	/// The main window's layout. On the left the drawing tree and the system tree (one tab
+	/// each) above the property grid, split by HSplitter1; VSplitter1 between left and right;
+	/// on the right the drawing view above the message log, split by HSplitter2, whose
+	/// SplitPosition is the height of the log. The log is ThisApplication's message log.
 	/// </summary>
 	public class ElroBexDefaultLayout : UserControl
 	{
@@ -14,50 +16,71 @@ namespace ElroBex.UI
 		public Splitter VSplitter1;
 
 		private Panel _LeftPanel;
-		private Panel _DrawingTreePanel;
-		private Panel _SystemTreePanel;
+		private TabControl _TreeTabs;
+		private TabPage _DrawingTreePage;
+		private TabPage _SystemTreePage;
 		private Panel _PropertiesPanel;
+		private Panel _RightPanel;
 		private Panel _ViewPanel;
+		private TextBox _MessageLog;
 
 		public ElroBexDefaultLayout()
 		{
-			_ViewPanel = new Panel();
-			_ViewPanel.Dock = DockStyle.Fill;
+			_DrawingTreePage = new TabPage("Drawing");
+			_SystemTreePage = new TabPage("System");
 
-			VSplitter1 = new Splitter();
-			VSplitter1.Dock = DockStyle.Left;
+			_TreeTabs = new TabControl();
+			_TreeTabs.Dock = DockStyle.Top;
+			_TreeTabs.Height = 300;
+			_TreeTabs.TabPages.Add(_DrawingTreePage);
+			_TreeTabs.TabPages.Add(_SystemTreePage);
+
+			HSplitter1 = new Splitter();
+			HSplitter1.Dock = DockStyle.Top;
+
+			_PropertiesPanel = new Panel();
+			_PropertiesPanel.Dock = DockStyle.Fill;
 
 			_LeftPanel = new Panel();
 			_LeftPanel.Dock = DockStyle.Left;
 			_LeftPanel.Width = 250;
 
-			_PropertiesPanel = new Panel();
-			_PropertiesPanel.Dock = DockStyle.Fill;
+			VSplitter1 = new Splitter();
+			VSplitter1.Dock = DockStyle.Left;
+
+			_ViewPanel = new Panel();
+			_ViewPanel.Dock = DockStyle.Fill;
 
 			HSplitter2 = new Splitter();
-			HSplitter2.Dock = DockStyle.Top;
+			HSplitter2.Dock = DockStyle.Bottom;
 
-			_SystemTreePanel = new Panel();
-			_SystemTreePanel.Dock = DockStyle.Top;
-			_SystemTreePanel.Height = 150;
+			_MessageLog = new TextBox();
+			_MessageLog.Name = "MessageLog";
+			_MessageLog.Dock = DockStyle.Bottom;
+			_MessageLog.Height = 100;
+			_MessageLog.Multiline = true;
+			_MessageLog.ReadOnly = true;
+			_MessageLog.WordWrap = false;
+			_MessageLog.ScrollBars = ScrollBars.Both;
+			_MessageLog.BackColor = SystemColors.Window;
 
-			HSplitter1 = new Splitter();
-			HSplitter1.Dock = DockStyle.Top;
-
-			_DrawingTreePanel = new Panel();
-			_DrawingTreePanel.Dock = DockStyle.Top;
-			_DrawingTreePanel.Height = 200;
+			_RightPanel = new Panel();
+			_RightPanel.Dock = DockStyle.Fill;
 
 			// Docked controls are laid out from the last added to the first.
 			_LeftPanel.Controls.Add(_PropertiesPanel);
-			_LeftPanel.Controls.Add(HSplitter2);
-			_LeftPanel.Controls.Add(_SystemTreePanel);
 			_LeftPanel.Controls.Add(HSplitter1);
-			_LeftPanel.Controls.Add(_DrawingTreePanel);
+			_LeftPanel.Controls.Add(_TreeTabs);
 
-			Controls.Add(_ViewPanel);
+			_RightPanel.Controls.Add(_ViewPanel);
+			_RightPanel.Controls.Add(HSplitter2);
+			_RightPanel.Controls.Add(_MessageLog);
+
+			Controls.Add(_RightPanel);
 			Controls.Add(VSplitter1);
 			Controls.Add(_LeftPanel);
+
+			ThisApplication.MessageLog = _MessageLog;
 		}
 
 		/// <summary>
@@ -67,8 +90,8 @@ namespace ElroBex.UI
 		{
 			set
 			{
-				_DrawingTreePanel.Controls.Add(_Filled(value.CADFileTree));
-				_SystemTreePanel.Controls.Add(_Filled(value.SystemTree));
+				_DrawingTreePage.Controls.Add(_Filled(value.CADFileTree));
+				_SystemTreePage.Controls.Add(_Filled(value.SystemTree));
 				_PropertiesPanel.Controls.Add(_Filled(value.ObjectProperties));
 				_ViewPanel.Controls.Add(_Filled(value.ActiveView));
 			}

@@ -2,10 +2,16 @@ namespace ElroBex.UI
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Diagnostics;
+	using System.IO;
+	using System.Net;
+	using System.Reflection;
+	using System.Text;
 	using System.Windows.Forms;
 
 	using ElroBex.CAD;
 	using ElroBex.CAM;
+	using ElroBex.Util;
 
 	/// <summary>
 	/// The hub of the user interface: the drawing view, the trees, the property grid, the undo
@@ -80,43 +86,141 @@ namespace ElroBex.UI
 			SystemTree = new CBFileTreeView();
 			ActiveView = new CADView();
 			ActiveView.DrawingTree = CADFileTree;
+			// The program starts on a new, empty drawing (one layer).
+			ActiveView.CADFile = new CADFile();
 			Menus = new MenuManager();
 			ViewContextMenus = new MenuManagerViewContext(ActiveView);
 		}
 
 		#region Start and close
 		/// <summary>
-		/// Loads the plug-in assemblies and calls the InitPlugin(ElroBexUI) of each plug-in class.
+		/// Loads every assembly of the plugins folder beside the program and calls the public
+		/// static InitPlugin(ElroBexUI) of each of its classes that has one. A plug-in that fails
+		/// is logged and the others still load.
 		/// </summary>
 		public void InitPlugins()
+		{
+			string folder = Path.Combine(Application.StartupPath, "plugins");
+			if (!Directory.Exists(folder))
+				return;
+			foreach (string file in Directory.GetFiles(folder, "*.dll"))
+			{
+				try
+				{
+					Assembly plugin = Assembly.LoadFrom(file);
+					foreach (Type t in plugin.GetExportedTypes())
+					{
+						MethodInfo init = t.GetMethod("InitPlugin", BindingFlags.Public | BindingFlags.Static,
+							null, new Type[] { typeof(ElroBexUI) }, null);
+						if (init != null)
+							init.Invoke(null, new object[] { this });
+					}
+				}
+				catch (Exception ex)
+				{
+					if (ex is TargetInvocationException && ex.InnerException != null)
+						ex = ex.InnerException;
+					ThisApplication.AddLogMessage(LogLevel.Error,
+						string.Format("Plug-in {0} failed to load: {1}", Path.GetFileName(file), ex.Message));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Passes the texts of the main menu, plug-in items included, through TextTranslation.
+		/// </summary>
+		public void CheckTranslations()
+		{
+			_TranslateItems(Menus.mnuMain.Items);
+		}
+
+		private static void _TranslateItems(ToolStripItemCollection items)
+		{
+			foreach (ToolStripItem item in items)
+			{
+				item.Text = TextTranslation.Translate(item.Text);
+				ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+				if (dropDown != null)
+					_TranslateItems(dropDown.DropDownItems);
+			}
+		}
+
+		/// <summary>
+		/// Compares the program's version with the one published on the web site and offers the
+		/// download when that is newer; a failure is logged. Runs on its own thread.
+		/// </summary>
+		public void CheckForNewVersion()
+		{
+			try
+			{
+				WebClient web = new WebClient();
+				byte[] data = web.DownloadData(@"http://www.cam-workbench.example/ELROBEX/ver");
+				Version newVersion = new Version(Encoding.ASCII.GetString(data).Trim());
+				Version localVersion = Assembly.GetEntryAssembly().GetName().Version;
+				if (newVersion.CompareTo(localVersion) > 0)
+				{
+					string message = string.Format("A newer version is available [{0}].\r\nWould you like to download it?", newVersion);
+					if (ThisApplication.MsgBox(message, MessageBoxButtons.YesNo) == DialogResult.Yes)
+						Process.Start(@"http://www.cam-workbench.example/ELROBEX/download.htm");
+				}
+				else
+				{
+					ThisApplication.AddLogMessage(LogLevel.Info, "Version is up to date.");
+				}
+			}
+			catch (Exception ex)
+			{
+				ThisApplication.AddLogMessage(LogLevel.Error, string.Format("Version Check Error : {0}", ex.Message));
+			}
+		}
+
+		public void SaveConfigSettings()
+		{
+			ElroBexConfig.WriteConfigFile();
+		}
+
+		/// <summary>
+		/// Last step of closing the program: the scripts window goes with it (its unsaved work
+		/// was asked about before).
+		/// </summary>
+		public void OnAppClose()
+		{
+			if (Scripts != null)
+				Scripts.Dispose();
+		}
+
+		public void OpenFile(string path)
+		{
+			throw new NotImplementedException();
+		}
+		#endregion
+
+		#region File commands
+		// Called by the File menu and the File toolbar.
+		public void NewFile()
 		{
 			throw new NotImplementedException();
 		}
 
-		public void CheckTranslations()
+		public void OpenFile()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SaveFile()
+		{
+			throw new NotImplementedException();
+		}
+
+		public void SaveFileAs()
 		{
 			throw new NotImplementedException();
 		}
 
 		/// <summary>
-		/// Runs on its own thread.
+		/// Shows the active drawing in a print preview (File > Print Preview).
 		/// </summary>
-		public void CheckForNewVersion()
-		{
-			throw new NotImplementedException();
-		}
-
-		public void SaveConfigSettings()
-		{
-			throw new NotImplementedException();
-		}
-
-		public void OnAppClose()
-		{
-			throw new NotImplementedException();
-		}
-
-		public void OpenFile(string path)
+		public void PrintPreview()
 		{
 			throw new NotImplementedException();
 		}
