@@ -318,8 +318,15 @@ namespace ElroBex
 			ElroBexUI.FileToolBar = _FileToolStrip;
 			controlsToDockUp.Add(_FileToolStrip);
 
+			// Mono's tool strip panel does not move a strip it lays out, so each strip is placed
+			// where the one before it ends.
+			int x = 0;
 			foreach(Control c in controlsToDockUp)
+			{
+				c.Location = new System.Drawing.Point(x, 0);
+				x += c.PreferredSize.Width;
 				toolStripContainer1.TopToolStripPanel.Controls.Add(c);
+			}
 	
 			// Saved layout is only applied after the toolbars are docked, and each saved side is
 			// raised to at least 200 pixels, so a stored 50x40 window opens as 200x200.
