@@ -324,8 +324,8 @@ namespace ElroBex
 			foreach(Control c in controlsToDockUp)
 			{
 				c.Location = new System.Drawing.Point(x, 0);
-				x += c.PreferredSize.Width;
 				toolStripContainer1.TopToolStripPanel.Controls.Add(c);
+				x += c.PreferredSize.Width;
 			}
 	
 			// Saved layout is only applied after the toolbars are docked, and each saved side is
