@@ -177,6 +177,12 @@ namespace ElroBex
 			AppDomain.CurrentDomain.UnhandledException +=
 				new UnhandledExceptionEventHandler( 
 				currentDomain_UnhandledException );
+			// An error in an event handler reaches the same handler: without one Mono ends the
+			// program where .NET shows the error and goes on.
+			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+			{
+				currentDomain_UnhandledException(sender, new UnhandledExceptionEventArgs(e.Exception, false));
+			};
 			ElroBexConfig.ReadConfigFile();
 			
 			string[] args = Environment.GetCommandLineArgs();
