@@ -7,6 +7,9 @@ using ElroBex.UI;
 using ElroBex.Util;
 using Xunit;
 
+// Windows Forms under Mono hangs when test classes build windows on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ElroBex.Tests
 {
     /// <summary>
