@@ -177,6 +177,12 @@ namespace ElroBex
 			AppDomain.CurrentDomain.UnhandledException +=
 				new UnhandledExceptionEventHandler( 
 				currentDomain_UnhandledException );
+			// An error in an event handler reaches the same handler: without one Mono ends the
+			// program where .NET shows the error and goes on.
+			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+			{
+				currentDomain_UnhandledException(sender, new UnhandledExceptionEventArgs(e.Exception, false));
+			};
 			ElroBexConfig.ReadConfigFile();
 			
 			string[] args = Environment.GetCommandLineArgs();
@@ -321,8 +327,15 @@ namespace ElroBex
 			ElroBexUI.FileToolBar = _FileToolStrip;
 			controlsToDockUp.Add(_FileToolStrip);
 
+			// Mono's tool strip panel does not move a strip it lays out, so each strip is placed
+			// where the one before it ends.
+			int x = 0;
 			foreach(Control c in controlsToDockUp)
+			{
+				c.Location = new System.Drawing.Point(x, 0);
 				toolStripContainer1.TopToolStripPanel.Controls.Add(c);
+				x += c.PreferredSize.Width;
+			}
 	
 			// Saved layout is only applied after the toolbars are docked, and each saved side is
 			// raised to at least 200 pixels, so a stored 50x40 window opens as 200x200.
