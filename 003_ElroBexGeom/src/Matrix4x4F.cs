@@ -36,6 +36,13 @@ namespace ElroBex.Geom
             get { return new Matrix4x4F(); }
         }
 
+        /// <summary>The sixteen values row by row; the drawing file stores the matrix through it.</summary>
+        public double[] Values
+        {
+            get { return (double[])m.Clone(); }
+            set { Array.Copy(value, m, 16); }
+        }
+
         public bool IsIdentity()
         {
             return Match(this, Identity);

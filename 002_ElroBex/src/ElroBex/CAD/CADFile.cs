@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Xml;
+using ElroBex.Util;
 using System.Xml.Serialization;
 using System.Runtime.Serialization.Formatters.Soap;
 using ElroBex.Geom;
@@ -117,26 +119,94 @@ namespace ElroBex.CAD
 		}
 
 		/// <summary>
+		/// Open/save dialog filter of the drawing file.
+		/// </summary>
+		public const string FileFilter = "ElroBex drawing (*.ebx)|*.ebx";
+
+		private const string RootElement = "CADFile";
+
+		[Browsable(false), XmlIgnore]
+		public bool Modified
+		{
+			get { return _Modified; }
+		}
+
+		/// <summary>
 		/// Offers to save unsaved changes; false when the user cancels.
 		/// </summary>
 		public bool CheckModified()
 		{
-			throw new NotImplementedException();
+			if (!_Modified)
+			{
+				return true;
+			}
+			string name = ShortFilename ?? TextTranslation.Translate("Untitled");
+			switch (ThisApplication.MsgBox(string.Format(TextTranslation.Translate("Save changes to {0}?"), name), MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+			{
+				case DialogResult.Yes:
+					if (string.IsNullOrEmpty(_Filename))
+					{
+						using (SaveFileDialog dlg = new SaveFileDialog())
+						{
+							dlg.Filter = FileFilter;
+							if (dlg.ShowDialog() != DialogResult.OK)
+							{
+								return false;
+							}
+							SaveAs(dlg.FileName);
+						}
+					}
+					else
+					{
+						Save();
+					}
+					return true;
+				case DialogResult.No:
+					return true;
+				default:
+					return false;
+			}
 		}
 
+		/// <summary>
+		/// Reads a drawing file. A file that is not XML throws XmlException, an XML file that is
+		/// not a drawing CBXmlFileUnexpectedElementException.
+		/// </summary>
 		public static CADFile Open(string filename)
 		{
-			throw new NotImplementedException();
+			CADFile doc;
+			using (XmlReader reader = XmlReader.Create(filename, new XmlReaderSettings { IgnoreWhitespace = true, IgnoreComments = true }))
+			{
+				reader.MoveToContent();
+				if (reader.LocalName != RootElement)
+				{
+					throw new CBXmlFileUnexpectedElementException(reader);
+				}
+				doc = (CADFile)CBXmlSerializer.Read(reader, typeof(CADFile));
+			}
+			doc.EnsureActiveLayer(true);
+			doc._Filename = filename;
+			doc._Modified = false;
+			return doc;
 		}
 
 		public void Save()
 		{
-			throw new NotImplementedException();
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.Indent = true;
+			using (XmlWriter writer = XmlWriter.Create(_Filename, settings))
+			{
+				writer.WriteStartDocument();
+				CBXmlSerializer.Write(writer, RootElement, this, typeof(CADFile));
+				writer.WriteEndDocument();
+			}
+			_Modified = false;
 		}
 
 		public void SaveAs(string filename)
 		{
-			throw new NotImplementedException();
+			Filename = filename;
+			Save();
 		}
 		#endregion
 

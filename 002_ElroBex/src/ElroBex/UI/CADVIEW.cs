@@ -213,42 +213,99 @@ namespace ElroBex.UI
 
 		public void ClearSelections()
 		{
-			throw new NotImplementedException();
+			Selection.Clear();
+			OnSelectionChanged();
 		}
 
 		public void Select(Entity ent)
 		{
-			throw new NotImplementedException();
+			if (ent == null)
+				return;
+			if (!Selection.Contains(ent))
+				Selection.Add(ent);
+			OnSelectionChanged();
 		}
 
 		public void Select(ICollection<Entity> entities)
 		{
-			throw new NotImplementedException();
+			foreach (Entity ent in entities)
+			{
+				if (!Selection.Contains(ent))
+					Selection.Add(ent);
+			}
+			OnSelectionChanged();
 		}
 
 		public void Select(ArrayList objects)
 		{
-			throw new NotImplementedException();
+			SelectObjects(objects.ToArray());
 		}
 
+		/// <summary>
+		/// Makes the objects the selection.
+		/// </summary>
 		public void SelectObjects(object[] objects)
 		{
-			throw new NotImplementedException();
+			Selection.Clear();
+			if (objects != null)
+				Selection.AddRange(objects);
+			OnSelectionChanged();
 		}
 
+		/// <summary>
+		/// Selects every entity of the visible layers.
+		/// </summary>
 		public void SelectAllVisibleGeometry()
 		{
-			throw new NotImplementedException();
+			if (CADFile == null)
+				return;
+			Selection.Clear();
+			foreach (Layer layer in CADFile.Layers)
+			{
+				if (layer.Visible)
+					Selection.AddRange(layer.Entities);
+			}
+			OnSelectionChanged();
+			RefreshView();
 		}
 
 		public void SelectAllLayerGeometry(Layer layer)
 		{
-			throw new NotImplementedException();
+			Selection.Clear();
+			if (layer != null)
+				Selection.AddRange(layer.Entities);
+			OnSelectionChanged();
+			RefreshView();
 		}
 
+		/// <summary>
+		/// Selects every entity of the layers selected in the drawing tree, or of the active
+		/// layer when none is.
+		/// </summary>
 		public void SelectAllLayerGeometry()
 		{
-			throw new NotImplementedException();
+			if (CADFile == null)
+				return;
+			List<Layer> layers = DrawingTree != null ? DrawingTree.SelectedLayers : new List<Layer>();
+			if (layers.Count == 0)
+			{
+				SelectAllLayerGeometry(CADFile.ActiveLayer);
+				return;
+			}
+			Selection.Clear();
+			foreach (Layer layer in layers)
+				Selection.AddRange(layer.Entities);
+			OnSelectionChanged();
+			RefreshView();
+		}
+
+		/// <summary>
+		/// Shows the selection in the property grid.
+		/// </summary>
+		private void OnSelectionChanged()
+		{
+			if (ElroBexUI.MainUI != null && ElroBexUI.MainUI.ActiveView == this)
+				ElroBexUI.MainUI.ObjectProperties.SelectedObjects = Selection.ToArray();
 		}
 
 		public Entity GetPrimitiveAtPoint(Point pt)

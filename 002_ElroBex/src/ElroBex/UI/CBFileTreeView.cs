@@ -2,6 +2,8 @@ namespace ElroBex.UI
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Drawing;
+	using System.Reflection;
 	using System.Windows.Forms;
 
 	using ElroBex.CAD;
@@ -15,6 +17,27 @@ namespace ElroBex.UI
 	public class CBFileTreeView : TreeView
 	{
 		private readonly List<TreeNode> _SelectedNodes = new List<TreeNode>();
+
+		private CADFile _CADFile;
+
+		public CBFileTreeView()
+		{
+			LabelEdit = true;
+			HideSelection = false;
+		}
+
+		/// <summary>
+		/// The drawing the tree shows; setting it rebuilds the tree.
+		/// </summary>
+		public CADFile CADFile
+		{
+			get { return _CADFile; }
+			set
+			{
+				_CADFile = value;
+				RefreshTree();
+			}
+		}
 
 		public List<Layer> SelectedLayers
 		{
@@ -42,11 +65,135 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
+		/// Rebuilds the nodes of the drawing: the layers with their entities, and the machining
+		/// node with the operations and the active part. Expanded nodes stay expanded.
+		/// </summary>
+		public void RefreshTree()
+		{
+			List<object> expanded = new List<object>();
+			foreach (TreeNode node in _AllNodes(Nodes))
+			{
+				if (node.IsExpanded && node.Tag != null)
+					expanded.Add(node.Tag);
+			}
+			_SelectedNodes.Clear();
+			BeginUpdate();
+			Nodes.Clear();
+			if (_CADFile != null)
+			{
+				TreeNode layers = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Layers"));
+				layers.Tag = _CADFile.Layers;
+				foreach (Layer layer in _CADFile.Layers)
+				{
+					TreeNode ln = layers.Nodes.Add(layer.Name);
+					ln.Tag = layer;
+					_AddEntityNodes(ln, layer);
+					UpdateBitmap(layer);
+				}
+				TreeNode machining = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Machining"));
+				machining.Tag = _CADFile.MachiningOptions;
+				if (_CADFile.ActivePart != null)
+				{
+					TreeNode pn = machining.Nodes.Add(_CADFile.ActivePart.Name);
+					pn.Tag = _CADFile.ActivePart;
+					_AddMOPNodes(pn, _CADFile.ActivePart.MachineOps);
+					UpdateBitmap(_CADFile.ActivePart);
+				}
+				_AddMOPNodes(machining, _CADFile.MachineOps);
+				layers.Expand();
+				machining.Expand();
+			}
+			foreach (TreeNode node in _AllNodes(Nodes))
+			{
+				if (expanded.Contains(node.Tag))
+					node.Expand();
+			}
+			EndUpdate();
+		}
+
+		private static void _AddEntityNodes(TreeNode ln, Layer layer)
+		{
+			foreach (Entity e in layer.Entities)
+			{
+				TreeNode en = ln.Nodes.Add(string.IsNullOrEmpty(e.Name) ? e.GetType().Name : e.Name);
+				en.Tag = e;
+			}
+		}
+
+		private static void _AddMOPNodes(TreeNode parent, MachineOpCollection mops)
+		{
+			foreach (MachineOp mop in mops)
+			{
+				TreeNode mn = parent.Nodes.Add(mop.Name ?? mop.GetType().Name);
+				mn.Tag = mop;
+			}
+		}
+
+		private static IEnumerable<TreeNode> _AllNodes(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				yield return node;
+				foreach (TreeNode child in _AllNodes(node.Nodes))
+					yield return child;
+			}
+		}
+
+		private TreeNode _FindNode(object o)
+		{
+			if (o == null)
+				return null;
+			foreach (TreeNode node in _AllNodes(Nodes))
+			{
+				if (node.Tag == o)
+					return node;
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// Starts in-place editing of the name of the node that shows the object.
 		/// </summary>
 		public void EditNodeName(object o)
 		{
-			throw new NotImplementedException();
+			TreeNode node = _FindNode(o);
+			if (node == null && _CADFile != null)
+			{
+				RefreshTree();
+				node = _FindNode(o);
+			}
+			if (node != null)
+			{
+				node.EnsureVisible();
+				SelectedNode = node;
+				node.BeginEdit();
+			}
+		}
+
+		/// <summary>
+		/// Writes the edited name to the object's Name property, as an undo step.
+		/// </summary>
+		protected override void OnAfterLabelEdit(NodeLabelEditEventArgs e)
+		{
+			base.OnAfterLabelEdit(e);
+			if (e.Label == null || e.Node.Tag == null)
+				return;
+			PropertyInfo pi = e.Node.Tag.GetType().GetProperty("Name");
+			if (pi == null || !pi.CanWrite || pi.PropertyType != typeof(string))
+			{
+				e.CancelEdit = true;
+				return;
+			}
+			if (ElroBexUI.MainUI != null)
+			{
+				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Rename"));
+				ElroBexUI.MainUI.UndoBuffer.Add(e.Node.Tag, "Name", true);
+			}
+			pi.SetValue(e.Node.Tag, e.Label, null);
+			if (_CADFile != null)
+				_CADFile.OnModified();
+			if (ElroBexUI.MainUI != null)
+				ElroBexUI.MainUI.ObjectProperties.Refresh();
 		}
 
 		/// <summary>
@@ -54,12 +201,26 @@ namespace ElroBex.UI
 		/// </summary>
 		public void UpdateBitmap(object o)
 		{
-			throw new NotImplementedException();
+			TreeNode node = _FindNode(o);
+			if (node == null)
+				return;
+			bool on = true;
+			if (o is Layer)
+				on = ((Layer)o).Visible;
+			else if (o is CAMPart)
+				on = ((CAMPart)o).Enabled;
+			else if (o is MachineOp)
+				on = ((MachineOp)o).Enabled;
+			node.ForeColor = on ? ForeColor : SystemColors.GrayText;
+			if (o is Layer && _CADFile != null)
+				node.NodeFont = o == _CADFile.ActiveLayer ? new Font(Font, FontStyle.Bold) : null;
 		}
 
 		public void TogglePartState(CAMPart part)
 		{
-			throw new NotImplementedException();
+			ElroBexUI.MainUI.UndoBuffer.Add(part, "Enabled", true);
+			part.Enabled = !part.Enabled;
+			UpdateBitmap(part);
 		}
 
 		/// <summary>
@@ -67,8 +228,96 @@ namespace ElroBex.UI
 		/// </summary>
 		public void ClearLayerNodes(Layer layer)
 		{
-			throw new NotImplementedException();
+			TreeNode node = _FindNode(layer);
+			if (node != null)
+				node.Nodes.Clear();
 		}
+
+		#region Selection and menus
+		/// <summary>
+		/// A click selects the node (Ctrl adds or removes it) and its object: an entity in the
+		/// view, anything in the property grid. A right click shows the node's context menu.
+		/// </summary>
+		protected override void OnNodeMouseClick(TreeNodeMouseClickEventArgs e)
+		{
+			base.OnNodeMouseClick(e);
+			bool add = (ModifierKeys & Keys.Control) != 0;
+			if (e.Button == MouseButtons.Right && _SelectedNodes.Contains(e.Node))
+				add = true;
+			else if (add && _SelectedNodes.Contains(e.Node))
+				_SelectNodes(_SelectedNodes.FindAll(n => n != e.Node));
+			else if (add)
+				_SelectNodes(new List<TreeNode>(_SelectedNodes) { e.Node });
+			else
+				_SelectNodes(new List<TreeNode> { e.Node });
+			if (e.Button == MouseButtons.Right)
+			{
+				ContextMenuStrip menu = _MenuFor(e.Node.Tag);
+				if (menu != null)
+				{
+					menu.Tag = e.Node.Tag;
+					menu.Show(this, e.Location);
+				}
+			}
+		}
+
+		private void _SelectNodes(List<TreeNode> nodes)
+		{
+			foreach (TreeNode node in _SelectedNodes)
+			{
+				node.BackColor = BackColor;
+			}
+			_SelectedNodes.Clear();
+			_SelectedNodes.AddRange(nodes);
+			List<object> tags = new List<object>();
+			List<object> entities = new List<object>();
+			foreach (TreeNode node in _SelectedNodes)
+			{
+				node.BackColor = SystemColors.Highlight == BackColor ? SystemColors.Control : SystemColors.GradientInactiveCaption;
+				if (node.Tag == null)
+					continue;
+				tags.Add(node.Tag);
+				if (node.Tag is Entity)
+					entities.Add(node.Tag);
+			}
+			if (_SelectedNodes.Count > 0)
+				SelectedNode = _SelectedNodes[_SelectedNodes.Count - 1];
+			ElroBexUI ui = ElroBexUI.MainUI;
+			if (ui == null || this != ui.CADFileTree)
+				return;
+			if (entities.Count > 0)
+			{
+				ui.IgnoreViewSelectionEvent = true;
+				ui.ActiveView.SelectObjects(entities.ToArray());
+				ui.IgnoreViewSelectionEvent = false;
+				ui.ActiveView.RefreshView();
+			}
+			ui.ObjectProperties.SelectedObjects = tags.ToArray();
+		}
+
+		/// <summary>
+		/// The context menu the Designer gives the node's kind of object.
+		/// </summary>
+		private static ContextMenuStrip _MenuFor(object tag)
+		{
+			if (ElroBexUI.MainUI == null)
+				return null;
+			MenuManagerViewContext m = ElroBexUI.MainUI.ViewContextMenus;
+			if (tag is LayerCollection)
+				return m.LayersContextMenu;
+			if (tag is Layer)
+				return m.LayerContextMenu;
+			if (tag is Entity)
+				return m.EntityContextMenu;
+			if (tag is MachiningOptions)
+				return m.MachiningContextMenu;
+			if (tag is CAMPart)
+				return m.PartContextMenu;
+			if (tag is MachineOp)
+				return m.MOPContextMenu;
+			return null;
+		}
+		#endregion
 
 		private List<T> _SelectedTags<T>() where T : class
 		{

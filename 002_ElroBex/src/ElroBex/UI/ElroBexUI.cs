@@ -116,27 +116,174 @@ namespace ElroBex.UI
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// Opens a drawing file in the view; a file that is not a drawing gives a message and
+		/// leaves the current drawing.
+		/// </summary>
 		public void OpenFile(string path)
 		{
-			throw new NotImplementedException();
+			CADFile doc;
+			try
+			{
+				doc = CADFile.Open(path);
+			}
+			catch (Exception ex)
+			{
+				if (!(ex is System.Xml.XmlException) && !(ex is CBXmlFileUnexpectedElementException) && !(ex is System.IO.IOException)
+					&& !(ex is UnauthorizedAccessException) && !(ex is System.Reflection.TargetInvocationException) && !(ex is FormatException))
+				{
+					throw;
+				}
+				ThisApplication.MsgBox(string.Format(ElroBex.Util.TextTranslation.Translate("{0} is not a drawing file: {1}"), path, ex.Message),
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			SetDocument(doc);
+		}
+		#endregion
+
+		#region File commands
+		// Called by the File menu and the File toolbar.
+		public void NewFile()
+		{
+			if (ActiveView.CADFile != null && !ActiveView.CADFile.CheckModified())
+			{
+				return;
+			}
+			SetDocument(new CADFile());
+		}
+
+		public void OpenFile()
+		{
+			if (ActiveView.CADFile != null && !ActiveView.CADFile.CheckModified())
+			{
+				return;
+			}
+			using (OpenFileDialog dlg = new OpenFileDialog())
+			{
+				dlg.Filter = CADFile.FileFilter;
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					OpenFile(dlg.FileName);
+				}
+			}
+		}
+
+		public void SaveFile()
+		{
+			CADFile doc = ActiveView.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			if (string.IsNullOrEmpty(doc.Filename))
+			{
+				SaveFileAs();
+				return;
+			}
+			doc.Save();
+		}
+
+		public void SaveFileAs()
+		{
+			CADFile doc = ActiveView.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			using (SaveFileDialog dlg = new SaveFileDialog())
+			{
+				dlg.Filter = CADFile.FileFilter;
+				dlg.FileName = doc.ShortFilename ?? string.Empty;
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					doc.SaveAs(dlg.FileName);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Shows the drawing in the view and the drawing tree; the undo steps of the old drawing
+		/// are dropped.
+		/// </summary>
+		private void SetDocument(CADFile doc)
+		{
+			UndoBuffer = new UndoBuffer();
+			ActiveView.ClearSelections();
+			ActiveView.CADFile = doc;
+			CADFileTree.CADFile = doc;
+			ObjectProperties.SelectedObject = null;
+			ActiveView.ZoomToFit();
 		}
 		#endregion
 
 		#region Edit commands
+		private const string ClipboardFormat = "ElroBex.Entities";
+
 		// These act on whatever the clicked tree node or the view holds.
 		public void EditCut()
 		{
-			throw new NotImplementedException();
+			if (ActiveView.Selection.ToEntityArray().Length == 0)
+			{
+				return;
+			}
+			EditCopy();
+			DeleteSelection(ElroBex.Util.TextTranslation.Translate("Cut"));
 		}
 
+		/// <summary>
+		/// Puts the selected entities on the clipboard as drawing XML.
+		/// </summary>
 		public void EditCopy()
 		{
-			throw new NotImplementedException();
+			Entity[] selected = ActiveView.Selection.ToEntityArray();
+			if (selected.Length == 0)
+			{
+				return;
+			}
+			EntityCollection entities = new EntityCollection();
+			foreach (Entity e in selected)
+			{
+				entities.Add(e);
+			}
+			System.IO.StringWriter text = new System.IO.StringWriter();
+			using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text))
+			{
+				CBXmlSerializer.Write(writer, "Entities", entities, typeof(EntityCollection));
+			}
+			Clipboard.SetData(ClipboardFormat, text.ToString());
 		}
 
+		/// <summary>
+		/// Adds the entities on the clipboard to the active layer and selects them.
+		/// </summary>
 		public void EditPaste()
 		{
-			throw new NotImplementedException();
+			CADFile doc = ActiveView.CADFile;
+			string text = Clipboard.GetData(ClipboardFormat) as string;
+			if (doc == null || string.IsNullOrEmpty(text))
+			{
+				return;
+			}
+			EntityCollection entities;
+			using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(text)))
+			{
+				reader.MoveToContent();
+				entities = (EntityCollection)CBXmlSerializer.Read(reader, typeof(EntityCollection));
+			}
+			Layer layer = doc.EnsureActiveLayer(true);
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Paste"));
+			UndoBuffer.Add(layer.Entities);
+			List<Entity> pasted = new List<Entity>();
+			foreach (Entity e in entities)
+			{
+				e.ID = 0;
+				doc.Add(e);
+				pasted.Add(e);
+			}
+			ActiveView.ClearSelections();
+			ActiveView.Select(pasted);
+			ActiveView.RefreshView();
 		}
 
 		public void EditPasteFormat()
@@ -146,7 +293,34 @@ namespace ElroBex.UI
 
 		public void EditDelete()
 		{
-			throw new NotImplementedException();
+			DeleteSelection(ElroBex.Util.TextTranslation.Translate("Delete"));
+		}
+
+		/// <summary>
+		/// Removes the selected entities from their layers in one undo step.
+		/// </summary>
+		private void DeleteSelection(string stepName)
+		{
+			CADFile doc = ActiveView.CADFile;
+			Entity[] selected = ActiveView.Selection.ToEntityArray();
+			if (doc == null || selected.Length == 0)
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(stepName);
+			List<Layer> recorded = new List<Layer>();
+			foreach (Entity e in selected)
+			{
+				Layer layer = e.Parent as Layer;
+				if (layer != null && !recorded.Contains(layer))
+				{
+					UndoBuffer.Add(layer.Entities);
+					recorded.Add(layer);
+				}
+				doc.RemovePrimitive(e);
+			}
+			ActiveView.ClearSelections();
+			ActiveView.RefreshView();
 		}
 		#endregion
 
@@ -230,9 +404,32 @@ namespace ElroBex.UI
 		#endregion
 
 		#region Layers
+		/// <summary>
+		/// Adds a layer with a new name to the view's drawing, makes it active and starts editing
+		/// its name in the tree.
+		/// </summary>
 		public void CreateLayer(ICADView view)
 		{
-			throw new NotImplementedException();
+			CADFile doc = view.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("New Layer"));
+			UndoBuffer.Add(doc.Layers);
+			UndoBuffer.Add(doc, "ActiveLayer", true);
+			int i = 1;
+			while (doc.HasLayer(string.Format(ElroBex.Util.TextTranslation.Translate("Layer{0}"), i)))
+			{
+				i++;
+			}
+			Layer layer = doc.CreateLayer(string.Format(ElroBex.Util.TextTranslation.Translate("Layer{0}"), i));
+			doc.ActiveLayer = layer;
+			doc.OnModified();
+			if (view.DrawingTree != null)
+			{
+				view.DrawingTree.EditNodeName(layer);
+			}
 		}
 
 		/// <summary>
@@ -240,7 +437,33 @@ namespace ElroBex.UI
 		/// </summary>
 		public void DeleteLayers(bool selectedInTree)
 		{
-			throw new NotImplementedException();
+			CADFile doc = ActiveView.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			List<Layer> layers = selectedInTree ? CADFileTree.SelectedLayers : new List<Layer>();
+			if (!selectedInTree && doc.ActiveLayer != null)
+			{
+				layers.Add(doc.ActiveLayer);
+			}
+			if (layers.Count == 0)
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Delete Layer"));
+			UndoBuffer.Add(doc, "ActiveLayer", true);
+			UndoBuffer.Add(doc.Layers);
+			foreach (Layer layer in layers)
+			{
+				doc.Layers.Remove(layer);
+			}
+			// The last remaining layer becomes active; with no layer left there is none.
+			doc.EnsureActiveLayer(false);
+			doc.OnModified();
+			ActiveView.ClearSelections();
+			CADFileTree.CADFile = doc;
+			ActiveView.RefreshView();
 		}
 		#endregion
 
