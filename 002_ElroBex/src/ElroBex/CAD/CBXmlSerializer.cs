@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Xml;
 using System.Xml.Serialization;
+using ElroBex.Values;
 
 namespace ElroBex.CAD
 {
@@ -78,13 +79,19 @@ namespace ElroBex.CAD
 				}
 				foreach (FieldInfo fi in info.PublicFields)
 				{
+					// The cache keeps constants, static and read-only fields too; only instance
+					// fields that can be set again are stored.
+					if (fi.IsStatic || fi.IsInitOnly)
+					{
+						continue;
+					}
 					Write(writer, fi.Name, fi.GetValue(value), fi.FieldType);
 				}
 			}
 			writer.WriteEndElement();
 		}
 
-		private static string ToText(object value, _CBXmlTypeSerializerInfo info)
+		internal static string ToText(object value, _CBXmlTypeSerializerInfo info)
 		{
 			if (value is double)
 			{
@@ -153,7 +160,7 @@ namespace ElroBex.CAD
 				{
 					new CBXmlPropertySerializer(info.PropertyDescriptors[pi.Name], pi).ReadInto(reader, o);
 				}
-				else if (info.FieldNameIndex.TryGetValue(reader.LocalName, out fi))
+				else if (info.FieldNameIndex.TryGetValue(reader.LocalName, out fi) && !fi.IsStatic && !fi.IsInitOnly)
 				{
 					fi.SetValue(o, Read(reader, fi.FieldType));
 				}
@@ -194,7 +201,7 @@ namespace ElroBex.CAD
 			return list;
 		}
 
-		private static object FromText(string text, Type t, _CBXmlTypeSerializerInfo info)
+		internal static object FromText(string text, Type t, _CBXmlTypeSerializerInfo info)
 		{
 			if (t.IsEnum)
 			{
@@ -250,9 +257,44 @@ namespace ElroBex.CAD
 
 		public string ElementName { get; set; }
 
+		/// <summary>
+		/// A CBValue is written with its state in the State attribute and its value, when its
+		/// value type is stored as text, as the element's text.
+		/// </summary>
 		public void WriteXml(XmlWriter writer, object o)
 		{
-			CBXmlSerializer.Write(writer, ElementName, _Property.GetValue(o, null), _Property.PropertyType);
+			object value = _Property.GetValue(o, null);
+			ICBValue cbvalue = value as ICBValue;
+			if (cbvalue == null)
+			{
+				CBXmlSerializer.Write(writer, ElementName, value, _Property.PropertyType);
+				return;
+			}
+			writer.WriteStartElement(ElementName);
+			writer.WriteAttributeString("State", StateOf(cbvalue).ToString());
+			object v = cbvalue.GetValue();
+			if (v != null)
+			{
+				_CBXmlTypeSerializerInfo info = CBXmlSerializer.GetInfo(v.GetType());
+				if (info.IsStringValue)
+				{
+					writer.WriteString(CBXmlSerializer.ToText(v, info));
+				}
+			}
+			writer.WriteEndElement();
+		}
+
+		private static CBValueStates StateOf(ICBValue v)
+		{
+			if (v.IsValue)
+				return CBValueStates.Value;
+			if (v.IsAuto)
+				return CBValueStates.Auto;
+			if (v.IsDefault)
+				return CBValueStates.Default;
+			if (v.IsUndefined)
+				return CBValueStates.Undefined;
+			return CBValueStates.Error;
 		}
 
 		public object Deserialize(XmlReader reader)
@@ -260,9 +302,30 @@ namespace ElroBex.CAD
 			return CBXmlSerializer.Read(reader, _Property.PropertyType);
 		}
 
+		/// <summary>
+		/// Reads the element into the property of o; a CBValue is read into a copy of the one o
+		/// holds.
+		/// </summary>
 		public void ReadInto(XmlReader reader, object o)
 		{
-			_Property.SetValue(o, Deserialize(reader), null);
+			if (!typeof(ICBValue).IsAssignableFrom(_Property.PropertyType))
+			{
+				_Property.SetValue(o, Deserialize(reader), null);
+				return;
+			}
+			ICBValue current = _Property.GetValue(o, null) as ICBValue;
+			ICBValue cbvalue = current != null ? current.Clone() : (ICBValue)Activator.CreateInstance(_Property.PropertyType, true);
+			string state = reader.GetAttribute("State");
+			string text = reader.ReadElementContentAsString();
+			if (text.Length > 0)
+			{
+				cbvalue.SetValue(CBXmlSerializer.FromText(text, cbvalue.ValueType, CBXmlSerializer.GetInfo(cbvalue.ValueType)));
+			}
+			if (!string.IsNullOrEmpty(state))
+			{
+				cbvalue.SetState((CBValueStates)Enum.Parse(typeof(CBValueStates), state));
+			}
+			_Property.SetValue(o, cbvalue, null);
 		}
 	}
 }
