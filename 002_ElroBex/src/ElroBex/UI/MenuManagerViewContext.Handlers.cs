@@ -32,7 +32,22 @@ namespace ElroBex.UI
         #region CBValueContextMenu
         private void mnuCBValue_InheritedStyle_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            // The row takes the value the active CAM style holds for the same property.
+            XPropertyGridItem pi = CBValueContextMenu.Tag as XPropertyGridItem;
+            if (pi == null || pi.PropertyDescriptor == null || ElroBexUI.ActiveCAMTemplate == null)
+                return;
+            System.Reflection.PropertyInfo style = ElroBexUI.ActiveCAMTemplate.GetType().GetProperty(pi.PropertyDescriptor.Name);
+            if (style == null)
+                return;
+            ElroBex.Values.ICBValue value = style.GetValue(ElroBexUI.ActiveCAMTemplate, null) as ElroBex.Values.ICBValue;
+            if (value == null)
+                return;
+            // Each selected object gets its own copy.
+            object[] copies = new object[ElroBexUI.MainUI.ObjectProperties.SelectedObjects.Length];
+            for (int i = 0; i < copies.Length; i++)
+                copies[i] = value.Clone();
+            ElroBexUI.MainUI.ObjectProperties.SetItemValue(pi, copies);
+            ElroBexUI.MainUI.ObjectProperties.Refresh();
         }
         #endregion
 

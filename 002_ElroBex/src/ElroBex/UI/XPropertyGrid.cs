@@ -1,9 +1,11 @@
 namespace ElroBex.UI
 {
 	using System;
+	using System.ComponentModel;
 	using System.Windows.Forms;
 
 	using ElroBex.Util;
+	using ElroBex.Values;
 
 	/// <summary>
 	/// The property grid of the main window. It lists the properties of the selected objects
@@ -13,6 +15,16 @@ namespace ElroBex.UI
 	public class XPropertyGrid : UserControl
 	{
 		private object[] _SelectedObjects = new object[0];
+		private readonly PropertyGrid _Grid = new PropertyGrid();
+
+		public XPropertyGrid()
+		{
+			_Grid.Dock = DockStyle.Fill;
+			_Grid.ToolbarVisible = false;
+			_Grid.PropertyValueChanged += _Grid_PropertyValueChanged;
+			_Grid.SelectedGridItemChanged += _Grid_SelectedGridItemChanged;
+			Controls.Add(_Grid);
+		}
 
 		public object SelectedObject
 		{
@@ -23,7 +35,17 @@ namespace ElroBex.UI
 		public object[] SelectedObjects
 		{
 			get { return _SelectedObjects; }
-			set { _SelectedObjects = value ?? new object[0]; }
+			set
+			{
+				_SelectedObjects = value ?? new object[0];
+				_Grid.SelectedObjects = _SelectedObjects;
+			}
+		}
+
+		public override void Refresh()
+		{
+			_Grid.Refresh();
+			base.Refresh();
 		}
 
 		/// <summary>
@@ -31,7 +53,116 @@ namespace ElroBex.UI
 		/// </summary>
 		public void SetItemValue(XPropertyGridItem item, object value)
 		{
-			throw new NotImplementedException();
+			PropertyDescriptor pd = item.PropertyDescriptor;
+			if (pd == null || pd.IsReadOnly)
+			{
+				return;
+			}
+			object[] values = value as object[];
+			ElroBexUI ui = ElroBexUI.MainUI;
+			if (ui != null)
+			{
+				ui.UndoBuffer.AddUndoPoint(string.Format(TextTranslation.Translate("Change {0}"), pd.DisplayName));
+			}
+			for (int i = 0; i < _SelectedObjects.Length; i++)
+			{
+				object o = _SelectedObjects[i];
+				PropertyDescriptor own = TypeDescriptor.GetProperties(o)[pd.Name];
+				if (own == null || own.IsReadOnly)
+				{
+					continue;
+				}
+				if (ui != null)
+				{
+					ui.UndoBuffer.Add(o, pd.Name, true);
+				}
+				own.SetValue(o, values != null ? values[Math.Min(i, values.Length - 1)] : value);
+			}
+			_Changed();
+		}
+
+		/// <summary>
+		/// An edit in the grid: the old value is put back for a moment so that the undo step
+		/// records it, then the new one is set again.
+		/// </summary>
+		private void _Grid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+		{
+			ElroBexUI ui = ElroBexUI.MainUI;
+			PropertyDescriptor pd = e.ChangedItem.PropertyDescriptor;
+			if (ui != null && pd != null && e.ChangedItem.Parent != null && e.ChangedItem.Parent.GridItemType != GridItemType.Property)
+			{
+				ui.UndoBuffer.AddUndoPoint(string.Format(TextTranslation.Translate("Change {0}"), pd.DisplayName));
+				foreach (object o in _SelectedObjects)
+				{
+					PropertyDescriptor own = TypeDescriptor.GetProperties(o)[pd.Name];
+					if (own == null || own.IsReadOnly)
+					{
+						continue;
+					}
+					object now = own.GetValue(o);
+					own.SetValue(o, e.OldValue);
+					ui.UndoBuffer.Add(o, pd.Name, true);
+					own.SetValue(o, now);
+				}
+			}
+			_Changed();
+		}
+
+		private void _Changed()
+		{
+			ElroBexUI ui = ElroBexUI.MainUI;
+			_Grid.Refresh();
+			if (ui == null)
+			{
+				return;
+			}
+			foreach (object o in _SelectedObjects)
+			{
+				if (o is ICBValueHost)
+				{
+					((ICBValueHost)o).EvaluateCBValues();
+				}
+			}
+			if (ui.ActiveView.CADFile != null)
+			{
+				ui.ActiveView.CADFile.OnModified();
+			}
+			ui.CADFileTree.RefreshTree();
+			ui.ActiveView.RefreshView();
+		}
+
+		/// <summary>
+		/// On a CBValue row the grid's context menu is CBValueContextMenu, with the row as Tag.
+		/// </summary>
+		private void _Grid_SelectedGridItemChanged(object s, SelectedGridItemChangedEventArgs e)
+		{
+			ElroBexUI ui = ElroBexUI.MainUI;
+			GridItem gi = e.NewSelection;
+			if (ui == null || gi == null || gi.PropertyDescriptor == null || !typeof(ICBValue).IsAssignableFrom(gi.PropertyDescriptor.PropertyType))
+			{
+				_Grid.ContextMenuStrip = null;
+				return;
+			}
+			PropertyDescriptor pd = gi.PropertyDescriptor;
+			XPropertyGridItem item = new XPropertyGridItem(pd.Name);
+			item.PropertyDescriptor = pd;
+			item.PropertyType = pd.PropertyType;
+			if (_SelectedObjects.Length == 1)
+			{
+				item.Value = TypeDescriptor.GetProperties(_SelectedObjects[0])[pd.Name].GetValue(_SelectedObjects[0]);
+			}
+			else
+			{
+				object[] values = new object[_SelectedObjects.Length];
+				for (int i = 0; i < values.Length; i++)
+				{
+					PropertyDescriptor own = TypeDescriptor.GetProperties(_SelectedObjects[i])[pd.Name];
+					values[i] = own != null ? own.GetValue(_SelectedObjects[i]) : null;
+				}
+				item.Value = values;
+			}
+			ui.ViewContextMenus.CBValueContextMenu.Tag = item;
+			_Grid.ContextMenuStrip = ui.ViewContextMenus.CBValueContextMenu;
 		}
 
 		/// <summary>
@@ -39,7 +170,11 @@ namespace ElroBex.UI
 		/// </summary>
 		public FormMetrics GetMetrics()
 		{
-			throw new NotImplementedException();
+			FormMetrics fm = new FormMetrics();
+			fm.Name = Name;
+			fm.Width = Width;
+			fm.Height = Height;
+			return fm;
 		}
 	}
 }
