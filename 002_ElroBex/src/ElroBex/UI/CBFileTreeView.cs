@@ -83,11 +83,15 @@ namespace ElroBex.UI
 			{
 				TreeNode layers = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Layers"));
 				layers.Tag = _CADFile.Layers;
+				_CADFile.Layers.ClearEvents();
+				_CADFile.Layers.LayerAdded += _LayerAdded;
 				foreach (Layer layer in _CADFile.Layers)
 				{
 					TreeNode ln = layers.Nodes.Add(layer.Name);
 					ln.Tag = layer;
 					_AddEntityNodes(ln, layer);
+					layer.Entities.SetEntityAddedHandler(_EntityAdded);
+					layer.Entities.SetEntityRemovedHandler(_EntityRemoved);
 					UpdateBitmap(layer);
 				}
 				TreeNode machining = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Machining"));
@@ -109,6 +113,65 @@ namespace ElroBex.UI
 					node.Expand();
 			}
 			EndUpdate();
+		}
+
+		/// <summary>
+		/// A layer added to the drawing gets its node; one added while the drawing is being
+		/// changed as a whole (undo, paste) is shown by the RefreshTree that follows.
+		/// </summary>
+		private void _LayerAdded(object sender, EventArgs e)
+		{
+			Layer layer = sender as Layer;
+			TreeNode layers = _FindNode(_CADFile != null ? _CADFile.Layers : null);
+			if (layer == null || layers == null || _FindNode(layer) != null)
+				return;
+			TreeNode ln = layers.Nodes.Add(layer.Name);
+			ln.Tag = layer;
+			_AddEntityNodes(ln, layer);
+			layer.Entities.SetEntityAddedHandler(_EntityAdded);
+			layer.Entities.SetEntityRemovedHandler(_EntityRemoved);
+		}
+
+		private void _EntityAdded(object sender, EventArgs e)
+		{
+			Entity ent = sender as Entity;
+			TreeNode ln = ent != null ? _FindLayerNode(ent.Parent as Layer) : null;
+			if (ln == null)
+				return;
+			TreeNode en = ln.Nodes.Add(string.IsNullOrEmpty(ent.Name) ? ent.GetType().Name : ent.Name);
+			en.Tag = ent;
+		}
+
+		private void _EntityRemoved(object sender, EventArgs e)
+		{
+			Entity ent = sender as Entity;
+			TreeNode ln = ent != null ? _FindLayerNode(ent.Parent as Layer) : null;
+			if (ln == null)
+				return;
+			foreach (TreeNode en in ln.Nodes)
+			{
+				if (en.Tag == ent)
+				{
+					_SelectedNodes.Remove(en);
+					en.Remove();
+					return;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The node of the layer, looked up among the children of the Layers node only.
+		/// </summary>
+		private TreeNode _FindLayerNode(Layer layer)
+		{
+			if (layer == null || Nodes.Count == 0)
+				return null;
+			foreach (TreeNode ln in Nodes[0].Nodes)
+			{
+				if (ln.Tag == layer)
+					return ln;
+			}
+			return null;
 		}
 
 		private static void _AddEntityNodes(TreeNode ln, Layer layer)

@@ -223,6 +223,12 @@ namespace ElroBex.UI
 		// These act on whatever the clicked tree node or the view holds.
 		public void EditCut()
 		{
+			if (_LayersInHand())
+			{
+				EditCopy();
+				DeleteLayers(true);
+				return;
+			}
 			if (ActiveView.Selection.ToEntityArray().Length == 0)
 			{
 				return;
@@ -232,30 +238,53 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
-		/// Puts the selected entities on the clipboard as drawing XML.
+		/// True when the edit commands act on the layers selected in the drawing tree: the tree
+		/// has the focus, or the view has no selection.
+		/// </summary>
+		private bool _LayersInHand()
+		{
+			return CADFileTree.SelectedLayers.Count > 0 && (CADFileTree.ContainsFocus || ActiveView.Selection.Count == 0);
+		}
+
+		/// <summary>
+		/// Puts the selected layers or entities on the clipboard as drawing XML.
 		/// </summary>
 		public void EditCopy()
 		{
-			Entity[] selected = ActiveView.Selection.ToEntityArray();
-			if (selected.Length == 0)
+			System.Collections.IList items;
+			if (_LayersInHand())
+			{
+				LayerCollection layers = new LayerCollection();
+				foreach (Layer l in CADFileTree.SelectedLayers)
+				{
+					layers.Add(l);
+				}
+				items = layers;
+			}
+			else
+			{
+				EntityCollection entities = new EntityCollection();
+				foreach (Entity e in ActiveView.Selection.ToEntityArray())
+				{
+					entities.Add(e);
+				}
+				items = entities;
+			}
+			if (items.Count == 0)
 			{
 				return;
-			}
-			EntityCollection entities = new EntityCollection();
-			foreach (Entity e in selected)
-			{
-				entities.Add(e);
 			}
 			System.IO.StringWriter text = new System.IO.StringWriter();
 			using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text))
 			{
-				CBXmlSerializer.Write(writer, "Entities", entities, typeof(EntityCollection));
+				CBXmlSerializer.Write(writer, items is LayerCollection ? "Layers" : "Entities", items, items.GetType());
 			}
 			Clipboard.SetData(ClipboardFormat, text.ToString());
 		}
 
 		/// <summary>
-		/// Adds the entities on the clipboard to the active layer and selects them.
+		/// Adds the entities on the clipboard to the active layer, or the layers on it to the
+		/// drawing, and selects the pasted entities.
 		/// </summary>
 		public void EditPaste()
 		{
@@ -265,24 +294,52 @@ namespace ElroBex.UI
 			{
 				return;
 			}
-			EntityCollection entities;
+			object items;
 			using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(text)))
 			{
 				reader.MoveToContent();
-				entities = (EntityCollection)CBXmlSerializer.Read(reader, typeof(EntityCollection));
+				items = CBXmlSerializer.Read(reader, reader.LocalName == "Layers" ? typeof(LayerCollection) : typeof(EntityCollection));
 			}
-			Layer layer = doc.EnsureActiveLayer(true);
 			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Paste"));
-			UndoBuffer.Add(layer.Entities);
 			List<Entity> pasted = new List<Entity>();
-			foreach (Entity e in entities)
+			if (items is LayerCollection)
 			{
-				e.ID = 0;
-				doc.Add(e);
-				pasted.Add(e);
+				UndoBuffer.Add(doc.Layers);
+				UndoBuffer.Add(doc, "ActiveLayer", true);
+				foreach (Layer layer in new List<Layer>((LayerCollection)items))
+				{
+					string name = layer.Name;
+					for (int i = 2; doc.HasLayer(name); i++)
+					{
+						name = layer.Name + " (" + i + ")";
+					}
+					List<Entity> entities = new List<Entity>(layer.Entities);
+					layer.Entities = new EntityCollection(layer);
+					layer.Name = name;
+					doc.Layers.Add(layer);
+					doc.ActiveLayer = layer;
+					foreach (Entity e in entities)
+					{
+						e.ID = 0;
+						doc.Add(e);
+						pasted.Add(e);
+					}
+				}
+			}
+			else
+			{
+				Layer layer = doc.EnsureActiveLayer(true);
+				UndoBuffer.Add(layer.Entities);
+				foreach (Entity e in (EntityCollection)items)
+				{
+					e.ID = 0;
+					doc.Add(e);
+					pasted.Add(e);
+				}
 			}
 			ActiveView.ClearSelections();
 			ActiveView.Select(pasted);
+			CADFileTree.RefreshTree();
 			ActiveView.RefreshView();
 		}
 
@@ -320,6 +377,7 @@ namespace ElroBex.UI
 				doc.RemovePrimitive(e);
 			}
 			ActiveView.ClearSelections();
+			CADFileTree.RefreshTree();
 			ActiveView.RefreshView();
 		}
 		#endregion
@@ -428,6 +486,7 @@ namespace ElroBex.UI
 			doc.OnModified();
 			if (view.DrawingTree != null)
 			{
+				view.DrawingTree.RefreshTree();
 				view.DrawingTree.EditNodeName(layer);
 			}
 		}
