@@ -227,5 +227,53 @@ namespace ElroBex.Tests
             doc.Add(new Circle(0, 0, 1));
             Assert.True(doc.Modified);
         }
+
+        [Fact]
+        public void TreeShowsLayersEntitiesAndMachiningAndFollowsNewEntities()
+        {
+            CADFile doc = MakeDrawing();
+            ElroBexUI ui = NewMainUI(doc);
+            System.Windows.Forms.TreeNode layers = ui.CADFileTree.Nodes[0];
+            Assert.Same(doc.Layers, layers.Tag);
+            Assert.Equal(new object[] { doc.Layers[0], doc.Layers[1] }, new object[] { layers.Nodes[0].Tag, layers.Nodes[1].Tag });
+            Assert.Equal(6, layers.Nodes[0].Nodes.Count);
+            Assert.Same(doc.MachineOps[0], ui.CADFileTree.Nodes[1].Nodes[0].Tag);
+
+            Circle c = new Circle(1, 1, 1);
+            doc.Add(c);
+            Assert.Same(c, layers.Nodes[1].Nodes[5].Tag);
+            doc.RemovePrimitive(c);
+            Assert.Equal(5, layers.Nodes[1].Nodes.Count);
+        }
+
+        [Fact]
+        public void LayerMenuSetsActiveLayerAndUndoPutsItBack()
+        {
+            CADFile doc = MakeDrawing();
+            ElroBexUI ui = NewMainUI(doc);
+            Layer first = doc.Layers[0];
+            System.Windows.Forms.ContextMenuStrip menu = ui.ViewContextMenus.LayerContextMenu;
+            menu.Tag = first;
+            ((System.Windows.Forms.ToolStripMenuItem)menu.Items["mnuLayerSetAsActive"]).PerformClick();
+            Assert.Same(first, doc.ActiveLayer);
+
+            ui.UndoBuffer.RollBack();
+            Assert.Same(doc.Layers[1], doc.ActiveLayer);
+        }
+
+        [Fact]
+        public void PropertyGridEditIsWrittenToEverySelectedObjectAndUndone()
+        {
+            CADFile doc = MakeDrawing();
+            ElroBexUI ui = NewMainUI(doc);
+            ui.ActiveView.SelectAllLayerGeometry(doc.Layers[0]);
+            XPropertyGridItem item = new XPropertyGridItem("Tag");
+            item.PropertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(typeof(Entity))["Tag"];
+            ui.ObjectProperties.SetItemValue(item, "cut me");
+            Assert.All(doc.Layers[0].Entities, e => Assert.Equal("cut me", e.Tag));
+
+            ui.UndoBuffer.RollBack();
+            Assert.All(doc.Layers[0].Entities, e => Assert.Null(e.Tag));
+        }
     }
 }
