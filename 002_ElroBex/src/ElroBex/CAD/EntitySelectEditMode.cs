@@ -89,6 +89,7 @@ namespace ElroBex.CAD
 				{
 					List<object> rest = new List<object>(_ActiveView.Selection);
 					rest.Remove(ent);
+					_ActiveView.ClearSelections();
 					_ActiveView.SelectObjects(rest.ToArray());
 				}
 				else

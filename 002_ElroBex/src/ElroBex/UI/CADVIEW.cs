@@ -213,99 +213,42 @@ namespace ElroBex.UI
 
 		public void ClearSelections()
 		{
-			Selection.Clear();
-			OnSelectionChanged();
+			throw new NotImplementedException();
 		}
 
 		public void Select(Entity ent)
 		{
-			if (ent == null)
-				return;
-			if (!Selection.Contains(ent))
-				Selection.Add(ent);
-			OnSelectionChanged();
+			throw new NotImplementedException();
 		}
 
 		public void Select(ICollection<Entity> entities)
 		{
-			foreach (Entity ent in entities)
-			{
-				if (!Selection.Contains(ent))
-					Selection.Add(ent);
-			}
-			OnSelectionChanged();
+			throw new NotImplementedException();
 		}
 
 		public void Select(ArrayList objects)
 		{
-			SelectObjects(objects.ToArray());
+			throw new NotImplementedException();
 		}
 
-		/// <summary>
-		/// Makes the objects the selection.
-		/// </summary>
 		public void SelectObjects(object[] objects)
 		{
-			Selection.Clear();
-			if (objects != null)
-				Selection.AddRange(objects);
-			OnSelectionChanged();
+			throw new NotImplementedException();
 		}
 
-		/// <summary>
-		/// Selects every entity of the visible layers.
-		/// </summary>
 		public void SelectAllVisibleGeometry()
 		{
-			if (CADFile == null)
-				return;
-			Selection.Clear();
-			foreach (Layer layer in CADFile.Layers)
-			{
-				if (layer.Visible)
-					Selection.AddRange(layer.Entities);
-			}
-			OnSelectionChanged();
-			RefreshView();
+			throw new NotImplementedException();
 		}
 
 		public void SelectAllLayerGeometry(Layer layer)
 		{
-			Selection.Clear();
-			if (layer != null)
-				Selection.AddRange(layer.Entities);
-			OnSelectionChanged();
-			RefreshView();
+			throw new NotImplementedException();
 		}
 
-		/// <summary>
-		/// Selects every entity of the layers selected in the drawing tree, or of the active
-		/// layer when none is.
-		/// </summary>
 		public void SelectAllLayerGeometry()
 		{
-			if (CADFile == null)
-				return;
-			List<Layer> layers = DrawingTree != null ? DrawingTree.SelectedLayers : new List<Layer>();
-			if (layers.Count == 0)
-			{
-				SelectAllLayerGeometry(CADFile.ActiveLayer);
-				return;
-			}
-			Selection.Clear();
-			foreach (Layer layer in layers)
-				Selection.AddRange(layer.Entities);
-			OnSelectionChanged();
-			RefreshView();
-		}
-
-		/// <summary>
-		/// Shows the selection in the property grid.
-		/// </summary>
-		private void OnSelectionChanged()
-		{
-			if (ElroBexUI.MainUI != null && ElroBexUI.MainUI.ActiveView == this)
-				ElroBexUI.MainUI.ObjectProperties.SelectedObjects = Selection.ToArray();
+			throw new NotImplementedException();
 		}
 
 		public Entity GetPrimitiveAtPoint(Point pt)
