@@ -9,6 +9,15 @@ using Xunit;
 
 namespace ElroBex.Tests
 {
+    /// <summary>
+    /// Tests that set ElroBexUI.MainUI run alone: a main window closing in a parallel test would
+    /// otherwise ask about their changed drawing.
+    /// </summary>
+    [CollectionDefinition("MainUI", DisableParallelization = true)]
+    public class MainUICollection
+    {
+    }
+
     [Collection("MainUI")]
     public class FileTests
     {
@@ -266,7 +275,7 @@ namespace ElroBex.Tests
         {
             CADFile doc = MakeDrawing();
             ElroBexUI ui = NewMainUI(doc);
-            ui.ActiveView.SelectAllLayerGeometry(doc.Layers[0]);
+            ui.ObjectProperties.SelectedObjects = new List<Entity>(doc.Layers[0].Entities).ToArray();
             XPropertyGridItem item = new XPropertyGridItem("Tag");
             item.PropertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(typeof(Entity))["Tag"];
             ui.ObjectProperties.SetItemValue(item, "cut me");
