@@ -92,19 +92,21 @@ namespace ElroBex.UI
 			if (ui != null && pd != null && e.ChangedItem.Parent != null && e.ChangedItem.Parent.GridItemType != GridItemType.Property)
 			{
 				ui.UndoBuffer.AddUndoPoint(string.Format(TextTranslation.Translate("Change {0}"), pd.DisplayName));
-				foreach (object o in _SelectedObjects)
+				for (int i = 0; i < _SelectedObjects.Length; i++)
 				{
+					object o = _SelectedObjects[i];
 					PropertyDescriptor own = TypeDescriptor.GetProperties(o)[pd.Name];
 					if (own == null || own.IsReadOnly)
 					{
 						continue;
 					}
 					object now = own.GetValue(o);
-					own.SetValue(o, e.OldValue);
+					own.SetValue(o, pd.Name == _OldValuesName && i < _OldValues.Length ? _OldValues[i] : e.OldValue);
 					ui.UndoBuffer.Add(o, pd.Name, true);
 					own.SetValue(o, now);
 				}
 			}
+			_KeepOldValues(e.ChangedItem);
 			_Changed();
 		}
 
@@ -134,10 +136,29 @@ namespace ElroBex.UI
 		/// <summary>
 		/// On a CBValue row the grid's context menu is CBValueContextMenu, with the row as Tag.
 		/// </summary>
+		/// <summary>
+		/// The values of the selected row before an edit; PropertyValueChangedEventArgs.OldValue
+		/// is not to be relied on under Mono.
+		/// </summary>
+		private object[] _OldValues = new object[0];
+		private string _OldValuesName;
+
+		private void _KeepOldValues(GridItem gi)
+		{
+			_OldValuesName = gi != null && gi.PropertyDescriptor != null ? gi.PropertyDescriptor.Name : null;
+			_OldValues = new object[_SelectedObjects.Length];
+			for (int i = 0; _OldValuesName != null && i < _SelectedObjects.Length; i++)
+			{
+				PropertyDescriptor own = TypeDescriptor.GetProperties(_SelectedObjects[i])[_OldValuesName];
+				_OldValues[i] = own != null ? own.GetValue(_SelectedObjects[i]) : null;
+			}
+		}
+
 		private void _Grid_SelectedGridItemChanged(object s, SelectedGridItemChangedEventArgs e)
 		{
 			ElroBexUI ui = ElroBexUI.MainUI;
 			GridItem gi = e.NewSelection;
+			_KeepOldValues(gi);
 			if (ui == null || gi == null || gi.PropertyDescriptor == null || !typeof(ICBValue).IsAssignableFrom(gi.PropertyDescriptor.PropertyType))
 			{
 				_Grid.ContextMenuStrip = null;
