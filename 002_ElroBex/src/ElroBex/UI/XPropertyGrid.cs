@@ -39,6 +39,7 @@ namespace ElroBex.UI
 			{
 				_SelectedObjects = value ?? new object[0];
 				_Grid.SelectedObjects = _SelectedObjects;
+				_KeepOldValues(_Grid.SelectedGridItem);
 			}
 		}
 
