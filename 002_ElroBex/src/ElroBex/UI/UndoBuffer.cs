@@ -280,6 +280,7 @@ namespace ElroBex.UI
 			if (ElroBexUI.MainUI != null && ElroBexUI.MainUI.UndoBuffer == this)
 			{
 				ElroBexUI.MainUI.CADFileTree.RefreshTree();
+				ElroBexUI.MainUI.ObjectProperties.Refresh();
 			}
 		}
 
