@@ -88,6 +88,12 @@ namespace ElroBex.UI
 			ActiveView.DrawingTree = CADFileTree;
 			// The program starts on a new, empty drawing (one layer).
 			ActiveView.CADFile = new CADFile();
+			CADFileTree.CADFile = ActiveView.CADFile;
+			ActiveView.SelectionChanged += delegate
+			{
+				if (!IgnoreViewSelectionEvent)
+					ObjectProperties.SelectedObjects = ActiveView.Selection.ToArray();
+			};
 			Menus = new MenuManager();
 			ViewContextMenus = new MenuManagerViewContext(ActiveView);
 		}
@@ -189,9 +195,37 @@ namespace ElroBex.UI
 				Scripts.Dispose();
 		}
 
+		/// <summary>
+		/// Shows the active drawing in a print preview (File > Print Preview).
+		/// </summary>
+		public void PrintPreview()
+		{
+			ElroBex.CAD.Print.PrintFile.ShowPrintPreview(ActiveView);
+		}
+
+		/// <summary>
+		/// Opens a drawing file in the view; a file that is not a drawing gives a message and
+		/// leaves the current drawing.
+		/// </summary>
 		public void OpenFile(string path)
 		{
-			throw new NotImplementedException();
+			CADFile doc;
+			try
+			{
+				doc = CADFile.Open(path);
+			}
+			catch (Exception ex)
+			{
+				if (!(ex is System.Xml.XmlException) && !(ex is CBXmlFileUnexpectedElementException) && !(ex is System.IO.IOException)
+					&& !(ex is UnauthorizedAccessException) && !(ex is System.Reflection.TargetInvocationException) && !(ex is FormatException))
+				{
+					throw;
+				}
+				ThisApplication.MsgBox(string.Format(ElroBex.Util.TextTranslation.Translate("{0} is not a drawing file: {1}"), path, ex.Message),
+					MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			SetDocument(doc);
 		}
 		#endregion
 
@@ -199,48 +233,201 @@ namespace ElroBex.UI
 		// Called by the File menu and the File toolbar.
 		public void NewFile()
 		{
-			throw new NotImplementedException();
+			if (ActiveView.CADFile != null && !ActiveView.CADFile.CheckModified())
+			{
+				return;
+			}
+			SetDocument(new CADFile());
 		}
 
 		public void OpenFile()
 		{
-			throw new NotImplementedException();
+			if (ActiveView.CADFile != null && !ActiveView.CADFile.CheckModified())
+			{
+				return;
+			}
+			using (OpenFileDialog dlg = new OpenFileDialog())
+			{
+				dlg.Filter = CADFile.FileFilter;
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					OpenFile(dlg.FileName);
+				}
+			}
 		}
 
 		public void SaveFile()
 		{
-			throw new NotImplementedException();
+			CADFile doc = ActiveView.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			if (string.IsNullOrEmpty(doc.Filename))
+			{
+				SaveFileAs();
+				return;
+			}
+			doc.Save();
 		}
 
 		public void SaveFileAs()
 		{
-			throw new NotImplementedException();
+			CADFile doc = ActiveView.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			using (SaveFileDialog dlg = new SaveFileDialog())
+			{
+				dlg.Filter = CADFile.FileFilter;
+				dlg.FileName = doc.ShortFilename ?? string.Empty;
+				if (dlg.ShowDialog() == DialogResult.OK)
+				{
+					doc.SaveAs(dlg.FileName);
+				}
+			}
 		}
 
 		/// <summary>
-		/// Shows the active drawing in a print preview (File > Print Preview).
+		/// Shows the drawing in the view and the drawing tree; the undo steps of the old drawing
+		/// are dropped.
 		/// </summary>
-		public void PrintPreview()
+		private void SetDocument(CADFile doc)
 		{
-			throw new NotImplementedException();
+			UndoBuffer = new UndoBuffer();
+			ActiveView.ClearSelections();
+			ActiveView.CADFile = doc;
+			CADFileTree.CADFile = doc;
+			ObjectProperties.SelectedObject = null;
+			ActiveView.ZoomToFit();
 		}
 		#endregion
 
 		#region Edit commands
+		private const string ClipboardFormat = "ElroBex.Entities";
+
 		// These act on whatever the clicked tree node or the view holds.
 		public void EditCut()
 		{
-			throw new NotImplementedException();
+			if (_LayersInHand())
+			{
+				EditCopy();
+				DeleteLayers(true);
+				return;
+			}
+			if (ActiveView.Selection.ToEntityArray().Length == 0)
+			{
+				return;
+			}
+			EditCopy();
+			DeleteSelection(ElroBex.Util.TextTranslation.Translate("Cut"));
 		}
 
+		/// <summary>
+		/// True when the edit commands act on the layers selected in the drawing tree: the tree
+		/// has the focus, or the view has no selection.
+		/// </summary>
+		private bool _LayersInHand()
+		{
+			return CADFileTree.SelectedLayers.Count > 0 && (CADFileTree.ContainsFocus || ActiveView.Selection.Count == 0);
+		}
+
+		/// <summary>
+		/// Puts the selected layers or entities on the clipboard as drawing XML.
+		/// </summary>
 		public void EditCopy()
 		{
-			throw new NotImplementedException();
+			System.Collections.IList items;
+			if (_LayersInHand())
+			{
+				LayerCollection layers = new LayerCollection();
+				foreach (Layer l in CADFileTree.SelectedLayers)
+				{
+					layers.Add(l);
+				}
+				items = layers;
+			}
+			else
+			{
+				EntityCollection entities = new EntityCollection();
+				foreach (Entity e in ActiveView.Selection.ToEntityArray())
+				{
+					entities.Add(e);
+				}
+				items = entities;
+			}
+			if (items.Count == 0)
+			{
+				return;
+			}
+			System.IO.StringWriter text = new System.IO.StringWriter();
+			using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text))
+			{
+				CBXmlSerializer.Write(writer, items is LayerCollection ? "Layers" : "Entities", items, items.GetType());
+			}
+			Clipboard.SetData(ClipboardFormat, text.ToString());
 		}
 
+		/// <summary>
+		/// Adds the entities on the clipboard to the active layer, or the layers on it to the
+		/// drawing, and selects the pasted entities.
+		/// </summary>
 		public void EditPaste()
 		{
-			throw new NotImplementedException();
+			CADFile doc = ActiveView.CADFile;
+			string text = Clipboard.GetData(ClipboardFormat) as string;
+			if (doc == null || string.IsNullOrEmpty(text))
+			{
+				return;
+			}
+			object items;
+			using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(text)))
+			{
+				reader.MoveToContent();
+				items = CBXmlSerializer.Read(reader, reader.LocalName == "Layers" ? typeof(LayerCollection) : typeof(EntityCollection));
+			}
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Paste"));
+			List<Entity> pasted = new List<Entity>();
+			if (items is LayerCollection)
+			{
+				UndoBuffer.Add(doc.Layers);
+				UndoBuffer.Add(doc, "ActiveLayer", true);
+				foreach (Layer layer in new List<Layer>((LayerCollection)items))
+				{
+					string name = layer.Name;
+					for (int i = 2; doc.HasLayer(name); i++)
+					{
+						name = layer.Name + " (" + i + ")";
+					}
+					List<Entity> entities = new List<Entity>(layer.Entities);
+					layer.Entities = new EntityCollection(layer);
+					layer.Name = name;
+					doc.Layers.Add(layer);
+					doc.ActiveLayer = layer;
+					foreach (Entity e in entities)
+					{
+						e.ID = 0;
+						doc.Add(e);
+						pasted.Add(e);
+					}
+				}
+			}
+			else
+			{
+				Layer layer = doc.EnsureActiveLayer(true);
+				UndoBuffer.Add(layer.Entities);
+				foreach (Entity e in (EntityCollection)items)
+				{
+					e.ID = 0;
+					doc.Add(e);
+					pasted.Add(e);
+				}
+			}
+			ActiveView.ClearSelections();
+			ActiveView.Select(pasted);
+			CADFileTree.RefreshTree();
+			ActiveView.RefreshView();
 		}
 
 		public void EditPasteFormat()
@@ -250,7 +437,35 @@ namespace ElroBex.UI
 
 		public void EditDelete()
 		{
-			throw new NotImplementedException();
+			DeleteSelection(ElroBex.Util.TextTranslation.Translate("Delete"));
+		}
+
+		/// <summary>
+		/// Removes the selected entities from their layers in one undo step.
+		/// </summary>
+		private void DeleteSelection(string stepName)
+		{
+			CADFile doc = ActiveView.CADFile;
+			Entity[] selected = ActiveView.Selection.ToEntityArray();
+			if (doc == null || selected.Length == 0)
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(stepName);
+			List<Layer> recorded = new List<Layer>();
+			foreach (Entity e in selected)
+			{
+				Layer layer = e.Parent as Layer;
+				if (layer != null && !recorded.Contains(layer))
+				{
+					UndoBuffer.Add(layer.Entities);
+					recorded.Add(layer);
+				}
+				doc.RemovePrimitive(e);
+			}
+			ActiveView.ClearSelections();
+			CADFileTree.RefreshTree();
+			ActiveView.RefreshView();
 		}
 		#endregion
 
@@ -334,9 +549,33 @@ namespace ElroBex.UI
 		#endregion
 
 		#region Layers
+		/// <summary>
+		/// Adds a layer with a new name to the view's drawing, makes it active and starts editing
+		/// its name in the tree.
+		/// </summary>
 		public void CreateLayer(ICADView view)
 		{
-			throw new NotImplementedException();
+			CADFile doc = view.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("New Layer"));
+			UndoBuffer.Add(doc.Layers);
+			UndoBuffer.Add(doc, "ActiveLayer", true);
+			int i = 1;
+			while (doc.HasLayer(string.Format(ElroBex.Util.TextTranslation.Translate("Layer{0}"), i)))
+			{
+				i++;
+			}
+			Layer layer = doc.CreateLayer(string.Format(ElroBex.Util.TextTranslation.Translate("Layer{0}"), i));
+			doc.ActiveLayer = layer;
+			doc.OnModified();
+			if (view.DrawingTree != null)
+			{
+				view.DrawingTree.RefreshTree();
+				view.DrawingTree.EditNodeName(layer);
+			}
 		}
 
 		/// <summary>
@@ -344,7 +583,33 @@ namespace ElroBex.UI
 		/// </summary>
 		public void DeleteLayers(bool selectedInTree)
 		{
-			throw new NotImplementedException();
+			CADFile doc = ActiveView.CADFile;
+			if (doc == null)
+			{
+				return;
+			}
+			List<Layer> layers = selectedInTree ? CADFileTree.SelectedLayers : new List<Layer>();
+			if (!selectedInTree && doc.ActiveLayer != null)
+			{
+				layers.Add(doc.ActiveLayer);
+			}
+			if (layers.Count == 0)
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Delete Layer"));
+			UndoBuffer.Add(doc, "ActiveLayer", true);
+			UndoBuffer.Add(doc.Layers);
+			foreach (Layer layer in layers)
+			{
+				doc.Layers.Remove(layer);
+			}
+			// The last remaining layer becomes active; with no layer left there is none.
+			doc.EnsureActiveLayer(false);
+			doc.OnModified();
+			ActiveView.ClearSelections();
+			CADFileTree.CADFile = doc;
+			ActiveView.RefreshView();
 		}
 		#endregion
 
