@@ -28,6 +28,7 @@ namespace ElroBex.Tests
 
         public void Dispose()
         {
+            ElroBexConfig.Defaults = new ElroBexConfig();
             if (Directory.Exists(_Settings))
                 Directory.Delete(_Settings, true);
         }
