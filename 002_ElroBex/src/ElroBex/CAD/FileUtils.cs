@@ -41,6 +41,7 @@ namespace ElroBex.CAD
                 path = Environment.ExpandEnvironmentVariables(path);
                 path = path.Replace("${comcommondata}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
                 path = path.Replace("${userappdata}", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
+                path = path.Replace("{$common}", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData));
             }
             if (!Path.IsPathRooted(path))
             {
