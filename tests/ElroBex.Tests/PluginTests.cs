@@ -22,6 +22,8 @@ namespace ElroBex.Tests
         {
             ui = new ElroBexUI();
             ElroBexUI.MainUI = ui;
+            // No main window here: one left by another test may be disposed.
+            ThisApplication.TopWindow = null;
             CADFile doc = new CADFile();
             ui.ActiveView.CADFile = doc;
             return doc;
