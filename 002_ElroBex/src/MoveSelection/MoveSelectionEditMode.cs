@@ -93,6 +93,7 @@ namespace MoveSelection
 				IsInputEnabled = false;
 				//user has clicked the second point
 				Point3F p2 = (Point3F)PointSelect.ReturnValue;
+				TargetPoint = p2;
 				
 				UpdateTransforms(true);
 

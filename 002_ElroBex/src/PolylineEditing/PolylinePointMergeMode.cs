@@ -194,7 +194,7 @@ namespace PolylineEditing {
         }
 
         public override void OnPaint(ICADView a, Display3D b) {
-            if (ReturnStatus != ReturnStatusCode.OK) {
+            if (ReturnStatus != ReturnStatusCode.Running) {
                 return;
             }
             b.LineColor = ElroBex.ElroBexConfig.Defaults.SelectColor;

@@ -106,6 +106,8 @@ namespace RotateEditing
                 // change the rotation.
                 IsInputEnabled = false;
                 Point3F selectedPoint = (Point3F)PointSelector.ReturnValue;
+                RotatedPoint = selectedPoint;
+                UpdateRotation();
                 ApplyRotation(true);
                 _ActiveView.RepaintEditMode();
                 ReturnOK();

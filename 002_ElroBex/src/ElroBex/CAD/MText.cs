@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using ElroBex.Geom;
 
 namespace ElroBex.CAD
@@ -92,7 +94,133 @@ namespace ElroBex.CAD
 		/// </summary>
 		public Region[] ToRegions()
 		{
-			throw new NotImplementedException();
+			List<Polyline> contours = _Contours();
+			// A contour inside an odd number of others is a hole of the smallest one holding it.
+			List<Region> regions = new List<Region>();
+			Dictionary<Polyline, Region> outer = new Dictionary<Polyline, Region>();
+			List<KeyValuePair<Polyline, Polyline>> holes = new List<KeyValuePair<Polyline, Polyline>>();
+			foreach (Polyline c in contours)
+			{
+				int depth = 0;
+				Polyline holder = null;
+				foreach (Polyline o in contours)
+				{
+					if (o != c && o.PointInside((Point2F)c.FirstPoint))
+					{
+						depth++;
+						if (holder == null || Math.Abs(o.SignedArea()) < Math.Abs(holder.SignedArea()))
+						{
+							holder = o;
+						}
+					}
+				}
+				if (depth % 2 == 0)
+				{
+					Region r = new Region(c);
+					outer.Add(c, r);
+					regions.Add(r);
+				}
+				else
+				{
+					holes.Add(new KeyValuePair<Polyline, Polyline>(holder, c));
+				}
+			}
+			foreach (KeyValuePair<Polyline, Polyline> h in holes)
+			{
+				Region r;
+				if (outer.TryGetValue(h.Key, out r))
+				{
+					List<Polyline> list = new List<Polyline>(r.HoleCurves);
+					list.Add(h.Value);
+					r.HoleCurves = list.ToArray();
+				}
+			}
+			return regions.ToArray();
+		}
+
+		/// <summary>
+		/// The closed outlines of the glyphs, flattened to straight segments, from the font's
+		/// outlines through GDI+: Height is the em size, the alignment places the text's box at
+		/// Position.
+		/// </summary>
+		private List<Polyline> _Contours()
+		{
+			List<Polyline> result = new List<Polyline>();
+			if (_Text.Length == 0 || _Height <= 0.0)
+			{
+				return result;
+			}
+			FontFamily family;
+			try
+			{
+				family = string.IsNullOrEmpty(_FontFamily) ? System.Drawing.FontFamily.GenericSansSerif : new FontFamily(_FontFamily);
+			}
+			catch (ArgumentException)
+			{
+				family = System.Drawing.FontFamily.GenericSansSerif;
+			}
+			// Drawn at 100 units to the em for a fine flattening, then scaled to Height.
+			const float em = 100f;
+			using (GraphicsPath path = new GraphicsPath())
+			using (StringFormat format = new StringFormat(StringFormat.GenericTypographic))
+			{
+				path.AddString(_Text, family, (int)_FontStyle, em, new PointF(0f, 0f), format);
+				path.Flatten(null, 0.05f);
+				if (path.PointCount == 0)
+				{
+					return result;
+				}
+				RectangleF box = path.GetBounds();
+				double scale = _Height / em;
+				double dx, dy;
+				switch (_AlignmentH)
+				{
+					case TextAlignmentH.center:
+						dx = -(box.Left + box.Width / 2.0);
+						break;
+					case TextAlignmentH.right:
+						dx = -box.Right;
+						break;
+					default:
+						dx = -box.Left;
+						break;
+				}
+				// GDI+ has y downwards: the top of the box is box.Top.
+				switch (_AlignmentV)
+				{
+					case TextAlignmentV.top:
+						dy = -box.Top;
+						break;
+					case TextAlignmentV.center:
+						dy = -(box.Top + box.Height / 2.0);
+						break;
+					default:
+						dy = -box.Bottom;
+						break;
+				}
+				PointF[] pts = path.PathPoints;
+				using (GraphicsPathIterator it = new GraphicsPathIterator(path))
+				{
+					int start, end;
+					bool closed;
+					while (it.NextSubpath(out start, out end, out closed) > 0)
+					{
+						Polyline p = new Polyline();
+						for (int i = start; i <= end; i++)
+						{
+							p.Add(_Position.X + (pts[i].X + dx) * scale, _Position.Y - (pts[i].Y + dy) * scale, _Position.Z);
+						}
+						p.RemoveDuplicatePoints(1E-9);
+						if (p.Points.Count > 2)
+						{
+							p.Closed = true;
+							p.CheckForClosed(1E-9);
+							result.Add(p);
+						}
+					}
+				}
+			}
+			return result;
 		}
 
 		/// <summary>
@@ -130,7 +258,11 @@ namespace ElroBex.CAD
 
 		public override void GetExtrema(ref Point3F min, ref Point3F max, bool apply_transformation)
 		{
-			throw new NotImplementedException();
+			Matrix4x4F m = apply_transformation && !Transform.IsIdentity() ? Transform : null;
+			foreach (Polyline p in _Contours())
+			{
+				p.GetExtrema(ref min, ref max, m);
+			}
 		}
 		#endregion
 	}

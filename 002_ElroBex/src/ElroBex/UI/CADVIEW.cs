@@ -220,7 +220,7 @@ namespace ElroBex.UI
 		/// <summary>
 		/// The points of an entity one snaps to: vertices, centres and arc ends.
 		/// </summary>
-		private static IEnumerable<Point3F> _EntityPoints(Entity e)
+		internal static IEnumerable<Point3F> _EntityPoints(Entity e)
 		{
 			if (e is Polyline)
 			{
@@ -704,8 +704,25 @@ namespace ElroBex.UI
 			}
 			_SnapPoints.Clear();
 			CurrentEditMode = em;
+			_ShowPrompt();
 			Focus();
 			RefreshView();
+		}
+
+		/// <summary>
+		/// The current mode's prompt in the first panel of the main status bar; empty with no
+		/// mode.
+		/// </summary>
+		private void _ShowPrompt()
+		{
+			StatusBar bar = ElroBexUI.MainStatusBar;
+			if (bar == null)
+				return;
+			string text = CurrentEditMode != null ? CurrentEditMode.Prompt ?? string.Empty : string.Empty;
+			if (bar.ShowPanels && bar.Panels.Count > 0)
+				bar.Panels[0].Text = text;
+			else
+				bar.Text = text;
 		}
 
 		public void RepaintEditMode()
@@ -720,19 +737,22 @@ namespace ElroBex.UI
 		private void _CheckEditModeReturn()
 		{
 			EditMode em = CurrentEditMode;
-			if (em == null || em.ReturnStatus == EditMode.ReturnStatusCode.Running)
-				return;
-			if (em.ReturnStatus == EditMode.ReturnStatusCode.OK && em.Repeat())
+			if (em != null && em.ReturnStatus != EditMode.ReturnStatusCode.Running)
 			{
+				if (em.ReturnStatus == EditMode.ReturnStatusCode.OK && em.Repeat())
+				{
+					_ShowPrompt();
+					RefreshView();
+					return;
+				}
+				if (CurrentEditMode == em)
+				{
+					CurrentEditMode = null;
+					_SnapPoints.Clear();
+				}
 				RefreshView();
-				return;
 			}
-			if (CurrentEditMode == em)
-			{
-				CurrentEditMode = null;
-				_SnapPoints.Clear();
-			}
-			RefreshView();
+			_ShowPrompt();
 		}
 
 		/// <summary>
@@ -911,6 +931,25 @@ namespace ElroBex.UI
 				if (ElroBexUI.MainUI != null)
 					ElroBexUI.MainUI.ViewContextMenus.ViewContextMenu.Show(this, e.Location);
 			}
+			else if (e.Button == MouseButtons.Right && CurrentEditMode.ReturnStatus == EditMode.ReturnStatusCode.Running)
+			{
+				// A right click the mode leaves ends it, like Enter.
+				CurrentEditMode.ReturnOK();
+				_CheckEditModeReturn();
+			}
+		}
+
+		/// <summary>
+		/// A double click on an entity, with no mode running, starts the entity's own edit mode.
+		/// </summary>
+		protected override void OnMouseDoubleClick(MouseEventArgs e)
+		{
+			base.OnMouseDoubleClick(e);
+			if (e.Button != MouseButtons.Left || CurrentEditMode != null || _CADFile == null)
+				return;
+			Entity ent = GetPrimitiveAtPoint(e.Location);
+			if (ent != null)
+				CADUtils.EditEntity(ent);
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)

@@ -11,6 +11,7 @@ namespace ElroBex.UI
 
 	using ElroBex.CAD;
 	using ElroBex.CAM;
+	using ElroBex.Geom;
 	using ElroBex.Util;
 
 	/// <summary>
@@ -470,34 +471,121 @@ namespace ElroBex.UI
 		#endregion
 
 		#region Draw commands
+		/// <summary>
+		/// Clicked points make a polyline (Enter or a right click ends it, C closes it); the mode
+		/// goes on with the next polyline until Escape.
+		/// </summary>
 		public void InsertPolyline()
 		{
-			throw new NotImplementedException();
+			PolylineEditMode em = new PolylineEditMode(ActiveView);
+			em.OnReturnOK += delegate
+			{
+				if (em.ReturnValue is Polyline)
+					CADUtils.AddDrawn(ActiveView, "Polyline", (Polyline)em.ReturnValue);
+			};
+			ActiveView.SetEditMode(em);
 		}
 
+		/// <summary>
+		/// The centre, then a point on the circle.
+		/// </summary>
 		public void InsertCircle()
 		{
-			throw new NotImplementedException();
+			CADUtils.StartTwoPoints(ActiveView, TextTranslation.Translate("Circle: pick the centre, then a point on the circle"), delegate (Point3F a, Point3F b)
+			{
+				double r = Point3F.Distance(a, b);
+				if (r > 0.0)
+					CADUtils.AddDrawn(ActiveView, "Circle", new Circle(a, r));
+			});
 		}
 
+		/// <summary>
+		/// A new point list on the active layer: each click adds a point, a click on a point drags
+		/// it; Enter or a right click ends, Escape drops the points.
+		/// </summary>
 		public void InsertPoints()
 		{
-			throw new NotImplementedException();
+			PointList pl = new PointList();
+			CADUtils.AddDrawn(ActiveView, "Points", pl);
+			ActiveView.ClearSelections();
+			ActiveView.Select(pl);
+			EditMode em = CADUtils.EditEntity(pl);
+			em.Prompt = TextTranslation.Translate("Points: click to add points, Enter or right click to end");
+			EventHandler dropEmpty = delegate
+			{
+				if (pl.Points.Count == 0)
+				{
+					UndoBuffer.RollBack();
+					ActiveView.ClearSelections();
+					ActiveView.RefreshView();
+				}
+			};
+			em.OnReturnOK += dropEmpty;
+			em.OnReturnCancel += dropEmpty;
 		}
 
+		/// <summary>
+		/// Two opposite corners.
+		/// </summary>
 		public void InsertRectangle()
 		{
-			throw new NotImplementedException();
+			CADUtils.StartTwoPoints(ActiveView, TextTranslation.Translate("Rectangle: pick two opposite corners"), delegate (Point3F a, Point3F b)
+			{
+				double w = Math.Abs(b.X - a.X), h = Math.Abs(b.Y - a.Y);
+				if (w > 0.0 && h > 0.0)
+					CADUtils.AddDrawn(ActiveView, "Rectangle", new PolyRectangle(new Point3F(Math.Min(a.X, b.X), Math.Min(a.Y, b.Y), a.Z), w, h));
+			});
 		}
 
+		/// <summary>
+		/// The centre, the start point, then the end point; the arc runs counter-clockwise.
+		/// </summary>
 		public void InsertArc()
 		{
-			throw new NotImplementedException();
+			CADUtils.StartTwoPoints(ActiveView, TextTranslation.Translate("Arc: pick the centre, then the start point"), delegate (Point3F c, Point3F a)
+			{
+				if (Point3F.Distance(c, a) <= 0.0)
+					return;
+				PointSelectEditMode end = new PointSelectEditMode(ActiveView);
+				end.Prompt = TextTranslation.Translate("Arc: pick the end point (counter-clockwise)");
+				end.ConstraintPoint = c;
+				end.OnReturnOK += delegate
+				{
+					if (!(end.ReturnValue is Point3F))
+						return;
+					Point3F b = (Point3F)end.ReturnValue;
+					// The end lies on the circle through the start, in the direction of the pick.
+					double angle = Math.Atan2(b.Y - c.Y, b.X - c.X);
+					double r = Point3F.Distance(c, a);
+					Point2F e2 = new Point2F(c.X + r * Math.Cos(angle), c.Y + r * Math.Sin(angle));
+					Arc arc = new Arc(c, a, e2, Arc.Direction.CCW);
+					arc.Point = new Point3F(c.X, c.Y, c.Z);
+					CADUtils.AddDrawn(ActiveView, "Arc", arc);
+				};
+				ActiveView.SetEditMode(end);
+			});
 		}
 
+		/// <summary>
+		/// The text's lower left corner, then the text itself.
+		/// </summary>
 		public void InsertText()
 		{
-			throw new NotImplementedException();
+			PointSelectEditMode em = new PointSelectEditMode(ActiveView);
+			em.Prompt = TextTranslation.Translate("Text: pick the lower left corner of the text");
+			em.OnReturnOK += delegate
+			{
+				if (!(em.ReturnValue is Point3F))
+					return;
+				object text = ThisApplication.PromptForValue("Text", TextTranslation.Translate("Text"), typeof(string));
+				if (text == null || ((string)text).Length == 0)
+					return;
+				MText t = new MText();
+				t.Text = (string)text;
+				t.Position = (Point3F)em.ReturnValue;
+				CADUtils.AddDrawn(ActiveView, "Text", t);
+			};
+			ActiveView.SetEditMode(em);
 		}
 		#endregion
 
