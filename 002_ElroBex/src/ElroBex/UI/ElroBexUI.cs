@@ -507,8 +507,6 @@ namespace ElroBex.UI
 		{
 			PointList pl = new PointList();
 			CADUtils.AddDrawn(ActiveView, "Points", pl);
-			ActiveView.ClearSelections();
-			ActiveView.Select(pl);
 			EditMode em = CADUtils.EditEntity(pl);
 			em.Prompt = TextTranslation.Translate("Points: click to add points, Enter or right click to end");
 			EventHandler dropEmpty = delegate
