@@ -324,6 +324,16 @@ namespace ElroBex.UI
 			}
 		}
 
+		/// <summary>
+		/// A double click on an entity's node starts the entity's own edit mode in the view.
+		/// </summary>
+		protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
+		{
+			base.OnNodeMouseDoubleClick(e);
+			if (e.Button == MouseButtons.Left && e.Node.Tag is Entity && ElroBexUI.MainUI != null)
+				CADUtils.EditEntity((Entity)e.Node.Tag);
+		}
+
 		private void _SelectNodes(List<TreeNode> nodes)
 		{
 			foreach (TreeNode node in _SelectedNodes)
