@@ -19,6 +19,7 @@ namespace ElroBex.Tests
     {
         private readonly bool _SnapToGrid = ElroBexConfig.Defaults.SnapToGrid;
         private readonly bool _SnapToPoints = ElroBexConfig.Defaults.SnapToPoints;
+        private readonly Form _TopWindow = ThisApplication.TopWindow;
         private readonly ElroBexUI _UI;
         private readonly CADView _View;
 
@@ -26,6 +27,8 @@ namespace ElroBex.Tests
         {
             ElroBexConfig.Defaults.SnapToGrid = true;
             ElroBexConfig.Defaults.SnapToPoints = false;
+            // The value prompts open over no main window.
+            ThisApplication.TopWindow = null;
             _UI = new ElroBexUI();
             ElroBexUI.MainUI = _UI;
             ElroBexUI.MainStatusBar = new StatusBar();
@@ -41,6 +44,7 @@ namespace ElroBex.Tests
             ElroBexConfig.Defaults.SnapToGrid = _SnapToGrid;
             ElroBexConfig.Defaults.SnapToPoints = _SnapToPoints;
             ElroBexUI.MainStatusBar = null;
+            ThisApplication.TopWindow = _TopWindow;
         }
 
         #region Input
@@ -268,6 +272,14 @@ namespace ElroBex.Tests
             Polyline h = CADUtils.SpiralPath(new Point3F(0, 0, 0), 2.0, 1.0, 3.0);
             Assert.Equal(-3.0, h.LastPoint.Z, 9);
             Assert.Equal(2.0, h.LastPoint.X, 9);
+            // Five loops of radius 1 along a path 10 long, each starting left of it.
+            Polyline path = new Polyline();
+            path.Add(0, 0, 0);
+            path.Add(10, 0, 0);
+            Polyline tr = CADUtils.TrochoidalPath(path, 1.0, 2.0);
+            Assert.Equal(5 * 24 + 1, tr.Points.Count);
+            Assert.Equal(1.0, tr.FirstPoint.Y, 9);
+            Assert.Equal(10.0, tr.LastPoint.X, 9);
         }
 
         // ---- D5 Transform ----
