@@ -193,7 +193,18 @@ namespace ElroBex.CAM
 		/// </summary>
 		public bool Rename(string newname)
 		{
-			throw new NotImplementedException();
+			if (string.IsNullOrEmpty(newname))
+				return false;
+			string file = Path.Combine(Path.GetDirectoryName(this._FileName) ?? string.Empty, newname + Path.GetExtension(this._FileName));
+			if (File.Exists(this._FileName))
+			{
+				if (File.Exists(file))
+					return false;
+				File.Move(this._FileName, file);
+			}
+			this._FileName = file;
+			this._Name = newname;
+			return true;
 		}
 
 		public bool RenameItem(string from, string to)
@@ -249,12 +260,22 @@ namespace ElroBex.CAM
 		/// </summary>
 		public bool SaveToXml()
 		{
-			throw new NotImplementedException();
+			CAMTemplateCollection file = new CAMTemplateCollection();
+			if (this._SerializeItems)
+			{
+				foreach (CAMTemplate t in this._items)
+					file.Add(t);
+			}
+			if (!file.WriteCAMTemplateFile(this._FileName))
+				return false;
+			this._FileDate = File.GetLastWriteTime(this._FileName);
+			this._Changed = false;
+			return true;
 		}
 
 		public bool ReadFromXml()
 		{
-			throw new NotImplementedException();
+			return this.ReadFromXml(false);
 		}
 
 		/// <summary>
@@ -262,7 +283,34 @@ namespace ElroBex.CAM
 		/// </summary>
 		public bool ReadFromXml(bool reload)
 		{
-			throw new NotImplementedException();
+			// A missing or unreadable file gives null; reading errors are reported on the way.
+			CAMTemplateCollection file = CAMTemplateCollection.ReadConfigFile(this._FileName);
+			if (file == null)
+				return false;
+			string active = this._ActiveItem != null ? this._ActiveItem.Name : null;
+			if (reload)
+			{
+				foreach (object o in this._items)
+				{
+					if (o is CAMStyle)
+						((CAMStyle)o).Parent = null;
+				}
+				this._items.Clear();
+				this._ActiveItem = null;
+			}
+			foreach (CAMTemplate t in file)
+			{
+				CAMStyle style = t as CAMStyle ?? new CAMStyle(t);
+				base.Add(style);
+				style.Parent = this;
+				if (reload && active != null && style.Name == active)
+					this._ActiveItem = style;
+			}
+			this._FileDate = File.GetLastWriteTime(this._FileName);
+			this._Changed = false;
+			if (this.Reload != null)
+				this.Reload(this, EventArgs.Empty);
+			return true;
 		}
 
 		public bool IsActiveItem(ICBLibraryItem item)

@@ -10,6 +10,7 @@ using System.Xml.Serialization;
 namespace ElroBex.CAM
 {
 	[Serializable]
+	[XmlInclude(typeof(CAMStyle))]
 	public class CAMTemplate
 	{
 		private string _Name;

@@ -34,7 +34,8 @@ namespace ElroBex.CAM
 		/// </summary>
 		public void RenameAllTools()
 		{
-			throw new NotImplementedException();
+			for (int i = 0; i < this.Count; i++)
+				this.RenameItem(this[i].Name, this[i].GetDescriptiveName());
 		}
 	}
 }

@@ -222,7 +222,18 @@ namespace ElroBex.Library
 		/// </summary>
 		public bool Rename(string newname)
 		{
-			throw new NotImplementedException();
+			if (string.IsNullOrEmpty(newname))
+				return false;
+			string file = Path.Combine(Path.GetDirectoryName(this._FileName) ?? string.Empty, newname + Path.GetExtension(this._FileName));
+			if (File.Exists(this._FileName))
+			{
+				if (File.Exists(file))
+					return false;
+				File.Move(this._FileName, file);
+			}
+			this._FileName = file;
+			this._Name = newname;
+			return true;
 		}
 
 		public bool RenameItem(string from, string to)
@@ -280,12 +291,29 @@ namespace ElroBex.Library
 		/// </summary>
 		public bool SaveToXml()
 		{
-			throw new NotImplementedException();
+			try
+			{
+				string folder = Path.GetDirectoryName(this._FileName);
+				if (!string.IsNullOrEmpty(folder))
+					Directory.CreateDirectory(folder);
+				using (TextWriter writer = new StreamWriter(this._FileName, false))
+				{
+					this._Serializer().Serialize(writer, this._SerializeItems ? this._Items : new List<T>());
+				}
+				this._FileDate = File.GetLastWriteTime(this._FileName);
+				this._Changed = false;
+			}
+			catch (Exception ex)
+			{
+				ThisApplication.HandleException(ex);
+				return false;
+			}
+			return true;
 		}
 
 		public bool ReadFromXml()
 		{
-			throw new NotImplementedException();
+			return this.ReadFromXml(false);
 		}
 
 		/// <summary>
@@ -293,7 +321,47 @@ namespace ElroBex.Library
 		/// </summary>
 		public bool ReadFromXml(bool reload)
 		{
-			throw new NotImplementedException();
+			List<T> items;
+			try
+			{
+				using (TextReader reader = new StreamReader(this._FileName))
+				{
+					items = (List<T>)this._Serializer().Deserialize(reader);
+				}
+				this._FileDate = File.GetLastWriteTime(this._FileName);
+			}
+			catch (Exception ex)
+			{
+				ThisApplication.HandleException(ex);
+				return false;
+			}
+			string active = this._ActiveItem != null ? this._ActiveItem.Name : null;
+			if (reload)
+			{
+				foreach (T item in this._Items)
+					item.Parent = null;
+				this._Items.Clear();
+				this._ActiveItem = null;
+			}
+			foreach (T item in items)
+			{
+				this._Items.Add(item);
+				item.Parent = this;
+				if (reload && active != null && item.Name == active)
+					this._ActiveItem = item;
+			}
+			this._Changed = false;
+			if (this.Reload != null)
+				this.Reload(this, EventArgs.Empty);
+			return true;
+		}
+
+		/// <summary>
+		/// The file holds the items as a list under an element named after the library class.
+		/// </summary>
+		private XmlSerializer _Serializer()
+		{
+			return new XmlSerializer(typeof(List<T>), new XmlRootAttribute(this.GetType().Name));
 		}
 
 		public bool IsActiveItem(ICBLibraryItem item)

@@ -3,6 +3,7 @@ namespace ElroBex.Library
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
+	using System.IO;
 	using System.Xml.Serialization;
 
 	/// <summary>
@@ -20,6 +21,13 @@ namespace ElroBex.Library
 		private string _Name;
 
 		private object _Parent;
+
+		/// <summary>
+		/// Raised when libraries are added, removed or read again, and when the active item
+		/// changes.
+		/// </summary>
+		[field: NonSerialized]
+		public event EventHandler Changed;
 
 		public CBLibraryFolder()
 		{
@@ -113,6 +121,7 @@ namespace ElroBex.Library
 		{
 			this._Libraries.Add(library);
 			library.Parent = this;
+			this.OnChanged();
 		}
 
 		public bool Remove(T library)
@@ -121,7 +130,34 @@ namespace ElroBex.Library
 				return false;
 			if (library.Parent == this)
 				library.Parent = null;
+			this.OnChanged();
 			return true;
+		}
+
+		public void OnChanged()
+		{
+			if (this.Changed != null)
+				this.Changed(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The active item of the folder: the one of the library that has one, or null.
+		/// </summary>
+		public ICBLibraryItem ActiveItem
+		{
+			get
+			{
+				foreach (T lib in this._Libraries)
+				{
+					IEnumerator items = lib.GetDisplayEnumerator();
+					while (items.MoveNext())
+					{
+						if (lib.IsActiveItem(items.Current as ICBLibraryItem))
+							return (ICBLibraryItem)items.Current;
+					}
+				}
+				return null;
+			}
 		}
 
 		/// <summary>
@@ -129,7 +165,29 @@ namespace ElroBex.Library
 		/// </summary>
 		public void ScanFolder()
 		{
-			throw new NotImplementedException();
+			foreach (T lib in this._Libraries)
+			{
+				if (lib.Parent == this)
+					lib.Parent = null;
+			}
+			this._Libraries.Clear();
+			if (!string.IsNullOrEmpty(this._Folder))
+			{
+				Directory.CreateDirectory(this._Folder);
+				string[] files = Directory.GetFiles(this._Folder, "*.xml");
+				Array.Sort(files, StringComparer.OrdinalIgnoreCase);
+				foreach (string file in files)
+				{
+					T lib = (T)Activator.CreateInstance(typeof(T), file);
+					// A file that cannot be read is reported by the library and left out.
+					if (lib.ReadFromXml())
+					{
+						this._Libraries.Add(lib);
+						lib.Parent = this;
+					}
+				}
+			}
+			this.OnChanged();
 		}
 
 		public IEnumerator<T> GetEnumerator()

@@ -1,7 +1,9 @@
 namespace ElroBex.Library
 {
 	using System;
+	using System.Collections;
 	using System.ComponentModel;
+	using System.Reflection;
 	using System.Xml;
 	using System.Xml.Serialization;
 
@@ -73,18 +75,56 @@ namespace ElroBex.Library
 		/// </summary>
 		public void SetActive()
 		{
-			if (this._Parent is ICBLibrary)
-				((ICBLibrary)this._Parent).SetActiveItem(this);
+			CBLibraryItem.SetActive(this);
 		}
 
+		/// <summary>
+		/// Makes the item the active one of its library and clears the active item of the other
+		/// libraries of the same folder; the folder then tells its views.
+		/// </summary>
+		internal static void SetActive(ICBLibraryItem item)
+		{
+			ICBLibrary lib = item.Parent as ICBLibrary;
+			if (lib == null)
+				return;
+			IEnumerable folder = lib.Parent as IEnumerable;
+			if (folder != null)
+			{
+				foreach (object o in folder)
+				{
+					if (o != lib && o is ICBLibrary)
+						((ICBLibrary)o).SetActiveItem(null);
+				}
+			}
+			lib.SetActiveItem(item);
+			MethodInfo changed = lib.Parent != null ? lib.Parent.GetType().GetMethod("OnChanged") : null;
+			if (changed != null)
+				changed.Invoke(lib.Parent, null);
+		}
+
+		/// <summary>
+		/// Reads the settings of the item from its XML element (as WriteXml writes it); the
+		/// library it belongs to is kept.
+		/// </summary>
 		public virtual void ReadXml(XmlReader reader)
 		{
-			throw new NotImplementedException();
+			CBLibraryItem.ReadXml(this, reader);
 		}
 
 		public virtual void WriteXml(XmlWriter writer)
 		{
-			throw new NotImplementedException();
+			new XmlSerializer(this.GetType()).Serialize(writer, this);
+		}
+
+		internal static void ReadXml(object item, XmlReader reader)
+		{
+			object read = new XmlSerializer(item.GetType()).Deserialize(reader);
+			foreach (PropertyInfo pi in item.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (pi.CanRead && pi.CanWrite && pi.GetIndexParameters().Length == 0
+					&& !pi.IsDefined(typeof(XmlIgnoreAttribute), true))
+					pi.SetValue(item, pi.GetValue(read, null), null);
+			}
 		}
 	}
 }
