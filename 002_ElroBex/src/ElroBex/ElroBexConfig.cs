@@ -45,9 +45,15 @@ namespace ElroBex
 		public FormMetricList FormMetricList { get; set; }
 		public FormMetrics PropertyGridMetrics { get; set; }
 
+		// The libraries are folders of library files in the settings folder, scanned at start;
+		// the config file does not hold them.
+		[XmlIgnore]
 		public MaterialLibraryCollection Materials { get; set; }
+		[XmlIgnore]
 		public ToolLibraryCollection ToolLibraries { get; set; }
+		[XmlIgnore]
 		public MachineLibraryCollection MachineDefinitions { get; set; }
+		[XmlIgnore]
 		public CAMStyleLibraryFolder CAMStyleFolder { get; set; }
 		#endregion
 
@@ -109,7 +115,12 @@ namespace ElroBex
 				XmlSerializer xs = new XmlSerializer(typeof(ElroBexConfig));
 				using (TextReader str = new StreamReader(ConfigFilename))
 				{
-					Defaults = (ElroBexConfig)xs.Deserialize(str);
+					ElroBexConfig read = (ElroBexConfig)xs.Deserialize(str);
+					read.Materials = Defaults.Materials;
+					read.ToolLibraries = Defaults.ToolLibraries;
+					read.MachineDefinitions = Defaults.MachineDefinitions;
+					read.CAMStyleFolder = Defaults.CAMStyleFolder;
+					Defaults = read;
 				}
 			}
 			catch (Exception ex)
@@ -151,6 +162,35 @@ namespace ElroBex
 		{
 			if (Defaults.FormMetricList == null)
 				Defaults.FormMetricList = new FormMetricList();
+			InitLibraries();
+		}
+
+		/// <summary>
+		/// Creates the library folders that are not there yet (Tools, Materials, Machines and
+		/// Styles under the settings folder) and reads their library files.
+		/// </summary>
+		public static void InitLibraries()
+		{
+			if (Defaults.ToolLibraries == null)
+			{
+				Defaults.ToolLibraries = new ToolLibraryCollection(Path.Combine(SettingsFolder, "Tools"));
+				Defaults.ToolLibraries.ScanFolder();
+			}
+			if (Defaults.Materials == null)
+			{
+				Defaults.Materials = new MaterialLibraryCollection(Path.Combine(SettingsFolder, "Materials"));
+				Defaults.Materials.ScanFolder();
+			}
+			if (Defaults.MachineDefinitions == null)
+			{
+				Defaults.MachineDefinitions = new MachineLibraryCollection(Path.Combine(SettingsFolder, "Machines"));
+				Defaults.MachineDefinitions.ScanFolder();
+			}
+			if (Defaults.CAMStyleFolder == null)
+			{
+				Defaults.CAMStyleFolder = new CAMStyleLibraryFolder(Path.Combine(SettingsFolder, "Styles"));
+				Defaults.CAMStyleFolder.ScanFolder();
+			}
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
@@ -65,6 +66,8 @@ namespace ElroBex.CAD
 		private MachineOpCollection _MachineOps = new MachineOpCollection();
 		private MachiningOptions _MachiningOptions = new MachiningOptions();
 		private CAMPart _ActivePart;
+		private List<CAMPart> _Parts = new List<CAMPart>();
+		private int _ActivePartIndex = -1;
 
 		[field: NonSerialized]
 		public event EventHandler ActiveLayerBeforeChange;
@@ -185,6 +188,7 @@ namespace ElroBex.CAD
 				doc = (CADFile)CBXmlSerializer.Read(reader, typeof(CADFile));
 			}
 			doc.EnsureActiveLayer(true);
+			doc._LinkParts();
 			doc._Filename = filename;
 			doc._Modified = false;
 			return doc;
@@ -449,6 +453,35 @@ namespace ElroBex.CAD
 		{
 			get { return _ActivePart; }
 			set { _ActivePart = value; }
+		}
+
+		/// <summary>
+		/// The parts of the drawing; new operations go into the active one.
+		/// </summary>
+		public List<CAMPart> Parts
+		{
+			get { return _Parts; }
+			set { _Parts = value ?? new List<CAMPart>(); }
+		}
+
+		/// <summary>
+		/// The place of the active part in Parts, -1 for none: how the file keeps it.
+		/// </summary>
+		[Browsable(false)]
+		public int ActivePartIndex
+		{
+			get { return _ActivePart == null ? -1 : _Parts.IndexOf(_ActivePart); }
+			set { _ActivePartIndex = value; }
+		}
+
+		/// <summary>
+		/// After reading: the parts get their link to the drawing, and the active part is found.
+		/// </summary>
+		private void _LinkParts()
+		{
+			foreach (CAMPart part in _Parts)
+				part.CADFile = this;
+			_ActivePart = _ActivePartIndex >= 0 && _ActivePartIndex < _Parts.Count ? _Parts[_ActivePartIndex] : null;
 		}
 		#endregion
 	}

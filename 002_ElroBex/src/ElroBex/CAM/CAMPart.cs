@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ElroBex.CAD;
+using ElroBex.Geom;
 
 namespace ElroBex.CAM
 {
@@ -19,6 +20,10 @@ namespace ElroBex.CAM
 		private MachineOpCollection _MachineOps = new MachineOpCollection();
 
 		private CADFile _CADFile;
+
+		private NestingMethod _NestingMethod;
+
+		private Point3F[] _NestPoints = new Point3F[0];
 
 		public CAMPart()
 		{
@@ -61,6 +66,35 @@ namespace ElroBex.CAM
 			get
 			{
 				return this._MachineOps;
+			}
+		}
+
+		[DefaultValue(NestingMethod.None), Category("Nesting"), Description("How copies of the part are placed.")]
+		public NestingMethod NestingMethod
+		{
+			get
+			{
+				return this._NestingMethod;
+			}
+			set
+			{
+				this._NestingMethod = value;
+			}
+		}
+
+		/// <summary>
+		/// Where the copies of the part go with the point list nesting method; never null.
+		/// </summary>
+		[Category("Nesting")]
+		public Point3F[] NestPoints
+		{
+			get
+			{
+				return this._NestPoints;
+			}
+			set
+			{
+				this._NestPoints = value ?? new Point3F[0];
 			}
 		}
 

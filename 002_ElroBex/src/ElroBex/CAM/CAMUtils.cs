@@ -1,6 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
+using ElroBex.CAD;
+using ElroBex.CAD.DXF;
+using ElroBex.Geom;
 using ElroBex.UI;
+using ElroBex.Util;
 
 namespace ElroBex.CAM
 {
@@ -57,19 +62,119 @@ namespace ElroBex.CAM
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// Copies the toolpaths of every operation of the drawing and its parts onto the active
+		/// layer as drawing geometry.
+		/// </summary>
 		public static void ToolpathsToGeometry(ICADView view)
 		{
-			throw new NotImplementedException();
+			ToolpathsToGeometry(view, AllMachineOps(view.CADFile));
 		}
 
 		public static void ToolpathsToGeometry(ICADView view, CAMPart part)
 		{
-			throw new NotImplementedException();
+			ToolpathsToGeometry(view, new List<MachineOp>(part.MachineOps));
 		}
 
 		public static void ToolpathsToGeometry(ICADView view, MachineOp mop)
 		{
-			throw new NotImplementedException();
+			ToolpathsToGeometry(view, new List<MachineOp> { mop });
+		}
+
+		/// <summary>
+		/// One undo step; refused, with the code's message, when the licence is not valid (an
+		/// expired trial).
+		/// </summary>
+		private static void ToolpathsToGeometry(ICADView view, List<MachineOp> mops)
+		{
+			if (!Registration.Licence.IsValid())
+			{
+				ThisApplication.AddLogMessage(StringDecoder.Decode("RQB2AGEAbAB1AGEAdABpAG8AbgAgAHAAZQByAGkAbwBkACAAZQB4AHAAaQByAGUAZAAuACAAIABQAGwAZQBhAHMAZQAgAHIAZQBnAGkAcwB0AGUAcgAgAEMAYQBtAEIAYQBtACAAdABvACAAYwBvAG4AdABpAG4AdQBlAA=="));
+				return;
+			}
+			CADFile doc = view.CADFile;
+			UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+			undo.AddUndoPoint(TextTranslation.Translate("Toolpaths to geometry"));
+			if (doc.ActiveLayer == null)
+			{
+				undo.Add(doc.Layers);
+				undo.Add(doc, "ActiveLayer", true);
+			}
+			else
+			{
+				undo.Add(doc.ActiveLayer.Entities);
+			}
+			foreach (MachineOp mop in mops)
+			{
+				foreach (Entity e in ToolpathEntities(mop))
+					doc.Add(e);
+			}
+			doc.OnModified();
+			if (view.DrawingTree != null)
+				view.DrawingTree.RefreshTree();
+			view.RefreshView();
+		}
+
+		/// <summary>
+		/// The toolpaths of the operation as new drawing entities, in cutting order: the
+		/// sequence (moved by each path's Z offset) when the operation has no plain toolpaths,
+		/// else its toolpaths, the drill points of an NC file and the points of a drill operation.
+		/// </summary>
+		public static List<Entity> ToolpathEntities(MachineOp mop)
+		{
+			List<Entity> result = new List<Entity>();
+			ToolpathSequence sequence = mop.Toolpaths2;
+			if (sequence != null && ((mop.ToolPaths != null && mop.ToolPaths.Length > 0) || mop is MOPNCFile || mop is MOPDrill))
+				sequence = null;
+			if (sequence != null)
+			{
+				foreach (int index in sequence.CutOrder)
+				{
+					Polyline toolpath = (Polyline)sequence.Toolpaths[index].Toolpath.Clone();
+					double zoffset = sequence.Toolpaths[index].ZOffset;
+					if (zoffset != 0d)
+					{
+						Matrix4x4F transform = new Matrix4x4F();
+						transform.Translate(0d, 0d, zoffset);
+						toolpath.ApplyTransformation(transform);
+					}
+					result.Add(toolpath);
+				}
+				return result;
+			}
+			foreach (Polyline toolpath in mop.ToolPaths)
+				result.Add(new Polyline(toolpath));
+			if (mop is MOPNCFile)
+			{
+				GCodeFile gcode = ((MOPNCFile)mop).gcode;
+				if (gcode != null && gcode.DrillPoints != null)
+				{
+					foreach (PointList drillpoints in gcode.DrillPoints)
+						result.Add(new PointList(drillpoints));
+				}
+			}
+			if (mop is MOPDrill)
+			{
+				Point3FArray points = ((MOPDrill)mop).GetPointList();
+				if (points != null)
+				{
+					PointList pointlist = new PointList();
+					pointlist.Points.AddRange(points.ToArray());
+					result.Add(pointlist);
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The operations of the drawing followed by those of each part.
+		/// </summary>
+		public static List<MachineOp> AllMachineOps(CADFile doc)
+		{
+			List<MachineOp> mops = new List<MachineOp>(doc.MachineOps);
+			foreach (CAMPart part in doc.Parts)
+				mops.AddRange(part.MachineOps);
+			return mops;
 		}
 
 		public static void BrowseGCodeFolder(MachiningOptions options)
@@ -82,42 +187,259 @@ namespace ElroBex.CAM
 			throw new NotImplementedException();
 		}
 
-		public static void CreatePart(ICADView view)
+		/// <summary>
+		/// Adds a part with a new name to the drawing, makes it the active part and starts
+		/// editing its name in the tree.
+		/// </summary>
+		public static CAMPart CreatePart(ICADView view)
 		{
-			throw new NotImplementedException();
-		}
-
-		public static void DeletePart(ICADView view, CAMPart part)
-		{
-			throw new NotImplementedException();
-		}
-
-		public static void ExportToolpathsToDXF(ICADView view, CAMPart part)
-		{
-			throw new NotImplementedException();
-		}
-
-		public static void NestToPointList(ICADView view, CAMPart part)
-		{
-			throw new NotImplementedException();
+			CADFile doc = view.CADFile;
+			UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+			undo.AddUndoPoint(TextTranslation.Translate("New Part"));
+			undo.Add(doc.Parts);
+			undo.Add(doc, "ActivePart", true);
+			CAMPart part = new CAMPart(doc);
+			part.Name = GetUniquePartName(doc, TextTranslation.Translate("Part"));
+			doc.Parts.Add(part);
+			doc.ActivePart = part;
+			doc.OnModified();
+			if (view.DrawingTree != null)
+			{
+				view.DrawingTree.RefreshTree();
+				view.DrawingTree.EditNodeName(part);
+			}
+			return part;
 		}
 
 		/// <summary>
-		/// The operation may be null.
+		/// The name followed by the first number no part of the drawing has.
+		/// </summary>
+		public static string GetUniquePartName(CADFile doc, string basename)
+		{
+			for (int i = 1; ; i++)
+			{
+				string name = basename + i;
+				if (!doc.Parts.Exists(p => p.Name == name))
+					return name;
+			}
+		}
+
+		/// <summary>
+		/// Removes the part and its operations from the drawing; an active part leaves no part
+		/// active.
+		/// </summary>
+		public static void DeletePart(ICADView view, CAMPart part)
+		{
+			CADFile doc = view.CADFile;
+			UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+			undo.AddUndoPoint(TextTranslation.Translate("Delete Part"));
+			undo.Add(doc.Parts);
+			undo.Add(doc, "ActivePart", true);
+			doc.Parts.Remove(part);
+			if (doc.ActivePart == part)
+				doc.ActivePart = null;
+			doc.OnModified();
+			if (view.DrawingTree != null)
+				view.DrawingTree.RefreshTree();
+			view.RefreshView();
+		}
+
+		/// <summary>
+		/// Asks for a DXF file and writes the toolpaths of the part's operations to it.
+		/// </summary>
+		public static void ExportToolpathsToDXF(ICADView view, CAMPart part)
+		{
+			using (SaveFileDialog dlg = new SaveFileDialog())
+			{
+				dlg.Filter = "DXF files (*.dxf)|*.dxf|All files (*.*)|*.*";
+				dlg.DefaultExt = "dxf";
+				dlg.FileName = (part.Name ?? "toolpaths") + ".dxf";
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return;
+				if (ExportToolpathsToDXF(part, dlg.FileName))
+					ThisApplication.AddLogMessage(string.Format(TextTranslation.Translate("Toolpaths written to {0}"), dlg.FileName));
+			}
+		}
+
+		/// <summary>
+		/// Writes the toolpaths of the part's enabled operations to the DXF file; false when one
+		/// could not be written.
+		/// </summary>
+		public static bool ExportToolpathsToDXF(CAMPart part, string path)
+		{
+			List<Entity> entities = new List<Entity>();
+			foreach (MachineOp mop in part.MachineOps)
+			{
+				if (mop.Enabled)
+					entities.AddRange(ToolpathEntities(mop));
+			}
+			return new DXFWriter().WriteFile(path, entities);
+		}
+
+		/// <summary>
+		/// Nests the part at the points of the point lists selected in the view: copies of the
+		/// part are cut at each point.
+		/// </summary>
+		public static void NestToPointList(ICADView view, CAMPart part)
+		{
+			List<Point3F> points = new List<Point3F>();
+			foreach (object o in view.SelectedEntities ?? new object[0])
+			{
+				if (o is PointList)
+					points.AddRange(((PointList)o).Points.ToArray());
+			}
+			if (points.Count == 0)
+			{
+				ThisApplication.MsgBox(TextTranslation.Resource("SELECT_OBJECTS_FIRST"));
+				return;
+			}
+			UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+			undo.AddUndoPoint(TextTranslation.Translate("Nest to point list"));
+			undo.Add(part, "NestingMethod", true);
+			undo.Add(part, "NestPoints", true);
+			part.NestingMethod = NestingMethod.PointList;
+			part.NestPoints = points.ToArray();
+			view.CADFile.OnModified();
+			ElroBexUI.MainUI.ObjectProperties.Refresh();
+			view.RefreshView();
+		}
+
+		/// <summary>
+		/// Asks for a point in the view and moves the start of each closed polyline the
+		/// operation cuts to the nearest place on it; the operation may be null (nothing is done).
 		/// </summary>
 		public static void SetStartPoint(MachineOp mop)
 		{
-			throw new NotImplementedException();
+			MOPFromGeometry geo = mop as MOPFromGeometry;
+			if (geo == null)
+				return;
+			ICADView view = ElroBexUI.MainUI.ActiveView;
+			PointSelectEditMode em = new PointSelectEditMode(view);
+			em.OnReturnOK += delegate
+			{
+				if (em.ReturnValue is Point3F)
+					SetStartPoint(view.CADFile, geo, (Point3F)em.ReturnValue);
+				view.RefreshView();
+			};
+			view.SetEditMode(em);
+			view.RepaintEditMode();
 		}
 
+		/// <summary>
+		/// One undo step over the changed polylines.
+		/// </summary>
+		public static void SetStartPoint(CADFile doc, MOPFromGeometry mop, Point3F start)
+		{
+			UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+			undo.AddUndoPoint(TextTranslation.Translate("Set Start Point"));
+			foreach (int id in mop.PrimitiveIds)
+			{
+				Polyline p = doc.FindPrimitive(id) as Polyline;
+				if (p == null || !p.Closed)
+					continue;
+				undo.Add(p, "Points", true);
+				if (PolylineUtils.SetStart(p, (Point2F)start))
+					p.Update();
+			}
+			doc.OnModified();
+		}
+
+		/// <summary>
+		/// Works out spindle speed and feed rates for the operation's tool from the cutting speed,
+		/// the number of flutes and the chip load, and sets them on the operation when accepted.
+		/// </summary>
 		public static void SpeedsAndFeedsCalculator(ICADView view, MachineOp mop)
 		{
-			throw new NotImplementedException();
+			using (SpeedsAndFeedsForm form = new SpeedsAndFeedsForm(mop.ToolDiameter))
+			{
+				if (form.ShowDialog() != DialogResult.OK)
+					return;
+				UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+				undo.AddUndoPoint(TextTranslation.Translate("Speeds and feeds"));
+				undo.Add(mop);
+				SetSpeedsAndFeeds(mop, form.SpindleSpeed, form.Feedrate);
+				view.CADFile.OnModified();
+				ElroBexUI.MainUI.ObjectProperties.Refresh();
+			}
 		}
 
+		/// <summary>
+		/// Spindle speed (rpm) for a cutting speed in m/min on a tool of that diameter (mm).
+		/// </summary>
+		public static int SpindleSpeedFor(double cuttingSpeed, double diameter)
+		{
+			return diameter > 0 ? (int)Math.Round(cuttingSpeed * 1000.0 / (Math.PI * diameter)) : 0;
+		}
+
+		/// <summary>
+		/// Sets the cut feed rate, the plunge feed rate (half of it) and, on an operation cut from
+		/// geometry, the spindle speed.
+		/// </summary>
+		public static void SetSpeedsAndFeeds(MachineOp mop, int spindleSpeed, double feedrate)
+		{
+			mop.CutFeedrate = feedrate;
+			mop.PlungeFeedrate = feedrate / 2.0;
+			if (mop is MOPFromGeometry)
+				((MOPFromGeometry)mop).SpindleSpeed = spindleSpeed;
+		}
+
+		/// <summary>
+		/// Removes the operations from the drawing and its parts, as one undo step.
+		/// </summary>
 		public static void DeleteMachineOp(ICADView view, List<MachineOp> mops)
 		{
-			throw new NotImplementedException();
+			CADFile doc = view.CADFile;
+			UndoBuffer undo = ElroBexUI.MainUI.UndoBuffer;
+			undo.AddUndoPoint(TextTranslation.Translate("Delete MachineOp"));
+			List<MachineOpCollection> recorded = new List<MachineOpCollection>();
+			foreach (MachineOp mop in mops)
+			{
+				MachineOpCollection owner = OwnerOf(doc, mop);
+				if (owner == null)
+					continue;
+				if (!recorded.Contains(owner))
+				{
+					undo.Add(owner);
+					recorded.Add(owner);
+				}
+				owner.Remove(mop);
+			}
+			doc.OnModified();
+			if (view.DrawingTree != null)
+				view.DrawingTree.RefreshTree();
+			view.RefreshView();
+		}
+
+		/// <summary>
+		/// The operation list of the drawing or part that holds the operation, or null.
+		/// </summary>
+		public static MachineOpCollection OwnerOf(CADFile doc, MachineOp mop)
+		{
+			if (doc.MachineOps.Contains(mop))
+				return doc.MachineOps;
+			foreach (CAMPart part in doc.Parts)
+			{
+				if (part.MachineOps.Contains(mop))
+					return part.MachineOps;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Gives a new operation its defaults: the settings of the active CAM style (through the
+		/// styles it inherits from), then the number, size, feeds and speed of the active tool.
+		/// </summary>
+		public static void ApplyActiveDefaults(MachineOp mop)
+		{
+			CAMTemplate style = ElroBexUI.ActiveCAMTemplate;
+			if (style is CAMStyle)
+				style = ((CAMStyle)style).Resolve();
+			if (style != null)
+				style.ApplyTemplateToMOP(mop);
+			ToolDefinition tool = ElroBexConfig.Defaults.ToolLibraries != null
+				? ElroBexConfig.Defaults.ToolLibraries.ActiveItem as ToolDefinition : null;
+			if (tool != null)
+				tool.ApplyToMOP(mop);
 		}
 	}
 }
