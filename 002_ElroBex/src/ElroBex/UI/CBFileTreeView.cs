@@ -96,12 +96,15 @@ namespace ElroBex.UI
 				}
 				TreeNode machining = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Machining"));
 				machining.Tag = _CADFile.MachiningOptions;
-				if (_CADFile.ActivePart != null)
+				List<CAMPart> parts = new List<CAMPart>(_CADFile.Parts);
+				if (_CADFile.ActivePart != null && !parts.Contains(_CADFile.ActivePart))
+					parts.Add(_CADFile.ActivePart);
+				foreach (CAMPart part in parts)
 				{
-					TreeNode pn = machining.Nodes.Add(_CADFile.ActivePart.Name);
-					pn.Tag = _CADFile.ActivePart;
-					_AddMOPNodes(pn, _CADFile.ActivePart.MachineOps);
-					UpdateBitmap(_CADFile.ActivePart);
+					TreeNode pn = machining.Nodes.Add(part.Name);
+					pn.Tag = part;
+					_AddMOPNodes(pn, part.MachineOps);
+					UpdateBitmap(part);
 				}
 				_AddMOPNodes(machining, _CADFile.MachineOps);
 				layers.Expand();
@@ -241,6 +244,8 @@ namespace ElroBex.UI
 			base.OnAfterLabelEdit(e);
 			if (e.Label == null || e.Node.Tag == null)
 				return;
+			if (_LibraryLabelEdit(e))
+				return;
 			PropertyInfo pi = e.Node.Tag.GetType().GetProperty("Name");
 			if (pi == null || !pi.CanWrite || pi.PropertyType != typeof(string))
 			{
@@ -277,6 +282,8 @@ namespace ElroBex.UI
 			node.ForeColor = on ? ForeColor : SystemColors.GrayText;
 			if (o is Layer && _CADFile != null)
 				node.NodeFont = o == _CADFile.ActiveLayer ? new Font(Font, FontStyle.Bold) : null;
+			if (o is CAMPart && _CADFile != null)
+				node.NodeFont = o == _CADFile.ActivePart ? new Font(Font, FontStyle.Bold) : null;
 		}
 
 		public void TogglePartState(CAMPart part)
@@ -313,6 +320,7 @@ namespace ElroBex.UI
 				_SelectNodes(new List<TreeNode>(_SelectedNodes) { e.Node });
 			else
 				_SelectNodes(new List<TreeNode> { e.Node });
+			MenuTree = e.Button == MouseButtons.Right ? this : null;
 			if (e.Button == MouseButtons.Right)
 			{
 				ContextMenuStrip menu = _MenuFor(e.Node.Tag);
@@ -346,6 +354,8 @@ namespace ElroBex.UI
 			if (_SelectedNodes.Count > 0)
 				SelectedNode = _SelectedNodes[_SelectedNodes.Count - 1];
 			ElroBexUI ui = ElroBexUI.MainUI;
+			if (ui != null && this == ui.SystemTree)
+				ui.ObjectProperties.SelectedObjects = tags.ToArray();
 			if (ui == null || this != ui.CADFileTree)
 				return;
 			if (entities.Count > 0)
@@ -378,7 +388,168 @@ namespace ElroBex.UI
 				return m.PartContextMenu;
 			if (tag is MachineOp)
 				return m.MOPContextMenu;
+			return _LibraryMenuFor(tag, m);
+		}
+		#endregion
+
+		#region System tree (libraries)
+		/// <summary>
+		/// The tree whose node a context menu was last opened on, until a left click in a tree
+		/// or a selection in the view: the edit commands of that menu act on its selected nodes.
+		/// </summary>
+		public static CBFileTreeView MenuTree { get; set; }
+
+		/// <summary>
+		/// The objects of the selected nodes.
+		/// </summary>
+		public List<object> SelectedTags
+		{
+			get { return _SelectedTags<object>(); }
+		}
+
+		/// <summary>
+		/// Rebuilds the library nodes: tool, material, machine and CAM style folders, each with
+		/// its libraries and their items (the active item in bold). Expanded nodes stay
+		/// expanded; the tree follows later changes of the folders and libraries.
+		/// </summary>
+		public void RefreshSystemTree()
+		{
+			List<object> expanded = new List<object>();
+			foreach (TreeNode node in _AllNodes(Nodes))
+			{
+				if (node.IsExpanded && node.Tag != null)
+					expanded.Add(node.Tag);
+			}
+			_SelectedNodes.Clear();
+			BeginUpdate();
+			foreach (TreeNode node in new List<TreeNode>(_LibraryFolderNodes()))
+				node.Remove();
+			ElroBexConfig c = ElroBexConfig.Defaults;
+			_AddLibraryFolderNode("Tool Libraries", c.ToolLibraries);
+			_AddLibraryFolderNode("Materials", c.Materials);
+			_AddLibraryFolderNode("Machines", c.MachineDefinitions);
+			_AddLibraryFolderNode("CAM Styles", c.CAMStyleFolder);
+			foreach (TreeNode node in _AllNodes(Nodes))
+			{
+				if (expanded.Contains(node.Tag))
+					node.Expand();
+			}
+			EndUpdate();
+		}
+
+		private IEnumerable<TreeNode> _LibraryFolderNodes()
+		{
+			foreach (TreeNode node in Nodes)
+			{
+				if (node.Tag is ToolLibraryCollection || node.Tag is MaterialLibraryCollection
+					|| node.Tag is MachineLibraryCollection || node.Tag is CAMStyleLibraryFolder)
+					yield return node;
+			}
+		}
+
+		private void _AddLibraryFolderNode(string text, System.Collections.IEnumerable folder)
+		{
+			if (folder == null)
+				return;
+			TreeNode fn = Nodes.Add(ElroBex.Util.TextTranslation.Translate(text));
+			fn.Tag = folder;
+			_Hook(folder, "Changed", _LibrariesChanged);
+			foreach (ElroBex.Library.ICBLibrary lib in folder)
+			{
+				TreeNode ln = fn.Nodes.Add(lib.DisplayName);
+				ln.Tag = lib;
+				foreach (string ev in new string[] { "ItemAdded", "ItemRemoved", "Reload" })
+					_Hook(lib, ev, _LibrariesChanged);
+				_Hook(lib, "ItemRenamed", _LibraryItemRenamed);
+				System.Collections.IEnumerator items = lib.GetDisplayEnumerator();
+				while (items.MoveNext())
+				{
+					ElroBex.Library.ICBLibraryItem item = (ElroBex.Library.ICBLibraryItem)items.Current;
+					TreeNode inode = ln.Nodes.Add(item.DisplayName);
+					inode.Tag = item;
+					if (item.IsActive)
+						inode.NodeFont = new Font(Font, FontStyle.Bold);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Subscribes the handler to the named event of the folder or library, once.
+		/// </summary>
+		private static void _Hook(object source, string eventName, EventHandler handler)
+		{
+			EventInfo ev = source.GetType().GetEvent(eventName);
+			if (ev == null)
+				return;
+			ev.RemoveEventHandler(source, handler);
+			ev.AddEventHandler(source, handler);
+		}
+
+		private void _LibrariesChanged(object sender, EventArgs e)
+		{
+			RefreshSystemTree();
+		}
+
+		private void _LibraryItemRenamed(object sender, EventArgs e)
+		{
+			TreeNode node = _FindNode(sender);
+			if (node != null && sender is ElroBex.Library.ICBLibraryItem)
+				node.Text = ((ElroBex.Library.ICBLibraryItem)sender).DisplayName;
+		}
+
+		/// <summary>
+		/// The context menu of a library folder, library or library item.
+		/// </summary>
+		private static ContextMenuStrip _LibraryMenuFor(object tag, MenuManagerViewContext m)
+		{
+			if (tag is ToolLibraryCollection)
+				return m.ToolLibraryCollectionContextMenu;
+			if (tag is ToolLibrary)
+				return m.ToolLibraryContextMenu;
+			if (tag is ToolDefinition)
+				return m.ToolDefinitionContextMenu;
+			if (tag is MaterialLibraryCollection)
+				return m.MaterialLibraryCollectionContextMenu;
+			if (tag is MaterialLibrary)
+				return m.MaterialLibraryContextMenu;
+			if (tag is Material)
+				return m.MaterialContextMenu;
+			if (tag is MachineLibraryCollection)
+				return m.MachineLibraryCollectionContextMenu;
+			if (tag is MachineLibrary)
+				return m.MachineLibraryContextMenu;
+			if (tag is MachineDefinition)
+				return m.MachineDefContextMenu;
+			if (tag is CAMStyleLibraryFolder)
+				return m.CAMTemplateLibraryCollectionContextMenu;
+			if (tag is CAMStyleLibrary)
+				return m.CAMTemplateLibraryContextMenu;
+			if (tag is CAMStyle)
+				return m.CAMTemplateContextMenu;
 			return null;
+		}
+
+		/// <summary>
+		/// A library is renamed with its file, an item through its library; true when the node
+		/// was one of them.
+		/// </summary>
+		private bool _LibraryLabelEdit(NodeLabelEditEventArgs e)
+		{
+			ElroBex.Library.ICBLibrary lib = e.Node.Tag as ElroBex.Library.ICBLibrary;
+			if (lib != null)
+			{
+				if (!lib.Rename(e.Label))
+					e.CancelEdit = true;
+				return true;
+			}
+			ElroBex.Library.ICBLibraryItem item = e.Node.Tag as ElroBex.Library.ICBLibraryItem;
+			if (item != null && item.Parent is ElroBex.Library.ICBLibrary)
+			{
+				if (!((ElroBex.Library.ICBLibrary)item.Parent).RenameItem(item.Name, e.Label))
+					e.CancelEdit = true;
+				return true;
+			}
+			return false;
 		}
 		#endregion
 

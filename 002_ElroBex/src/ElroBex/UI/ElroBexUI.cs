@@ -93,9 +93,11 @@ namespace ElroBex.UI
 			{
 				if (!IgnoreViewSelectionEvent)
 					ObjectProperties.SelectedObjects = ActiveView.Selection.ToArray();
+				CBFileTreeView.MenuTree = null;
 			};
 			Menus = new MenuManager();
 			ViewContextMenus = new MenuManagerViewContext(ActiveView);
+			SystemTree.RefreshSystemTree();
 		}
 
 		#region Start and close
@@ -310,6 +312,12 @@ namespace ElroBex.UI
 		// These act on whatever the clicked tree node or the view holds.
 		public void EditCut()
 		{
+			if (_TreeItemsInHand() != null)
+			{
+				EditCopy();
+				EditDelete();
+				return;
+			}
 			if (_LayersInHand())
 			{
 				EditCopy();
@@ -338,6 +346,10 @@ namespace ElroBex.UI
 		/// </summary>
 		public void EditCopy()
 		{
+			if (_CopyTreeItems())
+			{
+				return;
+			}
 			System.Collections.IList items;
 			if (_LayersInHand())
 			{
@@ -375,6 +387,10 @@ namespace ElroBex.UI
 		/// </summary>
 		public void EditPaste()
 		{
+			if (_PasteTreeItems())
+			{
+				return;
+			}
 			CADFile doc = ActiveView.CADFile;
 			string text = Clipboard.GetData(ClipboardFormat) as string;
 			if (doc == null || string.IsNullOrEmpty(text))
@@ -430,13 +446,63 @@ namespace ElroBex.UI
 			ActiveView.RefreshView();
 		}
 
+		/// <summary>
+		/// Gives the operations or CAM styles selected in a tree the settings of the operation or
+		/// style on the clipboard (a style through the styles it inherits from).
+		/// </summary>
 		public void EditPasteFormat()
 		{
-			throw new NotImplementedException();
+			List<object> targets = _TreeItemsInHand();
+			List<object> clip = _ClipboardTreeItems();
+			if (targets == null || clip == null || clip.Count == 0)
+			{
+				return;
+			}
+			CAMTemplate format;
+			if (clip[0] is CAMStyle)
+			{
+				format = ((CAMStyle)clip[0]).Resolve();
+			}
+			else if (clip[0] is MachineOp)
+			{
+				format = new CAMTemplate();
+				format.CopyMOPToTemplate((MachineOp)clip[0]);
+			}
+			else
+			{
+				return;
+			}
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Paste Format"));
+			foreach (object o in targets)
+			{
+				if (o is MachineOp)
+				{
+					UndoBuffer.Add(o);
+					format.ApplyTemplateToMOP((MachineOp)o);
+					ActiveView.CADFile.OnModified();
+				}
+				else if (o is CAMStyle)
+				{
+					CAMStyle style = (CAMStyle)o;
+					string name = style.Name;
+					foreach (System.Reflection.PropertyInfo pi in typeof(CAMTemplate).GetProperties())
+					{
+						if (pi.DeclaringType == typeof(CAMTemplate) && pi.CanRead && pi.CanWrite && pi.Name != "Name")
+							pi.SetValue(style, pi.GetValue(format, null), null);
+					}
+					style.Name = name;
+				}
+			}
+			ObjectProperties.Refresh();
+			ActiveView.RefreshView();
 		}
 
 		public void EditDelete()
 		{
+			if (_DeleteTreeItems())
+			{
+				return;
+			}
 			DeleteSelection(ElroBex.Util.TextTranslation.Translate("Delete"));
 		}
 
@@ -466,6 +532,337 @@ namespace ElroBex.UI
 			ActiveView.ClearSelections();
 			CADFileTree.RefreshTree();
 			ActiveView.RefreshView();
+		}
+		#endregion
+
+		#region Tree items: operations, parts, libraries
+		private const string TreeClipboardFormat = "ElroBex.CAMItems";
+
+		/// <summary>
+		/// The operations, parts, libraries, library items and library folders selected in the
+		/// tree a context menu was opened on (else in the tree that has the focus); null when
+		/// neither holds any, or when layers or entities are selected there too.
+		/// </summary>
+		private List<object> _TreeItemsInHand()
+		{
+			CBFileTreeView tree = CBFileTreeView.MenuTree;
+			if (tree == null)
+			{
+				tree = SystemTree.ContainsFocus ? SystemTree : CADFileTree.ContainsFocus ? CADFileTree : null;
+			}
+			if (tree == null)
+			{
+				return null;
+			}
+			List<object> tags = tree.SelectedTags;
+			foreach (object o in tags)
+			{
+				if (!(o is MachineOp || o is CAMPart || o is ElroBex.Library.ICBLibrary || o is ElroBex.Library.ICBLibraryItem
+					|| o is ToolLibraryCollection || o is MaterialLibraryCollection || o is MachineLibraryCollection || o is CAMStyleLibraryFolder))
+				{
+					return null;
+				}
+			}
+			return tags.Count > 0 ? tags : null;
+		}
+
+		/// <summary>
+		/// Puts the selected operations and parts (as drawing XML), library items and whole
+		/// libraries (as their own XML) on the clipboard.
+		/// </summary>
+		private bool _CopyTreeItems()
+		{
+			List<object> tags = _TreeItemsInHand();
+			if (tags == null)
+			{
+				return false;
+			}
+			System.IO.StringWriter text = new System.IO.StringWriter();
+			using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text))
+			{
+				writer.WriteStartElement("CAMItems");
+				foreach (object o in tags)
+				{
+					if (o is MachineOp || o is CAMPart)
+					{
+						CBXmlSerializer.Write(writer, "Item", o, typeof(object));
+					}
+					else if (o is ElroBex.Library.ICBLibraryItem)
+					{
+						writer.WriteStartElement("LibraryItem");
+						((ElroBex.Library.ICBLibraryItem)o).WriteXml(writer);
+						writer.WriteEndElement();
+					}
+					else if (o is ElroBex.Library.ICBLibrary)
+					{
+						ElroBex.Library.ICBLibrary lib = (ElroBex.Library.ICBLibrary)o;
+						writer.WriteStartElement("Library");
+						writer.WriteAttributeString("type", lib.GetType().FullName);
+						writer.WriteAttributeString("name", lib.Name);
+						System.Collections.IEnumerator items = lib.GetDisplayEnumerator();
+						while (items.MoveNext())
+						{
+							((ElroBex.Library.ICBLibraryItem)items.Current).WriteXml(writer);
+						}
+						writer.WriteEndElement();
+					}
+				}
+				writer.WriteEndElement();
+			}
+			Clipboard.SetData(TreeClipboardFormat, text.ToString());
+			return true;
+		}
+
+		/// <summary>
+		/// The operations, parts, library items and libraries on the clipboard, as new objects;
+		/// null when it holds none.
+		/// </summary>
+		private List<object> _ClipboardTreeItems()
+		{
+			string text = Clipboard.GetData(TreeClipboardFormat) as string;
+			if (string.IsNullOrEmpty(text))
+			{
+				return null;
+			}
+			List<object> result = new List<object>();
+			using (System.Xml.XmlReader reader = System.Xml.XmlReader.Create(new System.IO.StringReader(text)))
+			{
+				reader.MoveToContent();
+				if (reader.IsEmptyElement)
+				{
+					return result;
+				}
+				reader.ReadStartElement("CAMItems");
+				reader.MoveToContent();
+				while (reader.NodeType == System.Xml.XmlNodeType.Element)
+				{
+					if (reader.LocalName == "Item")
+					{
+						result.Add(CBXmlSerializer.Read(reader, typeof(object)));
+					}
+					else if (reader.LocalName == "LibraryItem")
+					{
+						reader.ReadStartElement();
+						reader.MoveToContent();
+						result.Add(_ReadLibraryItem(reader));
+						reader.MoveToContent();
+						reader.ReadEndElement();
+					}
+					else
+					{
+						Type t = typeof(CAMUtils).Assembly.GetType(reader.GetAttribute("type"));
+						ElroBex.Library.ICBLibrary lib = (ElroBex.Library.ICBLibrary)Activator.CreateInstance(t, reader.GetAttribute("name") + ".xml");
+						bool empty = reader.IsEmptyElement;
+						reader.ReadStartElement();
+						reader.MoveToContent();
+						while (!empty && reader.NodeType == System.Xml.XmlNodeType.Element)
+						{
+							lib.Add(_ReadLibraryItem(reader));
+							reader.MoveToContent();
+						}
+						if (!empty)
+						{
+							reader.ReadEndElement();
+						}
+						result.Add(lib);
+					}
+					reader.MoveToContent();
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// A library item read from the element the reader stands on, named by its class.
+		/// </summary>
+		private static ElroBex.Library.ICBLibraryItem _ReadLibraryItem(System.Xml.XmlReader reader)
+		{
+			Type t = typeof(CAMUtils).Assembly.GetType("ElroBex.CAM." + reader.LocalName);
+			ElroBex.Library.ICBLibraryItem item = (ElroBex.Library.ICBLibraryItem)Activator.CreateInstance(t);
+			item.ReadXml(reader);
+			return item;
+		}
+
+		/// <summary>
+		/// True when the library takes items of that kind.
+		/// </summary>
+		private static bool _Takes(ElroBex.Library.ICBLibrary lib, object item)
+		{
+			return (lib is ToolLibrary && item is ToolDefinition) || (lib is MaterialLibrary && item is Material)
+				|| (lib is MachineLibrary && item is MachineDefinition) || (lib is CAMStyleLibrary && item is CAMStyle);
+		}
+
+		/// <summary>
+		/// The library folder that holds libraries of that kind.
+		/// </summary>
+		private static System.Collections.IEnumerable _FolderFor(ElroBex.Library.ICBLibrary lib)
+		{
+			ElroBexConfig c = ElroBexConfig.Defaults;
+			if (lib is ToolLibrary) return c.ToolLibraries;
+			if (lib is MaterialLibrary) return c.Materials;
+			if (lib is MachineLibrary) return c.MachineDefinitions;
+			if (lib is CAMStyleLibrary) return c.CAMStyleFolder;
+			return null;
+		}
+
+		/// <summary>
+		/// Pastes what the clipboard holds where the tree selection says: operations into the
+		/// selected part (or beside the selected operation, else into the active part or the
+		/// drawing), parts into the drawing, library items into the selected library (or the
+		/// library of the selected item), libraries into their folder as new files. Names
+		/// already taken get a number.
+		/// </summary>
+		private bool _PasteTreeItems()
+		{
+			List<object> targets = _TreeItemsInHand();
+			List<object> clip = targets != null ? _ClipboardTreeItems() : null;
+			if (clip == null)
+			{
+				return false;
+			}
+			CADFile doc = ActiveView.CADFile;
+			bool drawing = false;
+			foreach (object o in clip)
+			{
+				if (o is MachineOp || o is CAMPart)
+				{
+					if (!targets.Exists(t => t is MachineOp || t is CAMPart))
+					{
+						continue;
+					}
+					if (!drawing)
+					{
+						UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Paste"));
+						drawing = true;
+					}
+					if (o is CAMPart)
+					{
+						CAMPart part = (CAMPart)o;
+						UndoBuffer.Add(doc.Parts);
+						if (doc.Parts.Exists(p => p.Name == part.Name))
+						{
+							part.Name = CAMUtils.GetUniquePartName(doc, part.Name);
+						}
+						part.CADFile = doc;
+						doc.Parts.Add(part);
+						continue;
+					}
+					MachineOpCollection into = doc.ActivePart != null ? doc.ActivePart.MachineOps : doc.MachineOps;
+					foreach (object t in targets)
+					{
+						if (t is CAMPart)
+						{
+							into = ((CAMPart)t).MachineOps;
+						}
+						else if (t is MachineOp && CAMUtils.OwnerOf(doc, (MachineOp)t) != null)
+						{
+							into = CAMUtils.OwnerOf(doc, (MachineOp)t);
+						}
+					}
+					UndoBuffer.Add(into);
+					into.Add((MachineOp)o);
+				}
+				else if (o is ElroBex.Library.ICBLibraryItem)
+				{
+					ElroBex.Library.ICBLibraryItem item = (ElroBex.Library.ICBLibraryItem)o;
+					foreach (object t in targets)
+					{
+						ElroBex.Library.ICBLibrary lib = t as ElroBex.Library.ICBLibrary;
+						if (lib == null && t is ElroBex.Library.ICBLibraryItem)
+						{
+							lib = ((ElroBex.Library.ICBLibraryItem)t).Parent as ElroBex.Library.ICBLibrary;
+						}
+						if (lib != null && _Takes(lib, item))
+						{
+							item.Name = lib.GetUniqueName(item.Name);
+							lib.Add(item);
+							break;
+						}
+					}
+				}
+				else if (o is ElroBex.Library.ICBLibrary)
+				{
+					ElroBex.Library.ICBLibrary lib = (ElroBex.Library.ICBLibrary)o;
+					System.Collections.IEnumerable folder = _FolderFor(lib);
+					if (folder == null)
+					{
+						continue;
+					}
+					System.Reflection.MethodInfo unique = folder.GetType().GetMethod("GetUniqueName");
+					string name = (string)unique.Invoke(folder, new object[] { lib.Name });
+					string dir = (string)folder.GetType().GetProperty("Folder").GetValue(folder, null);
+					ElroBex.Library.ICBLibrary copy = (ElroBex.Library.ICBLibrary)Activator.CreateInstance(lib.GetType(),
+						System.IO.Path.Combine(dir ?? string.Empty, name + ".xml"));
+					System.Collections.IEnumerator items = lib.GetDisplayEnumerator();
+					List<object> all = new List<object>();
+					while (items.MoveNext())
+					{
+						all.Add(items.Current);
+					}
+					foreach (object item in all)
+					{
+						lib.Remove(item);
+						copy.Add(item);
+					}
+					copy.SaveToXml();
+					folder.GetType().GetMethod("Add").Invoke(folder, new object[] { copy });
+				}
+			}
+			if (drawing)
+			{
+				doc.OnModified();
+				CADFileTree.RefreshTree();
+				ActiveView.RefreshView();
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Deletes the selected operations and parts from the drawing, library items from their
+		/// library, and libraries from their folder with their file.
+		/// </summary>
+		private bool _DeleteTreeItems()
+		{
+			List<object> tags = _TreeItemsInHand();
+			if (tags == null)
+			{
+				return false;
+			}
+			List<MachineOp> mops = tags.FindAll(o => o is MachineOp).ConvertAll(o => (MachineOp)o);
+			if (mops.Count > 0)
+			{
+				CAMUtils.DeleteMachineOp(ActiveView, mops);
+			}
+			foreach (object o in tags)
+			{
+				if (o is CAMPart)
+				{
+					CAMUtils.DeletePart(ActiveView, (CAMPart)o);
+				}
+				else if (o is ElroBex.Library.ICBLibraryItem)
+				{
+					ElroBex.Library.ICBLibrary lib = ((ElroBex.Library.ICBLibraryItem)o).Parent as ElroBex.Library.ICBLibrary;
+					if (lib != null)
+					{
+						lib.Remove(o);
+					}
+				}
+				else if (o is ElroBex.Library.ICBLibrary)
+				{
+					ElroBex.Library.ICBLibrary lib = (ElroBex.Library.ICBLibrary)o;
+					object folder = lib.Parent;
+					if (folder != null)
+					{
+						folder.GetType().GetMethod("Remove").Invoke(folder, new object[] { lib });
+					}
+					string file = (string)lib.GetType().GetProperty("FileName").GetValue(lib, null);
+					if (!string.IsNullOrEmpty(file) && File.Exists(file))
+					{
+						File.Delete(file);
+					}
+				}
+			}
+			return true;
 		}
 		#endregion
 
@@ -542,9 +939,25 @@ namespace ElroBex.UI
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// Gives the operations the settings a new operation of their kind gets (the active CAM
+		/// style and tool over the built-in values); names, geometry and enabled state stay.
+		/// </summary>
 		public void ResetToDefaults(List<MachineOp> mops)
 		{
-			throw new NotImplementedException();
+			UndoBuffer.AddUndoPoint(ElroBex.Util.TextTranslation.Translate("Reset to defaults"));
+			foreach (MachineOp mop in mops)
+			{
+				UndoBuffer.Add(mop);
+				MachineOp fresh = (MachineOp)Activator.CreateInstance(mop.GetType());
+				CAMUtils.ApplyActiveDefaults(fresh);
+				CAMTemplate defaults = new CAMTemplate();
+				defaults.CopyMOPToTemplate(fresh);
+				defaults.ApplyTemplateToMOP(mop);
+			}
+			ActiveView.CADFile.OnModified();
+			ObjectProperties.Refresh();
+			ActiveView.RefreshView();
 		}
 		#endregion
 
