@@ -4,6 +4,7 @@ namespace ElroBex.Library
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.IO;
+	using System.Reflection;
 	using System.Xml.Serialization;
 
 	/// <summary>
@@ -117,8 +118,15 @@ namespace ElroBex.Library
 			}
 		}
 
+		/// <summary>
+		/// A library whose file name has no folder gets its file in Folder.
+		/// </summary>
 		public void Add(T library)
 		{
+			PropertyInfo file = library.GetType().GetProperty("FileName");
+			string name = file != null ? (string)file.GetValue(library, null) : null;
+			if (!string.IsNullOrEmpty(name) && !Path.IsPathRooted(name) && !string.IsNullOrEmpty(this._Folder))
+				file.SetValue(library, Path.Combine(this._Folder, name), null);
 			this._Libraries.Add(library);
 			library.Parent = this;
 			this.OnChanged();

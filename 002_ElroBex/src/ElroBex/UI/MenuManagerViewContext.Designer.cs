@@ -236,6 +236,7 @@ namespace ElroBex.UI
             this.mnuToolDefinitionCopy = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuToolDefinitionPaste = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuToolDefinitionDelete = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuToolDefinitionSetActive = new System.Windows.Forms.ToolStripMenuItem();
             this.MachineLibraryCollectionContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuMachineDefLibraryCollectionNewLibrary = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuMachineDefLibraryCollectionRefresh = new System.Windows.Forms.ToolStripMenuItem();
@@ -284,6 +285,7 @@ namespace ElroBex.UI
             this.mnuCAMTemplatePasteFormat = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuCAMTemplateDelete = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuCAMTemplateRename = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnuCAMTemplateSetActive = new System.Windows.Forms.ToolStripMenuItem();
             this.LayerContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuLayerNewLayer = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuLayerSetAsActive = new System.Windows.Forms.ToolStripMenuItem();
@@ -2099,7 +2101,8 @@ namespace ElroBex.UI
             this.mnuToolDefinitionCut,
             this.mnuToolDefinitionCopy,
             this.mnuToolDefinitionPaste,
-            this.mnuToolDefinitionDelete});
+            this.mnuToolDefinitionDelete,
+            this.mnuToolDefinitionSetActive});
             this.ToolDefinitionContextMenu.Name = "ToolDefinitionContextMenu";
             this.ToolDefinitionContextMenu.Size = new System.Drawing.Size(189, 160);
             // 
@@ -2146,6 +2149,13 @@ namespace ElroBex.UI
             this.mnuToolDefinitionDelete.Size = new System.Drawing.Size(188, 30);
             this.mnuToolDefinitionDelete.Text = "Delete";
             this.mnuToolDefinitionDelete.Click += new System.EventHandler(this.mnuToolDefinitionDelete_Click);
+            // 
+            // mnuToolDefinitionSetActive
+            // 
+            this.mnuToolDefinitionSetActive.Name = "mnuToolDefinitionSetActive";
+            this.mnuToolDefinitionSetActive.Size = new System.Drawing.Size(188, 30);
+            this.mnuToolDefinitionSetActive.Text = "Set as active";
+            this.mnuToolDefinitionSetActive.Click += new System.EventHandler(this.mnuToolDefinitionSetActive_Click);
             // 
             // MachineLibraryCollectionContextMenu
             // 
@@ -2469,7 +2479,8 @@ namespace ElroBex.UI
             this.mnuCAMTemplatePaste,
             this.mnuCAMTemplatePasteFormat,
             this.mnuCAMTemplateDelete,
-            this.mnuCAMTemplateRename});
+            this.mnuCAMTemplateRename,
+            this.mnuCAMTemplateSetActive});
             this.CAMTemplateContextMenu.Name = "CAMTemplateContextMenu";
             this.CAMTemplateContextMenu.Size = new System.Drawing.Size(295, 220);
             // 
@@ -2531,6 +2542,13 @@ namespace ElroBex.UI
             this.mnuCAMTemplateRename.Size = new System.Drawing.Size(294, 30);
             this.mnuCAMTemplateRename.Text = "Rename";
             this.mnuCAMTemplateRename.Click += new System.EventHandler(this.mnuCAMTemplateRename_Click);
+            // 
+            // mnuCAMTemplateSetActive
+            // 
+            this.mnuCAMTemplateSetActive.Name = "mnuCAMTemplateSetActive";
+            this.mnuCAMTemplateSetActive.Size = new System.Drawing.Size(294, 30);
+            this.mnuCAMTemplateSetActive.Text = "Set as active";
+            this.mnuCAMTemplateSetActive.Click += new System.EventHandler(this.mnuCAMTemplateSetActive_Click);
             // 
             // LayerContextMenu
             // 

@@ -233,6 +233,7 @@ namespace ElroBex.UI
         private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionCopy;
         private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionPaste;
         private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionDelete;
+        private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionSetActive;
         public System.Windows.Forms.ContextMenuStrip MachineLibraryCollectionContextMenu;
         private System.Windows.Forms.ToolStripMenuItem mnuMachineDefLibraryCollectionNewLibrary;
         private System.Windows.Forms.ToolStripMenuItem mnuMachineDefLibraryCollectionRefresh;
@@ -281,6 +282,7 @@ namespace ElroBex.UI
         private System.Windows.Forms.ToolStripMenuItem mnuCAMTemplatePasteFormat;
         private System.Windows.Forms.ToolStripMenuItem mnuCAMTemplateDelete;
         private System.Windows.Forms.ToolStripMenuItem mnuCAMTemplateRename;
+        private System.Windows.Forms.ToolStripMenuItem mnuCAMTemplateSetActive;
         public System.Windows.Forms.ContextMenuStrip LayerContextMenu;
         private System.Windows.Forms.ToolStripMenuItem mnuLayerNewLayer;
         private System.Windows.Forms.ToolStripMenuItem mnuLayerSetAsActive;
