@@ -775,6 +775,10 @@ namespace ElroBex.UI
 						if (lib != null && _Takes(lib, item))
 						{
 							item.Name = lib.GetUniqueName(item.Name);
+							if (item is ToolDefinition)
+							{
+								((ToolDefinition)item).Index = ((ToolLibrary)lib).GetUniqueIndex();
+							}
 							lib.Add(item);
 							break;
 						}

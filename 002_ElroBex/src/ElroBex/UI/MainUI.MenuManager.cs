@@ -306,6 +306,7 @@ namespace ElroBex.UI
                 // the previous active part.
                 ElroBexUI.MainUI.UndoBuffer.Add(part.CADFile, "ActivePart", true);
                 part.CADFile.ActivePart = part;
+                ElroBexUI.MainUI.CADFileTree.RefreshTree();
             }
         }
 
