@@ -3,6 +3,8 @@ namespace ElroBex.Library
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
+	using System.IO;
+	using System.Reflection;
 	using System.Xml.Serialization;
 
 	/// <summary>
@@ -20,6 +22,13 @@ namespace ElroBex.Library
 		private string _Name;
 
 		private object _Parent;
+
+		/// <summary>
+		/// Raised when libraries are added, removed or read again, and when the active item
+		/// changes.
+		/// </summary>
+		[field: NonSerialized]
+		public event EventHandler Changed;
 
 		public CBLibraryFolder()
 		{
@@ -109,10 +118,18 @@ namespace ElroBex.Library
 			}
 		}
 
+		/// <summary>
+		/// A library whose file name has no folder gets its file in Folder.
+		/// </summary>
 		public void Add(T library)
 		{
+			PropertyInfo file = library.GetType().GetProperty("FileName");
+			string name = file != null ? (string)file.GetValue(library, null) : null;
+			if (!string.IsNullOrEmpty(name) && !Path.IsPathRooted(name) && !string.IsNullOrEmpty(this._Folder))
+				file.SetValue(library, Path.Combine(this._Folder, name), null);
 			this._Libraries.Add(library);
 			library.Parent = this;
+			this.OnChanged();
 		}
 
 		public bool Remove(T library)
@@ -121,7 +138,34 @@ namespace ElroBex.Library
 				return false;
 			if (library.Parent == this)
 				library.Parent = null;
+			this.OnChanged();
 			return true;
+		}
+
+		public void OnChanged()
+		{
+			if (this.Changed != null)
+				this.Changed(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// The active item of the folder: the one of the library that has one, or null.
+		/// </summary>
+		public ICBLibraryItem ActiveItem
+		{
+			get
+			{
+				foreach (T lib in this._Libraries)
+				{
+					IEnumerator items = lib.GetDisplayEnumerator();
+					while (items.MoveNext())
+					{
+						if (lib.IsActiveItem(items.Current as ICBLibraryItem))
+							return (ICBLibraryItem)items.Current;
+					}
+				}
+				return null;
+			}
 		}
 
 		/// <summary>
@@ -129,7 +173,29 @@ namespace ElroBex.Library
 		/// </summary>
 		public void ScanFolder()
 		{
-			throw new NotImplementedException();
+			foreach (T lib in this._Libraries)
+			{
+				if (lib.Parent == this)
+					lib.Parent = null;
+			}
+			this._Libraries.Clear();
+			if (!string.IsNullOrEmpty(this._Folder))
+			{
+				Directory.CreateDirectory(this._Folder);
+				string[] files = Directory.GetFiles(this._Folder, "*.xml");
+				Array.Sort(files, StringComparer.OrdinalIgnoreCase);
+				foreach (string file in files)
+				{
+					T lib = (T)Activator.CreateInstance(typeof(T), file);
+					// A file that cannot be read is reported by the library and left out.
+					if (lib.ReadFromXml())
+					{
+						this._Libraries.Add(lib);
+						lib.Parent = this;
+					}
+				}
+			}
+			this.OnChanged();
 		}
 
 		public IEnumerator<T> GetEnumerator()
