@@ -49,6 +49,7 @@ namespace ElroBex
 		public ToolLibraryCollection ToolLibraries { get; set; }
 		public MachineLibraryCollection MachineDefinitions { get; set; }
 		public CAMStyleLibraryFolder CAMStyleFolder { get; set; }
+		public PostProcessorCollection PostProcessors { get; set; }
 		#endregion
 
 		public ElroBexConfig()
@@ -74,6 +75,7 @@ namespace ElroBex
 			SaveSettingsOnExit = true;
 
 			FormMetricList = new FormMetricList();
+			PostProcessors = new PostProcessorCollection();
 		}
 
 		/// <summary>
@@ -151,6 +153,9 @@ namespace ElroBex
 		{
 			if (Defaults.FormMetricList == null)
 				Defaults.FormMetricList = new FormMetricList();
+			if (Defaults.PostProcessors == null)
+				Defaults.PostProcessors = new PostProcessorCollection();
+			Defaults.PostProcessors.ScanFolder();
 		}
 	}
 }

@@ -14,6 +14,8 @@ namespace ElroBex.CAM
 
 		private RebuildToolpathOptions _RebuildToolpathBeforePost = RebuildToolpathOptions.Prompt;
 
+		private string _Origin = "0,0,0";
+
 		public MachiningOptions()
 		{
 		}
@@ -41,6 +43,22 @@ namespace ElroBex.CAM
 			set
 			{
 				this._RebuildToolpathBeforePost = value;
+			}
+		}
+
+		/// <summary>
+		/// The drawing point that is the origin of the G-code coordinates ("x,y,z").
+		/// </summary>
+		[Category("Output"), DefaultValue("0,0,0"), Description("The drawing point the G-code coordinates are measured from.")]
+		public string Origin
+		{
+			get
+			{
+				return this._Origin;
+			}
+			set
+			{
+				this._Origin = value;
 			}
 		}
 	}

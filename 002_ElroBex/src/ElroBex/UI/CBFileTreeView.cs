@@ -241,6 +241,15 @@ namespace ElroBex.UI
 			base.OnAfterLabelEdit(e);
 			if (e.Label == null || e.Node.Tag == null)
 				return;
+			// a post processor takes the name through its collection, which refuses a name in
+			// use, and its file follows the name
+			PostProcessor pp = e.Node.Tag as PostProcessor;
+			if (pp != null && pp.Parent is PostProcessorCollection)
+			{
+				if (!((PostProcessorCollection)pp.Parent).RenameItem(pp.Name, e.Label) || !pp.SaveToXml())
+					e.CancelEdit = true;
+				return;
+			}
 			PropertyInfo pi = e.Node.Tag.GetType().GetProperty("Name");
 			if (pi == null || !pi.CanWrite || pi.PropertyType != typeof(string))
 			{
@@ -277,6 +286,34 @@ namespace ElroBex.UI
 			node.ForeColor = on ? ForeColor : SystemColors.GrayText;
 			if (o is Layer && _CADFile != null)
 				node.NodeFont = o == _CADFile.ActiveLayer ? new Font(Font, FontStyle.Bold) : null;
+		}
+
+		/// <summary>
+		/// Shows the post processors under their node (added when missing), the default one in
+		/// bold.
+		/// </summary>
+		public void ShowPostProcessors(PostProcessorCollection posts)
+		{
+			TreeNode pn = _FindNode(posts);
+			BeginUpdate();
+			if (pn == null)
+			{
+				pn = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Post Processors"));
+				pn.Tag = posts;
+			}
+			_SelectedNodes.RemoveAll(n => n.Parent == pn);
+			pn.Nodes.Clear();
+			PostProcessor def = posts.DefaultPost;
+			IEnumerator<PostProcessor> items = posts.GetDisplayEnumerator();
+			while (items.MoveNext())
+			{
+				TreeNode n = pn.Nodes.Add(items.Current.Name);
+				n.Tag = items.Current;
+				if (items.Current == def)
+					n.NodeFont = new Font(Font, FontStyle.Bold);
+			}
+			pn.Expand();
+			EndUpdate();
 		}
 
 		public void TogglePartState(CAMPart part)
@@ -346,8 +383,13 @@ namespace ElroBex.UI
 			if (_SelectedNodes.Count > 0)
 				SelectedNode = _SelectedNodes[_SelectedNodes.Count - 1];
 			ElroBexUI ui = ElroBexUI.MainUI;
-			if (ui == null || this != ui.CADFileTree)
+			if (ui == null)
 				return;
+			if (this != ui.CADFileTree)
+			{
+				ui.ObjectProperties.SelectedObjects = tags.ToArray();
+				return;
+			}
 			if (entities.Count > 0)
 			{
 				ui.IgnoreViewSelectionEvent = true;
@@ -378,6 +420,10 @@ namespace ElroBex.UI
 				return m.PartContextMenu;
 			if (tag is MachineOp)
 				return m.MOPContextMenu;
+			if (tag is PostProcessorCollection)
+				return m.PostProcessorCollectionContextMenu;
+			if (tag is PostProcessor)
+				return m.PostProcessorContextMenu;
 			return null;
 		}
 		#endregion

@@ -96,6 +96,8 @@ namespace ElroBex.UI
 			};
 			Menus = new MenuManager();
 			ViewContextMenus = new MenuManagerViewContext(ActiveView);
+			if (ElroBexConfig.Defaults.PostProcessors != null)
+				SystemTree.ShowPostProcessors(ElroBexConfig.Defaults.PostProcessors);
 		}
 
 		#region Start and close
@@ -537,9 +539,12 @@ namespace ElroBex.UI
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// Writes the G-code of every enabled operation of the active drawing.
+		/// </summary>
 		public void GenerateGCodeOutput()
 		{
-			throw new NotImplementedException();
+			CAMUtils.GenerateGCodeOutput(ActiveView);
 		}
 
 		public void ResetToDefaults(List<MachineOp> mops)

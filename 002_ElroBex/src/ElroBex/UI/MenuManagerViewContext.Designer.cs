@@ -1166,6 +1166,7 @@ namespace ElroBex.UI
             // 
             this.mnuCAMProduceGCode.Name = "mnuCAMProduceGCode";
             this.mnuCAMProduceGCode.ShortcutKeyDisplayString = "Ctrl+W";
+            this.mnuCAMProduceGCode.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.W | System.Windows.Forms.Keys.Control)));
             this.mnuCAMProduceGCode.Size = new System.Drawing.Size(307, 30);
             this.mnuCAMProduceGCode.Text = "Produce gcode";
             this.mnuCAMProduceGCode.Click += new System.EventHandler(this.mnuCAMProduceGCode_Click);

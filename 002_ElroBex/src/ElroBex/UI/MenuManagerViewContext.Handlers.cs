@@ -1,4 +1,5 @@
 using System;
+using ElroBex.CAM;
 
 namespace ElroBex.UI
 {
@@ -59,71 +60,171 @@ namespace ElroBex.UI
         #endregion
 
         #region PostProcessorCollectionContextMenu
+        // The collection is ElroBexConfig.Defaults.PostProcessors, shown in the system tree; a
+        // post processor's menu works on its collection through its Parent.
+        private const string PostProcessorClipboardFormat = "ElroBex.PostProcessor";
+
         private void mnuPostProcessorsNew_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _NewPostProcessor(_GetOwnerTag<PostProcessorCollection>(sender));
         }
 
         private void mnuPostProcessorsRefresh_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessorCollection posts = _GetOwnerTag<PostProcessorCollection>(sender);
+            if (posts == null)
+                return;
+            posts.ScanFolder();
+            _ShowPostProcessors(posts);
         }
 
         private void mnuPostProcessorsSaveAll_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessorCollection posts = _GetOwnerTag<PostProcessorCollection>(sender);
+            if (posts == null)
+                return;
+            posts.SaveAll();
+            _ShowPostProcessors(posts);
         }
 
         private void mnuPostProcessorsPaste_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _PastePostProcessor(_GetOwnerTag<PostProcessorCollection>(sender));
         }
         #endregion
 
         #region PostProcessorContextMenu
         private void mnuPostProcessorSetDefault_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            PostProcessorCollection posts = _PostProcessorsOf(pp);
+            if (posts == null)
+                return;
+            posts.SetDefault(pp);
+            _ShowPostProcessors(posts);
         }
 
         private void mnuPostProcessorNew_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _NewPostProcessor(_PostProcessorsOf(_GetOwnerTag<PostProcessor>(sender)));
         }
 
         private void mnuPostProcessorSave_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            if (pp != null && pp.SaveToXml())
+                _ShowPostProcessors(_PostProcessorsOf(pp));
         }
 
         private void mnuPostProcessorReload_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            if (pp != null && pp.ReadFromXml(true))
+                ElroBexUI.MainUI.ObjectProperties.Refresh();
         }
 
         private void mnuPostProcessorCut_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            if (pp == null)
+                return;
+            _CopyPostProcessor(pp);
+            _DeletePostProcessor(pp);
         }
 
         private void mnuPostProcessorCopy_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            if (pp != null)
+                _CopyPostProcessor(pp);
         }
 
         private void mnuPostProcessorPaste_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            _PastePostProcessor(_PostProcessorsOf(_GetOwnerTag<PostProcessor>(sender)));
         }
 
         private void mnuPostProcessorDelete_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            if (pp != null)
+                _DeletePostProcessor(pp);
         }
 
         private void mnuPostProcessorRename_Click(object sender, EventArgs e)
         {
-            throw new NotImplementedException();
+            PostProcessor pp = _GetOwnerTag<PostProcessor>(sender);
+            if (pp != null)
+                ElroBexUI.MainUI.SystemTree.EditNodeName(pp);
+        }
+
+        private static PostProcessorCollection _PostProcessorsOf(PostProcessor pp)
+        {
+            return pp != null ? pp.Parent as PostProcessorCollection : null;
+        }
+
+        private static void _ShowPostProcessors(PostProcessorCollection posts)
+        {
+            if (posts != null)
+                ElroBexUI.MainUI.SystemTree.ShowPostProcessors(posts);
+        }
+
+        /// <summary>
+        /// Adds a post processor with the built-in sections, writes its file and starts editing
+        /// its name.
+        /// </summary>
+        private static void _NewPostProcessor(PostProcessorCollection posts)
+        {
+            if (posts == null)
+                return;
+            PostProcessor pp = new PostProcessor();
+            posts.AddNew(pp, "PostProcessor");
+            pp.SaveToXml();
+            _ShowPostProcessors(posts);
+            ElroBexUI.MainUI.SystemTree.EditNodeName(pp);
+        }
+
+        private static void _CopyPostProcessor(PostProcessor pp)
+        {
+            System.IO.StringWriter text = new System.IO.StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(PostProcessor)).Serialize(text, pp);
+            System.Windows.Forms.Clipboard.SetData(PostProcessorClipboardFormat, text.ToString());
+        }
+
+        /// <summary>
+        /// Adds the post processor on the clipboard under a name no other has, and writes its
+        /// file.
+        /// </summary>
+        private static void _PastePostProcessor(PostProcessorCollection posts)
+        {
+            string text = System.Windows.Forms.Clipboard.GetData(PostProcessorClipboardFormat) as string;
+            if (posts == null || string.IsNullOrEmpty(text))
+                return;
+            PostProcessor pp = (PostProcessor)new System.Xml.Serialization.XmlSerializer(typeof(PostProcessor)).Deserialize(new System.IO.StringReader(text));
+            posts.AddNew(pp, pp.Name ?? "PostProcessor");
+            pp.SaveToXml();
+            _ShowPostProcessors(posts);
+        }
+
+        /// <summary>
+        /// Removes the post processor and its file.
+        /// </summary>
+        private static void _DeletePostProcessor(PostProcessor pp)
+        {
+            PostProcessorCollection posts = _PostProcessorsOf(pp);
+            if (posts == null)
+                return;
+            posts.Remove(pp);
+            try
+            {
+                if (pp.FileName != null && System.IO.File.Exists(pp.FileName))
+                    System.IO.File.Delete(pp.FileName);
+            }
+            catch (Exception ex)
+            {
+                ThisApplication.HandleException(ex);
+            }
+            _ShowPostProcessors(posts);
         }
         #endregion
 
