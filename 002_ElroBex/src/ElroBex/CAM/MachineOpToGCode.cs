@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using ElroBex.CAD;
 using ElroBex.Geom;
 using ElroBex.Util;
@@ -592,13 +593,8 @@ namespace ElroBex.CAM
 					case PPTokenType.Comment:
 						if (this._Post.Comments)
 						{
-							string text = t.Text;
-							foreach (PostProcessor.PPToken m in PostProcessor.Tokenize(text))
-							{
-								if (m.Type == PPTokenType.Macro || m.Type == PPTokenType.GCodeMacro)
-									text = text.Replace("{" + m.Text + "}", _Macro(m.Text));
-							}
-							line.Append(text);
+							// the macros of a comment are written as text
+							line.Append(Regex.Replace(t.Text, @"\{\s*([A-Za-z]{2,})\s*\}", m => _Macro(m.Groups[1].Value.ToUpperInvariant())));
 						}
 						break;
 					case PPTokenType.RegisterMacro:

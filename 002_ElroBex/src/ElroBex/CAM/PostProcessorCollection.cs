@@ -56,14 +56,15 @@ namespace ElroBex.CAM
 		}
 
 		/// <summary>
-		/// The post processors shipped with the program, copied into an empty folder.
+		/// The post processors shipped with the program (PostProcessors beside it), copied into
+		/// an empty folder.
 		/// </summary>
 		[XmlIgnore]
 		public static string ProgramFolder
 		{
 			get
 			{
-				return Path.Combine(Path.GetDirectoryName(typeof(PostProcessorCollection).Assembly.Location), "PostProcessors");
+				return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PostProcessors");
 			}
 		}
 
