@@ -147,7 +147,8 @@ namespace ElroBex
 
 		/// <summary>
 		/// Prepares the settings before the main window is built: a config file without a
-		/// metrics list still gets an empty one.
+		/// metrics list still gets an empty one, and the post processors are read from their
+		/// folder.
 		/// </summary>
 		public static void Initialise()
 		{

@@ -43,6 +43,14 @@ namespace ElroBex.CAM
 			}
 		}
 
+		/// <summary>
+		/// The settings keep the folder only when it was set.
+		/// </summary>
+		public bool ShouldSerializeFolder()
+		{
+			return !string.IsNullOrEmpty(this._Folder);
+		}
+
 		public string DefaultName
 		{
 			get
