@@ -141,6 +141,11 @@ namespace ElroBex.CAM
 					if (mop is MOPFromGeometry)
 						_Registers['S'] = ((MOPFromGeometry)mop).SpindleSpeed;
 					_Section(post.ToolChange);
+					// where the tool change leaves the tool is not known
+					this._X = this._Y = this._Z = double.NaN;
+					this._Modal.Remove('X');
+					this._Modal.Remove('Y');
+					this._Modal.Remove('Z');
 				}
 				if (mop is MOPNCFile)
 					_WriteNCFile((MOPNCFile)mop);
