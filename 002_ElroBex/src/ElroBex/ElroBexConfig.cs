@@ -55,6 +55,7 @@ namespace ElroBex
 		public MachineLibraryCollection MachineDefinitions { get; set; }
 		[XmlIgnore]
 		public CAMStyleLibraryFolder CAMStyleFolder { get; set; }
+		public PostProcessorCollection PostProcessors { get; set; }
 		#endregion
 
 		public ElroBexConfig()
@@ -80,6 +81,7 @@ namespace ElroBex
 			SaveSettingsOnExit = true;
 
 			FormMetricList = new FormMetricList();
+			PostProcessors = new PostProcessorCollection();
 		}
 
 		/// <summary>
@@ -156,12 +158,16 @@ namespace ElroBex
 
 		/// <summary>
 		/// Prepares the settings before the main window is built: a config file without a
-		/// metrics list still gets an empty one.
+		/// metrics list still gets an empty one, and the post processors are read from their
+		/// folder.
 		/// </summary>
 		public static void Initialise()
 		{
 			if (Defaults.FormMetricList == null)
 				Defaults.FormMetricList = new FormMetricList();
+			if (Defaults.PostProcessors == null)
+				Defaults.PostProcessors = new PostProcessorCollection();
+			Defaults.PostProcessors.ScanFolder();
 			InitLibraries();
 		}
 

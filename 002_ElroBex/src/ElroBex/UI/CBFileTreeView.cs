@@ -244,6 +244,15 @@ namespace ElroBex.UI
 			base.OnAfterLabelEdit(e);
 			if (e.Label == null || e.Node.Tag == null)
 				return;
+			// a post processor takes the name through its collection, which refuses a name in
+			// use, and its file follows the name
+			PostProcessor pp = e.Node.Tag as PostProcessor;
+			if (pp != null && pp.Parent is PostProcessorCollection)
+			{
+				if (!((PostProcessorCollection)pp.Parent).RenameItem(pp.Name, e.Label) || !pp.SaveToXml())
+					e.CancelEdit = true;
+				return;
+			}
 			if (_LibraryLabelEdit(e))
 				return;
 			PropertyInfo pi = e.Node.Tag.GetType().GetProperty("Name");
@@ -284,6 +293,34 @@ namespace ElroBex.UI
 				node.NodeFont = o == _CADFile.ActiveLayer ? new Font(Font, FontStyle.Bold) : null;
 			if (o is CAMPart && _CADFile != null)
 				node.NodeFont = o == _CADFile.ActivePart ? new Font(Font, FontStyle.Bold) : null;
+		}
+
+		/// <summary>
+		/// Shows the post processors under their node (added when missing), the default one in
+		/// bold.
+		/// </summary>
+		public void ShowPostProcessors(PostProcessorCollection posts)
+		{
+			TreeNode pn = _FindNode(posts);
+			BeginUpdate();
+			if (pn == null)
+			{
+				pn = Nodes.Add(ElroBex.Util.TextTranslation.Translate("Post Processors"));
+				pn.Tag = posts;
+			}
+			_SelectedNodes.RemoveAll(n => n.Parent == pn);
+			pn.Nodes.Clear();
+			PostProcessor def = posts.DefaultPost;
+			IEnumerator<PostProcessor> items = posts.GetDisplayEnumerator();
+			while (items.MoveNext())
+			{
+				TreeNode n = pn.Nodes.Add(items.Current.Name);
+				n.Tag = items.Current;
+				if (items.Current == def)
+					n.NodeFont = new Font(Font, FontStyle.Bold);
+			}
+			pn.Expand();
+			EndUpdate();
 		}
 
 		public void TogglePartState(CAMPart part)
@@ -368,6 +405,11 @@ namespace ElroBex.UI
 				ui.ObjectProperties.SelectedObjects = tags.ToArray();
 			if (ui == null || this != ui.CADFileTree)
 				return;
+			if (this != ui.CADFileTree)
+			{
+				ui.ObjectProperties.SelectedObjects = tags.ToArray();
+				return;
+			}
 			if (entities.Count > 0)
 			{
 				ui.IgnoreViewSelectionEvent = true;
@@ -398,6 +440,10 @@ namespace ElroBex.UI
 				return m.PartContextMenu;
 			if (tag is MachineOp)
 				return m.MOPContextMenu;
+			if (tag is PostProcessorCollection)
+				return m.PostProcessorCollectionContextMenu;
+			if (tag is PostProcessor)
+				return m.PostProcessorContextMenu;
 			return _LibraryMenuFor(tag, m);
 		}
 		#endregion

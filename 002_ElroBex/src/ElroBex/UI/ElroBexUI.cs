@@ -99,6 +99,8 @@ namespace ElroBex.UI
 			Menus = new MenuManager();
 			ViewContextMenus = new MenuManagerViewContext(ActiveView);
 			SystemTree.RefreshSystemTree();
+			if (ElroBexConfig.Defaults.PostProcessors != null)
+				SystemTree.ShowPostProcessors(ElroBexConfig.Defaults.PostProcessors);
 		}
 
 		#region Start and close
@@ -1024,9 +1026,12 @@ namespace ElroBex.UI
 			throw new NotImplementedException();
 		}
 
+		/// <summary>
+		/// Writes the G-code of every enabled operation of the active drawing.
+		/// </summary>
 		public void GenerateGCodeOutput()
 		{
-			throw new NotImplementedException();
+			CAMUtils.GenerateGCodeOutput(ActiveView);
 		}
 
 		/// <summary>
