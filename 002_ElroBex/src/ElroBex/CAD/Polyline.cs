@@ -212,9 +212,39 @@ namespace ElroBex.CAD
 			src.Bulge = 0.0;
 		}
 
+		/// <summary>
+		/// The index of the vertex at p: a vertex already within tol, else a new one splitting the
+		/// segment p lies on (its bulge and Z shared out); -1 when p is not on the polyline.
+		/// </summary>
 		public int InsertPoint(Point2F p, double tol)
 		{
-			throw new NotImplementedException();
+			int n = NumSegments;
+			for (int i = 0; i < n; i++)
+			{
+				double t = _SegmentFraction(i, p, tol);
+				if (t < 0.0)
+				{
+					continue;
+				}
+				int next = (i + 1) % _Points.Count;
+				if (Point2F.Distance(p, _Points[i].Point) <= tol)
+				{
+					return i;
+				}
+				if (Point2F.Distance(p, _Points[next].Point) <= tol)
+				{
+					return next;
+				}
+				_SplitPos sp = new _SplitPos();
+				sp.Segment = i;
+				sp.T = t;
+				Point3F q = _PositionPoint(sp);
+				double b1 = _PartBulge(i, t, 1.0);
+				_Points[i] = new PolylineItem(_Points[i].Point, _PartBulge(i, 0.0, t));
+				_Points.Insert(i + 1, new PolylineItem(new Point3F(p.X, p.Y, q.Z), b1));
+				return i + 1;
+			}
+			return -1;
 		}
 
 		public void Reverse()
@@ -343,9 +373,43 @@ namespace ElroBex.CAD
 			return next < NumSegments ? next : -1;
 		}
 
+		/// <summary>
+		/// Where the point of the polyline nearest p lies, as a fraction (0..1) of the length;
+		/// normal is the unit vector to the right of the direction of travel there.
+		/// </summary>
 		public double GetParametricPoint(Point2F p, ref Vector2F normal)
 		{
-			throw new NotImplementedException();
+			int n = NumSegments;
+			double best = double.MaxValue, length = 0.0, at = 0.0;
+			for (int i = 0; i < n; i++)
+			{
+				object seg = GetSegment(i);
+				double d = 0.0, along;
+				Vector2F tangent;
+				if (seg is Line2F)
+				{
+					Line2F l = (Line2F)seg;
+					Point2F np = l.NearestPoint(p, ref d);
+					along = Point2F.Distance(l.p1, np);
+					tangent = new Vector2F(l);
+				}
+				else
+				{
+					Arc2F a = (Arc2F)seg;
+					Point2F np = a.NearestPoint(p, ref d);
+					along = a.GetPerimeter() * Math.Abs(a.SweepDiff(np)) * 180.0 / Math.PI / Math.Abs(a.Sweep);
+					Vector2F radial = new Vector2F(a.Center, np);
+					tangent = a.Sweep > 0.0 ? radial.Normal_CCW() : radial.Normal();
+				}
+				if (d < best)
+				{
+					best = d;
+					at = length + along;
+					normal = tangent.Unit().Normal();
+				}
+				length += SegmentLength(i);
+			}
+			return length > 0.0 ? at / length : 0.0;
 		}
 
 		internal static object MakeSegment(Point3F a, Point3F b, double bulge)

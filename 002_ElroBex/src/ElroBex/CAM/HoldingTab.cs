@@ -104,12 +104,36 @@ namespace ElroBex.CAM
 		}
 
 		/// <summary>
+		/// Places the tab on the polyline of its parent entity, at its parametric point; Undefined
+		/// when the entity is gone.
+		/// </summary>
+		internal void _SetPoint(CADFile cadfile)
+		{
+			Entity e = cadfile.FindPrimitive(this._ParentEntityID.EntityID);
+			Polyline parent = e == null ? null : PolylineUtils.GetPolyline(e, false, true, this._ParentEntityID);
+			this._Point = parent == null ? Point3F.Undefined : parent.PointAtLength(this._ParametricPoint * parent.GetPerimeter());
+		}
+
+		/// <summary>
+		/// The unit vector across the tab, along the path.
+		/// </summary>
+		private Vector2F _Across
+		{
+			get
+			{
+				return this._Normal.Unit().Normal();
+			}
+		}
+
+		/// <summary>
 		/// True when p lies in the tab rectangle of the given width (along the path) and length
 		/// (along Normal).
 		/// </summary>
 		internal bool _PointInTabArea(Point2F p, double width, double length)
 		{
-			throw new NotImplementedException();
+			Vector2F v = new Vector2F((Point2F)this._Point, p);
+			return Math.Abs(Vector2F.DotProduct(v, this._Normal.Unit())) <= length / 2.0
+				&& Math.Abs(Vector2F.DotProduct(v, this._Across)) <= width / 2.0;
 		}
 
 		/// <summary>
@@ -117,7 +141,10 @@ namespace ElroBex.CAM
 		/// </summary>
 		internal Line2F _GetTabEdge(double length, double offset)
 		{
-			throw new NotImplementedException();
+			Vector2F n = this._Normal.Unit();
+			Vector2F a = this._Across;
+			Point2F c = new Point2F(this._Point.X + a.X * offset, this._Point.Y + a.Y * offset);
+			return new Line2F(c.X - n.X * length / 2.0, c.Y - n.Y * length / 2.0, c.X + n.X * length / 2.0, c.Y + n.Y * length / 2.0);
 		}
 
 		/// <summary>
@@ -125,7 +152,38 @@ namespace ElroBex.CAM
 		/// </summary>
 		internal _TabLineIntersection _GetTabLineIntersection(Polyline tp, Line2F edge)
 		{
-			throw new NotImplementedException();
+			double length = 0.0, total = tp.GetPerimeter();
+			int n = tp.NumSegments;
+			for (int i = 0; i < n; i++)
+			{
+				object seg = tp.GetSegment(i);
+				Point2F hit = Point2F.Undefined;
+				if (seg is Line2F)
+				{
+					hit = Line2F.Intersect((Line2F)seg, edge).p1;
+				}
+				else if (seg is Arc2F)
+				{
+					hit = ((Arc2F)seg).LineIntersect(edge, 1E-9).p1;
+				}
+				if (!hit.IsUndefined)
+				{
+					Polyline piece = new Polyline();
+					piece.Add(tp.Points[i].Point, tp.Points[i].Bulge);
+					piece.Add(tp.Points[(i + 1) % tp.Points.Count].Point);
+					Vector2F normal = Vector2F.Undefined;
+					double t = piece.GetParametricPoint(hit, ref normal);
+					double seglen = tp.SegmentLength(i);
+					_TabLineIntersection r = new _TabLineIntersection();
+					Point3F p = piece.PointAtLength(t * seglen);
+					r.P = new Point3F(hit.X, hit.Y, p.Z);
+					r.Parametric = total > 0.0 ? (length + t * seglen) / total : 0.0;
+					r.Edge = edge;
+					return r;
+				}
+				length += tp.SegmentLength(i);
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -133,7 +191,18 @@ namespace ElroBex.CAM
 		/// </summary>
 		internal _TabLineIntersection _GetTabLineIntersectionClosestEnd(Polyline tp, double width, double length)
 		{
-			throw new NotImplementedException();
+			if (tp.Closed)
+				return null;
+			bool first = this._PointInTabArea((Point2F)tp.FirstPoint, width, length);
+			bool last = this._PointInTabArea((Point2F)tp.LastPoint, width, length);
+			if (!first && !last)
+				return null;
+			if (first && last)
+				first = Point2F.Distance((Point2F)tp.FirstPoint, (Point2F)this._Point) <= Point2F.Distance((Point2F)tp.LastPoint, (Point2F)this._Point);
+			_TabLineIntersection r = new _TabLineIntersection();
+			r.P = first ? tp.FirstPoint : tp.LastPoint;
+			r.Parametric = first ? 0.0 : 1.0;
+			return r;
 		}
 	}
 }

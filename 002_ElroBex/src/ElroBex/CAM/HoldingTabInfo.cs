@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using ElroBex.CAD;
+using ElroBex.Geom;
+using ElroBex.UI;
 
 namespace ElroBex.CAM
 {
@@ -117,7 +121,60 @@ namespace ElroBex.CAM
 		/// </summary>
 		public void AutoCalcTabs(MOPProfile mop)
 		{
-			throw new NotImplementedException();
+			if (ElroBexUI.MainUI != null && ElroBexUI.MainUI.ActiveView != null)
+				this._PlaceTabs(mop, ElroBexUI.MainUI.ActiveView.CADFile);
+		}
+
+		/// <summary>
+		/// Replaces the profile's tabs by NumberOfTabs (4 when unset) spread evenly along each
+		/// outline of its entities: every outline, only the outer ones (inside no other) or only
+		/// the inner ones, by the method.
+		/// </summary>
+		internal void _PlaceTabs(MOPProfile mop, CADFile cadfile)
+		{
+			List<HoldingTab> tabs = new List<HoldingTab>();
+			int count = this._NumberOfTabs > 0 ? this._NumberOfTabs : 4;
+			List<Polyline> all = new List<Polyline>();
+			List<EntityIdentifier> ids = new List<EntityIdentifier>();
+			foreach (int id in mop.PrimitiveIds)
+			{
+				Entity e = cadfile.FindPrimitive(id);
+				if (e == null)
+					continue;
+				Polyline[] polys = PolylineUtils.GetPolylines(e);
+				for (int i = 0; i < polys.Length; i++)
+				{
+					EntityIdentifier eid = e is Region ? new EntityIdentifier(id, 0, i - 1) : new EntityIdentifier(id, i, 0);
+					Polyline p = PolylineUtils.GetPolyline(e, false, true, eid);
+					if (p == null || p.Points.Count < 2)
+						continue;
+					all.Add(p);
+					ids.Add(eid);
+				}
+			}
+			for (int k = 0; k < all.Count; k++)
+			{
+				bool inner = false;
+				for (int j = 0; j < all.Count; j++)
+				{
+					if (j != k && all[j].Closed && all[j].PointInside((Point2F)all[k].FirstPoint))
+						inner = true;
+				}
+				if ((this._TabMethod == TabMethodOption.AutomaticOuter && inner) || (this._TabMethod == TabMethodOption.AutomaticInner && !inner))
+					continue;
+				double perimeter = all[k].GetPerimeter();
+				for (int n = 0; n < count; n++)
+				{
+					double t = (n + 0.5) / count;
+					Vector2F normal = Vector2F.Undefined;
+					HoldingTab tab = new HoldingTab();
+					tab.ParentEntityID = ids[k];
+					tab.ParametricPoint = all[k].GetParametricPoint((Point2F)all[k].PointAtLength(t * perimeter), ref normal);
+					tab.Normal = normal;
+					tabs.Add(tab);
+				}
+			}
+			mop.Tabs = tabs;
 		}
 	}
 }

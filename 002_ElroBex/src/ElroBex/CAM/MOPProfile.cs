@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
+using ElroBex.CAD;
 using ElroBex.Geom;
 using ElroBex.UI;
 using ElroBex.Values;
@@ -238,7 +239,128 @@ namespace ElroBex.CAM
 		/// </summary>
 		public HoldingTab ScreenPointInHoldingTab(ICADView view, Point2F screenPt)
 		{
-			throw new NotImplementedException();
+			if (this._Tabs == null)
+				return null;
+			HoldingTabInfo info = this._HoldingTabs;
+			double width = (info != null ? info.Width : 0.0) + this.ToolDiameter;
+			double length = this._TabLength();
+			Point3F p = view.ScreenToDrawing(new System.Drawing.PointF((float)screenPt.X, (float)screenPt.Y));
+			foreach (HoldingTab tab in this._Tabs)
+			{
+				if (view.CADFile != null)
+					tab._SetPoint(view.CADFile);
+				if (!tab.Point.IsUndefined && tab._PointInTabArea((Point2F)p, Math.Max(width, 1E-6), Math.Max(length, 1E-6)))
+					return tab;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The length of a tab across the cut: over the whole width the tool sweeps.
+		/// </summary>
+		private double _TabLength()
+		{
+			return 2.0 * (this.ToolDiameter + this._CutWidth + this.RoughingClearance) + this.ToolDiameter;
+		}
+
+		/// <summary>
+		/// Profiles each entity inside or outside (an open one on the side it turns to, taken as
+		/// closed: outside is the right of its direction when it turns counter-clockwise), the
+		/// tool radius away, at each depth pass; a cut width adds passes further out. Holding tabs
+		/// are cut into every pass, then the lead-in is put in front.
+		/// </summary>
+		public override void GenerateToolpaths(CADFile cadfile)
+		{
+			this.EvaluateCBValue("HoldingTabs");
+			HoldingTabInfo info = this._HoldingTabs;
+			if (info != null && (info.TabMethod == TabMethodOption.Automatic || info.TabMethod == TabMethodOption.AutomaticInner || info.TabMethod == TabMethodOption.AutomaticOuter))
+				info._PlaceTabs(this, cadfile);
+			bool useTabs = info != null && info.TabMethod != TabMethodOption.None && this._Tabs != null && this._Tabs.Count > 0;
+			if (useTabs)
+			{
+				foreach (HoldingTab tab in this._Tabs)
+					tab._SetPoint(cadfile);
+			}
+
+			double radius = this.ToolDiameter / 2.0 + this.RoughingClearance;
+			double step = this._StepOver * this.ToolDiameter;
+			List<double> widths = new List<double>();
+			if (this._CutWidth > 0.0 && step > 0.0)
+			{
+				for (double w = this._CutWidth; w > 1E-9; w -= step)
+					widths.Add(w);
+			}
+			widths.Add(0.0);
+
+			List<List<Polyline>> outlines = new List<List<Polyline>>();
+			foreach (Polyline g in this._GetGeometry(cadfile))
+			{
+				double side = this._InsideOutside == InsideOutsideOptions.Outside ? 1.0 : -1.0;
+				if (g.Direction == RotationDirection.CW)
+					side = -side;
+				List<Polyline> rings = new List<Polyline>();
+				foreach (double w in widths)
+				{
+					Polyline tp = radius + w > 0.0 ? PolylineUtils.OffsetPolyline(g, side * (radius + w)) : new Polyline(g);
+					if (tp == null || tp.Points.Count < 2)
+						continue;
+					if (tp.Closed && this._MillingDirection != MillingDirectionOptions.Mixed)
+					{
+						// conventional milling with a clockwise spindle runs round an outside
+						// counter-clockwise, round an inside clockwise; climb the other way
+						bool ccw = (this._InsideOutside == InsideOutsideOptions.Outside) == (this._MillingDirection == MillingDirectionOptions.Conventional);
+						if ((tp.Direction == RotationDirection.CCW) != ccw)
+							tp.Reverse();
+					}
+					tp.ID = g.Closed ? 0 : -1;
+					rings.Add(tp);
+				}
+				outlines.Add(rings);
+			}
+
+			List<double> levels = _DepthLevels(this._StockSurface, this._TargetDepth, this._DepthIncrement, this._FinalDepthIncrement);
+			List<Polyline> result = new List<Polyline>();
+			if (this._CutOrdering == CutOrderingOption.DepthFirst)
+			{
+				foreach (List<Polyline> rings in outlines)
+					foreach (double z in levels)
+						foreach (Polyline ring in rings)
+							result.Add(this._Pass(ring, z, useTabs, info));
+			}
+			else
+			{
+				foreach (double z in levels)
+					foreach (List<Polyline> rings in outlines)
+						foreach (Polyline ring in rings)
+							result.Add(this._Pass(ring, z, useTabs, info));
+			}
+			this._SetToolpaths(result);
+		}
+
+		/// <summary>
+		/// One pass of a toolpath at height z, with the tabs and the lead-in.
+		/// </summary>
+		private Polyline _Pass(Polyline ring, double z, bool useTabs, HoldingTabInfo info)
+		{
+			Polyline tp = _AtZ(ring, z);
+			tp.ID = ring.ID;
+			if (useTabs && z < this._TargetDepth + info.Height)
+			{
+				double w = info.Width, l = this._TabLength(), d = this.ToolDiameter;
+				switch (info.TabStyle)
+				{
+					case HoldingTabStyles.Triangle:
+						new _TabPatternList<_TriangleTabIntersectionPattern>(this._Tabs, tp, w, l, d).BuildAndApplyPattern(this._TargetDepth, info.Height, false);
+						break;
+					case HoldingTabStyles.Skip:
+						new _TabPatternList<_SkipTabIntersectionPattern>(this._Tabs, tp, w, l, d).BuildAndApplyPattern(this._TargetDepth, info.Height, false);
+						break;
+					default:
+						new _TabPatternList<_SquareTabIntersectionPattern>(this._Tabs, tp, w, l, d).BuildAndApplyPattern(this._TargetDepth, info.Height, false);
+						break;
+				}
+			}
+			return _WithLeadIn(this._LeadInMove, tp, this.CutFeedrate, this._StockSurface, this._DepthIncrement, this._TargetDepth);
 		}
 	}
 }

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using ElroBex.CAD;
 using ElroBex.Geom;
+using ElroBex.UI;
 using ElroBex.Values;
 
 namespace ElroBex.CAM
@@ -46,6 +49,14 @@ namespace ElroBex.CAM
 		protected Polyline[] _ToolPaths = new Polyline[0];
 
 		protected ToolpathSequence _Toolpaths2;
+
+		/// <summary>
+		/// The property grid shows operations through MachineOpTypeDescriptor.
+		/// </summary>
+		static MachineOp()
+		{
+			TypeDescriptor.AddProvider(new MachineOperations.MachineOpTypeDescriptionProvider(TypeDescriptor.GetProvider(typeof(MachineOp))), typeof(MachineOp));
+		}
 
 		public string Name
 		{
@@ -242,11 +253,26 @@ namespace ElroBex.CAM
 		}
 
 		/// <summary>
-		/// Builds the toolpaths of this operation from the drawing.
+		/// Builds the toolpaths of this operation from the drawing. An operation with nothing to
+		/// generate is left with no toolpaths.
 		/// </summary>
 		public virtual void GenerateToolpaths(CADFile cadfile)
 		{
-			throw new NotImplementedException();
+			this._SetToolpaths(new List<Polyline>());
+		}
+
+		/// <summary>
+		/// Keeps the toolpaths of a generation, in cutting order.
+		/// </summary>
+		protected void _SetToolpaths(List<Polyline> toolpaths)
+		{
+			this._ToolPaths = toolpaths.ToArray();
+			this._Toolpaths2 = new ToolpathSequence();
+			for (int i = 0; i < toolpaths.Count; i++)
+			{
+				this._Toolpaths2.Toolpaths.Add(new ToolpathSequenceItem(toolpaths[i], 0.0));
+				this._Toolpaths2.CutOrder.Add(i);
+			}
 		}
 
 		/// <summary>
@@ -254,15 +280,46 @@ namespace ElroBex.CAM
 		/// </summary>
 		public virtual void EvaluateCBValues()
 		{
-			throw new NotImplementedException();
+			foreach (PropertyInfo pi in this.GetType().GetProperties())
+			{
+				if (typeof(ICBValue).IsAssignableFrom(pi.PropertyType))
+					this.EvaluateCBValue(pi.Name);
+			}
 		}
 
 		/// <summary>
-		/// Works out the Default or Auto value of the named property into its cache.
+		/// Works out the Default or Auto value of the named property into its cache: a set value
+		/// is its own; otherwise the active CAM style's value of the same name, or the value
+		/// type's defaults when no style is active or the style has none.
 		/// </summary>
 		public virtual void EvaluateCBValue(string property)
 		{
-			throw new NotImplementedException();
+			PropertyInfo pi = this.GetType().GetProperty(property);
+			ICBValue value = pi == null ? null : pi.GetValue(this, null) as ICBValue;
+			if (value == null)
+				return;
+			if (value.IsValue)
+			{
+				value.SetCache(value.GetValue());
+				return;
+			}
+			object cached = null;
+			CAMTemplate style = ElroBexUI.ActiveCAMTemplate;
+			PropertyInfo spi = style == null ? null : style.GetType().GetProperty(property);
+			if (spi != null)
+			{
+				cached = spi.GetValue(style, null);
+				if (cached is ICBValue)
+				{
+					ICBValue sv = (ICBValue)cached;
+					cached = sv.IsValue ? sv.GetValue() : sv.GetCache();
+				}
+			}
+			if (cached == null && !value.ValueType.IsAbstract && value.ValueType.GetConstructor(Type.EmptyTypes) != null)
+				cached = Activator.CreateInstance(value.ValueType);
+			if (cached != null && !value.ValueType.IsInstanceOfType(cached))
+				cached = null;
+			value.SetCache(cached);
 		}
 	}
 }
