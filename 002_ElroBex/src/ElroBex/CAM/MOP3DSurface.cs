@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
@@ -389,6 +390,114 @@ namespace ElroBex.CAM
 			{
 				this._StepoverFeedrate = value;
 			}
+		}
+
+		/// <summary>
+		/// Profiles the surfaces among the entities: Horizontal and Vertical run to and fro
+		/// over the height grid of Scanline3DBuffer (the tool radius compensated), one step over
+		/// apart, at each depth pass down to the surface; the waterline methods follow the
+		/// contours SurfaceSlicer cuts at each depth increment, the tool radius outside.
+		/// </summary>
+		public override void GenerateToolpaths(CADFile cadfile)
+		{
+			List<Entity> surfaces = new List<Entity>();
+			List<SurfaceBSP> bsps = new List<SurfaceBSP>();
+			Point3F min = new Point3F(double.MaxValue, double.MaxValue, double.MaxValue);
+			Point3F max = new Point3F(double.MinValue, double.MinValue, double.MinValue);
+			foreach (int id in this.PrimitiveIds)
+			{
+				Surface surface = cadfile.FindPrimitive(id) as Surface;
+				if (surface == null)
+					continue;
+				surfaces.Add(surface);
+				bsps.Add(new SurfaceBSP(surface, this._BackFaceCulling));
+				surface.GetExtrema(ref min, ref max, true);
+			}
+			List<Polyline> result = new List<Polyline>();
+			if (surfaces.Count == 0)
+			{
+				this._SetToolpaths(result);
+				return;
+			}
+			if (!this._VolumeMin.Equals(this._VolumeMax))
+			{
+				min = this._VolumeMin;
+				max = this._VolumeMax;
+			}
+			double radius = this.ToolDiameter / 2.0;
+			if (this._Profile3DMethod == Profile3DMethods.WaterlineRough || this._Profile3DMethod == Profile3DMethods.WaterlineFinish)
+			{
+				double step = this._DepthIncrement > 0.0 ? this._DepthIncrement : max.Z - min.Z;
+				foreach (Entity e in surfaces)
+				{
+					SurfaceSlicing.SurfaceSlicer slicer = new SurfaceSlicing.SurfaceSlicer((Surface)e, max.Z, min.Z, step, min, max);
+					slicer.GenerateContours();
+					for (int k = 0; k < slicer.ZLevels.Length; k++)
+					{
+						if (slicer.FinalContours[k] == null)
+							continue;
+						foreach (ShapeListItem item in slicer.FinalContours[k])
+						{
+							Polyline contour = item.Shape as Polyline;
+							if (contour == null || contour.Points.Count < 2)
+								continue;
+							Polyline tp = radius > 0.0 ? PolylineUtils.OffsetPolyline(contour, (contour.Direction == RotationDirection.CW ? -1.0 : 1.0) * (radius + this.RoughingClearance)) : contour;
+							if (tp != null)
+								result.Add(_WithLeadIn(this._LeadInMove, _AtZ(tp, slicer.ZLevels[k]), this.CutFeedrate, max.Z, this._DepthIncrement, min.Z));
+						}
+					}
+				}
+				this._SetToolpaths(result);
+				return;
+			}
+
+			bool horizontal = this._Profile3DMethod == Profile3DMethods.Horizontal;
+			double res = this._Resolution > 0.0 ? this._Resolution : 0.2;
+			double over = this._StepOver * this.ToolDiameter > 0.0 ? this._StepOver * this.ToolDiameter : res;
+			double xstep = horizontal ? res : over, ystep = horizontal ? over : res;
+			int cx = Math.Max(1, (int)Math.Ceiling((max.X - min.X) / xstep));
+			int cy = Math.Max(1, (int)Math.Ceiling((max.Y - min.Y) / ystep));
+			Scanline3DBuffer buffer = new Scanline3DBuffer(cx, cy, xstep, ystep, min, max, new Point2F(0.0, 0.0), min.Z - 1.0, max.Z + 1.0,
+				this.RoughingClearance, this._Mold, this._BackFaceZeroZ, surfaces, bsps);
+			buffer.BuildBuffer();
+			if (radius > 0.0)
+			{
+				// the cells under the cutter, with the height of its profile above the tip
+				List<System.Drawing.Point> cells = new List<System.Drawing.Point>();
+				List<double> heights = new List<double>();
+				int nx = (int)Math.Ceiling(radius / xstep), ny = (int)Math.Ceiling(radius / ystep);
+				for (int dy = -ny; dy <= ny; dy++)
+				{
+					for (int dx = -nx; dx <= nx; dx++)
+					{
+						double dist = Math.Sqrt(dx * xstep * dx * xstep + dy * ystep * dy * ystep);
+						if (dist > radius)
+							continue;
+						cells.Add(new System.Drawing.Point(dx, dy));
+						heights.Add(radius - Math.Sqrt(radius * radius - dist * dist));
+					}
+				}
+				buffer.ToolRadiusCompensation(this.ToolDiameter, this.ToolProfile, this._Profile3DMethod, cells.ToArray(), heights.ToArray());
+			}
+			List<double> levels = _DepthLevels(max.Z, min.Z, this._DepthIncrement, 0.0);
+			int lines = horizontal ? cy + 1 : cx + 1, along = horizontal ? cx + 1 : cy + 1;
+			foreach (double level in levels)
+			{
+				for (int n = 0; n < lines; n++)
+				{
+					Polyline tp = new Polyline();
+					for (int m = 0; m < along; m++)
+					{
+						int k = n % 2 == 0 ? m : along - 1 - m;
+						int ix = horizontal ? k : n, iy = horizontal ? n : k;
+						double x = Math.Min(min.X + ix * xstep, max.X), y = Math.Min(min.Y + iy * ystep, max.Y);
+						tp.Add(new Point3F(x, y, Math.Max(buffer.GetZ(ix, iy), level)));
+					}
+					tp.ID = -1;
+					result.Add(n == 0 ? _WithLeadIn(this._LeadInMove, tp, this.CutFeedrate, max.Z, this._DepthIncrement, min.Z) : tp);
+				}
+			}
+			this._SetToolpaths(result);
 		}
 	}
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
+using ElroBex.CAD;
 using ElroBex.Geom;
 
 namespace ElroBex.CAM
@@ -24,6 +26,9 @@ namespace ElroBex.CAM
 		private DrillingMethods _DrillingMethod;
 
 		private string _CustomScript = string.Empty;
+
+		[NonSerialized]
+		private Point3FArray _Holes;
 
 		public MOPDrill()
 		{
@@ -125,7 +130,39 @@ namespace ElroBex.CAM
 		/// </summary>
 		public Point3FArray GetPointList()
 		{
-			throw new NotImplementedException();
+			return this._Holes != null && this._Holes.Count > 0 ? this._Holes : null;
+		}
+
+		/// <summary>
+		/// A plunge from the stock surface to the target depth at each hole: the points of point
+		/// lists and the centres of circles and arcs.
+		/// </summary>
+		public override void GenerateToolpaths(CADFile cadfile)
+		{
+			Point3FArray holes = new Point3FArray();
+			foreach (int id in this.PrimitiveIds)
+			{
+				Entity e = cadfile.FindPrimitive(id);
+				if (e is PointList)
+				{
+					foreach (Point3F p in ((PointList)e).Points)
+						holes.Add(p * e.Transform);
+				}
+				else if (e is Circle)
+					holes.Add(((Circle)e).Point * e.Transform);
+				else if (e is Arc)
+					holes.Add(((Arc)e).Point * e.Transform);
+			}
+			this._Holes = holes;
+			List<Polyline> result = new List<Polyline>();
+			foreach (Point3F p in holes)
+			{
+				Polyline plunge = new Polyline();
+				plunge.Add(new Point3F(p.X, p.Y, this._StockSurface));
+				plunge.Add(new Point3F(p.X, p.Y, this._TargetDepth));
+				result.Add(plunge);
+			}
+			this._SetToolpaths(result);
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using ElroBex.CAD;
 
 namespace ElroBex.CAM
 {
@@ -26,6 +28,17 @@ namespace ElroBex.CAM
 			{
 				this._TargetDepth = value;
 			}
+		}
+
+		/// <summary>
+		/// Cuts along each entity as drawn, at the target depth.
+		/// </summary>
+		public override void GenerateToolpaths(CADFile cadfile)
+		{
+			List<Polyline> result = new List<Polyline>();
+			foreach (Polyline g in this._GetGeometry(cadfile))
+				result.Add(_AtZ(g, this._TargetDepth));
+			this._SetToolpaths(result);
 		}
 	}
 }

@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
+using ElroBex.CAD;
+using ElroBex.Geom;
 
 namespace ElroBex.CAM
 {
@@ -192,6 +195,105 @@ namespace ElroBex.CAM
 			{
 				this._StepoverFeedrate = value;
 			}
+		}
+
+		/// <summary>
+		/// Clears each closed outline by offsets inwards, one tool step over apart, from the middle
+		/// out to the finish pass the tool radius inside the edge, at each depth pass. Outlines
+		/// lying inside another are islands: rings that would run into one are left out.
+		/// </summary>
+		public override void GenerateToolpaths(CADFile cadfile)
+		{
+			double radius = this.ToolDiameter / 2.0 + this.RoughingClearance;
+			double step = this._StepOver * this.ToolDiameter;
+			if (step <= 0.0)
+				step = this.ToolDiameter > 0.0 ? this.ToolDiameter : 1.0;
+			List<Polyline> geometry = this._GetGeometry(cadfile).FindAll(g => g.Closed);
+			List<Polyline> islands = new List<Polyline>();
+			List<Polyline> pockets = new List<Polyline>();
+			foreach (Polyline g in geometry)
+			{
+				Polyline outer = geometry.Find(o => o != g && o.PointInside((Point2F)g.FirstPoint));
+				if (outer != null)
+				{
+					Polyline island = PolylineUtils.OffsetPolyline(g, (g.Direction == RotationDirection.CW ? -1.0 : 1.0) * radius);
+					if (island != null)
+						islands.Add(island);
+				}
+				else
+					pockets.Add(g);
+			}
+
+			List<double> levels = _DepthLevels(this._StockSurface, this._TargetDepth, this._DepthIncrement, this._FinalDepthIncrement);
+			List<List<Polyline>> rings = new List<List<Polyline>>();
+			List<Polyline> finish = new List<Polyline>();
+			foreach (Polyline g in pockets)
+			{
+				double inward = g.Direction == RotationDirection.CW ? 1.0 : -1.0;
+				double area = Math.Abs(g.SignedArea());
+				Polyline edge = PolylineUtils.OffsetPolyline(g, inward * radius);
+				finish.Add(this._FinishStepover > 0.0 && this._InsideAndClear(edge, g, area, islands) ? edge : null);
+				List<Polyline> list = new List<Polyline>();
+				double d = radius + Math.Max(this._FinishStepover, 0.0);
+				for (int guard = 0; guard < 10000; guard++, d += step)
+				{
+					Polyline r = PolylineUtils.OffsetPolyline(g, inward * d);
+					if (!this._InsideAndClear(r, g, area, islands))
+						break;
+					if (this._MillingDirection != MillingDirectionOptions.Mixed && (r.Direction == RotationDirection.CW) != (this._MillingDirection == MillingDirectionOptions.Conventional))
+						r.Reverse();
+					list.Add(r);
+				}
+				list.Reverse();
+				rings.Add(list);
+			}
+
+			List<Polyline> result = new List<Polyline>();
+			if (this._CutOrdering == CutOrderingOption.DepthFirst)
+			{
+				for (int k = 0; k < rings.Count; k++)
+					foreach (double z in levels)
+						this._AddPasses(result, rings[k], finish[k], z);
+			}
+			else
+			{
+				foreach (double z in levels)
+					for (int k = 0; k < rings.Count; k++)
+						this._AddPasses(result, rings[k], finish[k], z);
+			}
+			this._SetToolpaths(result);
+		}
+
+		private void _AddPasses(List<Polyline> result, List<Polyline> rings, Polyline finish, double z)
+		{
+			for (int i = 0; i < rings.Count; i++)
+			{
+				Polyline tp = _AtZ(rings[i], z);
+				result.Add(i == 0 ? _WithLeadIn(this._LeadInMove, tp, this.CutFeedrate, this._StockSurface, this._DepthIncrement, this._TargetDepth) : tp);
+			}
+			if (finish != null && (!this._FinishStepoverAtTargetDepth || z == this._TargetDepth))
+				result.Add(_AtZ(finish, z));
+		}
+
+		/// <summary>
+		/// True when the ring is a real inward offset of the outline (same sense, smaller, inside
+		/// it) clear of every island.
+		/// </summary>
+		private bool _InsideAndClear(Polyline r, Polyline outline, double area, List<Polyline> islands)
+		{
+			if (r == null || r.Points.Count < 2 || r.Direction != outline.Direction || Math.Abs(r.SignedArea()) >= area)
+				return false;
+			foreach (PolylineItem pi in r.Points)
+			{
+				if (!outline.PointInside((Point2F)pi.Point))
+					return false;
+			}
+			foreach (Polyline island in islands)
+			{
+				if (island.PointInside((Point2F)r.FirstPoint) || Polyline.PolylineIntersections(r, island, 1E-9).Length > 0)
+					return false;
+			}
+			return true;
 		}
 	}
 }

@@ -504,37 +504,48 @@ namespace ElroBex.UI
 		#region Machining commands
 		public void InsertCAM_25DProfile()
 		{
-			throw new NotImplementedException();
+			CAMUtils.InsertMachineOp(ActiveView, new MOPProfile());
 		}
 
 		public void InsertCAM_Pocket()
 		{
-			throw new NotImplementedException();
+			CAMUtils.InsertMachineOp(ActiveView, new MOPPocket());
 		}
 
 		public void InsertCAM_Engrave()
 		{
-			throw new NotImplementedException();
+			CAMUtils.InsertMachineOp(ActiveView, new MOPEngrave());
 		}
 
 		public void InsertCAM_3DSurface()
 		{
-			throw new NotImplementedException();
+			CAMUtils.InsertMachineOp(ActiveView, new MOP3DSurface());
 		}
 
 		public void InsertCAM_Drill()
 		{
-			throw new NotImplementedException();
+			CAMUtils.InsertMachineOp(ActiveView, new MOPDrill());
 		}
 
 		public void InsertCAM_BasRelief()
 		{
-			throw new NotImplementedException();
+			CAMUtils.InsertMachineOp(ActiveView, new MOPBasRelief());
 		}
 
+		/// <summary>
+		/// Asks for a G-code file and adds it as an operation.
+		/// </summary>
 		public void InsertCAM_NCFile()
 		{
-			throw new NotImplementedException();
+			using (OpenFileDialog dlg = new OpenFileDialog())
+			{
+				dlg.Filter = "G-code (*.nc;*.tap;*.ngc;*.gcode;*.txt)|*.nc;*.tap;*.ngc;*.gcode;*.txt|All files (*.*)|*.*";
+				if (dlg.ShowDialog() != DialogResult.OK)
+					return;
+				MOPNCFile mop = new MOPNCFile();
+				mop.gcode = new GCodeFile(dlg.FileName);
+				CAMUtils.InsertMachineOp(ActiveView, mop);
+			}
 		}
 
 		public void GenerateGCodeOutput()
