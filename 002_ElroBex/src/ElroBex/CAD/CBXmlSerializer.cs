@@ -258,8 +258,8 @@ namespace ElroBex.CAD
 		public string ElementName { get; set; }
 
 		/// <summary>
-		/// A CBValue is written with its state in the State attribute and its value, when its
-		/// value type is stored as text, as the element's text.
+		/// A CBValue is written with its state in the State attribute and its value as the
+		/// element's text, or as a Value element when its value type is not stored as text.
 		/// </summary>
 		public void WriteXml(XmlWriter writer, object o)
 		{
@@ -279,6 +279,10 @@ namespace ElroBex.CAD
 				if (info.IsStringValue)
 				{
 					writer.WriteString(CBXmlSerializer.ToText(v, info));
+				}
+				else
+				{
+					CBXmlSerializer.Write(writer, "Value", v, cbvalue.ValueType);
 				}
 			}
 			writer.WriteEndElement();
@@ -316,10 +320,24 @@ namespace ElroBex.CAD
 			ICBValue current = _Property.GetValue(o, null) as ICBValue;
 			ICBValue cbvalue = current != null ? current.Clone() : (ICBValue)Activator.CreateInstance(_Property.PropertyType, true);
 			string state = reader.GetAttribute("State");
-			string text = reader.ReadElementContentAsString();
-			if (text.Length > 0)
+			if (!CBXmlSerializer.GetInfo(cbvalue.ValueType).IsStringValue && !reader.IsEmptyElement)
 			{
-				cbvalue.SetValue(CBXmlSerializer.FromText(text, cbvalue.ValueType, CBXmlSerializer.GetInfo(cbvalue.ValueType)));
+				reader.ReadStartElement();
+				reader.MoveToContent();
+				if (reader.NodeType == XmlNodeType.Element)
+				{
+					cbvalue.SetValue(CBXmlSerializer.Read(reader, cbvalue.ValueType));
+					reader.MoveToContent();
+				}
+				reader.ReadEndElement();
+			}
+			else
+			{
+				string text = reader.ReadElementContentAsString();
+				if (text.Length > 0)
+				{
+					cbvalue.SetValue(CBXmlSerializer.FromText(text, cbvalue.ValueType, CBXmlSerializer.GetInfo(cbvalue.ValueType)));
+				}
 			}
 			if (!string.IsNullOrEmpty(state))
 			{
