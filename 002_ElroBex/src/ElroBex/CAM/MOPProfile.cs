@@ -258,7 +258,7 @@ namespace ElroBex.CAM
 		/// <summary>
 		/// The length of a tab across the cut: over the whole width the tool sweeps.
 		/// </summary>
-		private double _TabLength()
+		internal double _TabLength()
 		{
 			return 2.0 * (this.ToolDiameter + this._CutWidth + this.RoughingClearance) + this.ToolDiameter;
 		}

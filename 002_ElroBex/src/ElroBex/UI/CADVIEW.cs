@@ -539,7 +539,10 @@ namespace ElroBex.UI
 		/// </summary>
 		private void _PaintToolpaths(Display3D d)
 		{
-			foreach (ElroBex.CAM.MachineOp mop in _CADFile.MachineOps)
+			List<ElroBex.CAM.MachineOp> mops = new List<ElroBex.CAM.MachineOp>(_CADFile.MachineOps);
+			if (_CADFile.ActivePart != null && _CADFile.ActivePart.Enabled)
+				mops.AddRange(_CADFile.ActivePart.MachineOps);
+			foreach (ElroBex.CAM.MachineOp mop in mops)
 			{
 				if (!mop.Enabled || _HiddenToolpaths.Contains(mop) || mop.ToolPaths == null)
 					continue;
@@ -565,6 +568,25 @@ namespace ElroBex.UI
 						d.DrawLine(previous.Closed ? previous.FirstPoint : previous.LastPoint, tp.FirstPoint);
 					}
 					previous = tp;
+				}
+				ElroBex.CAM.MOPProfile profile = mop as ElroBex.CAM.MOPProfile;
+				if (profile != null && profile.Tabs != null)
+				{
+					// each tab as the two edges across the cut
+					ElroBex.CAM.HoldingTabInfo info = profile.HoldingTabs;
+					double w = ((info != null ? info.Width : 0.0) + profile.ToolDiameter) / 2.0;
+					d.LineColor = RapidColor;
+					foreach (ElroBex.CAM.HoldingTab tab in profile.Tabs)
+					{
+						tab._SetPoint(_CADFile);
+						if (tab.Point.IsUndefined || tab.Normal.IsUndefined)
+							continue;
+						foreach (double side in new double[] { -w, w })
+						{
+							Line2F edge = tab._GetTabEdge(profile._TabLength(), side);
+							d.DrawLine(new Point3F(edge.p1.X, edge.p1.Y, tab.Point.Z), new Point3F(edge.p2.X, edge.p2.Y, tab.Point.Z));
+						}
+					}
 				}
 			}
 		}
@@ -909,7 +931,18 @@ namespace ElroBex.UI
 			{
 				ContextMenuPoint = e.Location;
 				if (ElroBexUI.MainUI != null)
-					ElroBexUI.MainUI.ViewContextMenus.ViewContextMenu.Show(this, e.Location);
+				{
+					// a profile shown in the grid offers its holding tabs over its own entities and tabs
+					ContextMenuStrip menu = ElroBexUI.MainUI.ViewContextMenus.ViewContextMenu;
+					ElroBex.CAM.MOPProfile profile = ElroBexUI.MainUI.ObjectProperties.SelectedObject as ElroBex.CAM.MOPProfile;
+					if (profile != null)
+					{
+						EntityTestResult hit = GetEntityAtViewPoint(e.Location);
+						if ((hit != null && profile.DependsOnEntity(hit.EntityID.EntityID)) || profile.ScreenPointInHoldingTab(this, new Point2F(e.X, e.Y)) != null)
+							menu = ElroBexUI.MainUI.ViewContextMenus.HoldingTabContextMenu;
+					}
+					menu.Show(this, e.Location);
+				}
 			}
 		}
 
