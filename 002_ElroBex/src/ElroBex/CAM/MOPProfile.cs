@@ -260,7 +260,7 @@ namespace ElroBex.CAM
 		/// </summary>
 		internal double _TabLength()
 		{
-			return 2.0 * (this.ToolDiameter + this._CutWidth + this.RoughingClearance) + this.ToolDiameter;
+			return 2.0 * (this.ToolDiameter + this._CutWidth + this.RoughingClearance);
 		}
 
 		/// <summary>
