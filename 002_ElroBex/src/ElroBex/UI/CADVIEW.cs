@@ -555,11 +555,11 @@ namespace ElroBex.UI
 					{
 						d.LineColor = Color.FromArgb(60, ToolpathColor);
 						d.LineWidth = (float)(mop.ToolDiameter / d.PixelSize);
-						tp.Paint(d);
+						_PaintCut(d, tp);
 					}
 					d.LineColor = ToolpathColor;
 					d.LineWidth = 1f;
-					tp.Paint(d);
+					_PaintCut(d, tp);
 					if (_CADFile.ShowDirectionVector)
 						_PaintDirectionArrow(d, tp);
 					if (_CADFile.ShowRapids && previous != null)
@@ -589,6 +589,34 @@ namespace ElroBex.UI
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// The toolpath without the stretches a skip tab leaves uncut (points with Z NaN).
+		/// </summary>
+		private static void _PaintCut(Display3D d, Polyline tp)
+		{
+			if (!tp.Points.Exists(p => double.IsNaN(p.Point.Z)))
+			{
+				tp.Paint(d);
+				return;
+			}
+			Polyline piece = new Polyline();
+			int n = tp.Points.Count + (tp.Closed ? 1 : 0);
+			for (int i = 0; i < n; i++)
+			{
+				PolylineItem p = tp.Points[i % tp.Points.Count];
+				if (double.IsNaN(p.Point.Z))
+				{
+					if (piece.Points.Count > 1)
+						piece.Paint(d);
+					piece = new Polyline();
+					continue;
+				}
+				piece.Add(p.Point, p.Bulge);
+			}
+			if (piece.Points.Count > 1)
+				piece.Paint(d);
 		}
 
 		private void _PaintDirectionArrow(Display3D d, Polyline tp)
