@@ -231,14 +231,14 @@ namespace ElroBex.CAM
 			{
 				double inward = g.Direction == RotationDirection.CW ? 1.0 : -1.0;
 				double area = Math.Abs(g.SignedArea());
-				Polyline edge = PolylineUtils.OffsetPolyline(g, inward * radius);
-				finish.Add(this._FinishStepover > 0.0 && this._InsideAndClear(edge, g, area, islands) ? edge : null);
+				Polyline edge = radius > 0.0 ? PolylineUtils.OffsetPolyline(g, inward * radius) : new Polyline(g);
+				finish.Add(this._FinishStepover > 0.0 && (radius > 0.0 ? this._InsideAndClear(edge, g, area, islands) : this._Clear(edge, islands)) ? edge : null);
 				List<Polyline> list = new List<Polyline>();
 				double d = radius + Math.Max(this._FinishStepover, 0.0);
 				for (int guard = 0; guard < 10000; guard++, d += step)
 				{
-					Polyline r = PolylineUtils.OffsetPolyline(g, inward * d);
-					if (!this._InsideAndClear(r, g, area, islands))
+					Polyline r = d > 0.0 ? PolylineUtils.OffsetPolyline(g, inward * d) : new Polyline(g);
+					if (d > 0.0 ? !this._InsideAndClear(r, g, area, islands) : !this._Clear(r, islands))
 						break;
 					if (this._MillingDirection != MillingDirectionOptions.Mixed && (r.Direction == RotationDirection.CW) != (this._MillingDirection == MillingDirectionOptions.Conventional))
 						r.Reverse();
@@ -288,6 +288,14 @@ namespace ElroBex.CAM
 				if (!outline.PointInside((Point2F)pi.Point))
 					return false;
 			}
+			return this._Clear(r, islands);
+		}
+
+		/// <summary>
+		/// True when the ring keeps out of every island.
+		/// </summary>
+		private bool _Clear(Polyline r, List<Polyline> islands)
+		{
 			foreach (Polyline island in islands)
 			{
 				if (island.PointInside((Point2F)r.FirstPoint) || Polyline.PolylineIntersections(r, island, 1E-9).Length > 0)
