@@ -230,8 +230,12 @@ namespace ElroBex.Tests
             CADFile doc = new CADFile();
             Assert.False(doc.Modified);
             ElroBexUI ui = NewMainUI(doc);
+            ElroBexUI.UndoStatus = new System.Windows.Forms.StatusBarPanel { Text = "Move" };
             ui.NewFile();
             Assert.NotSame(doc, ui.ActiveView.CADFile);
+            // The old drawing's last step is no longer in the status bar.
+            Assert.Equal("", ElroBexUI.UndoStatus.Text);
+            ElroBexUI.UndoStatus = null;
 
             doc.Add(new Circle(0, 0, 1));
             Assert.True(doc.Modified);

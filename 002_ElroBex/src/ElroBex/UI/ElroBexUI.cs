@@ -296,6 +296,8 @@ namespace ElroBex.UI
 		private void SetDocument(CADFile doc)
 		{
 			UndoBuffer = new UndoBuffer();
+			if (UndoStatus != null)
+				UndoStatus.Text = string.Empty;
 			ActiveView.ClearSelections();
 			ActiveView.CADFile = doc;
 			CADFileTree.CADFile = doc;
