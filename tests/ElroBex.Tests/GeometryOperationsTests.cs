@@ -89,6 +89,44 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void DeepInwardOffsetDropsTheLoopsThatCrossThemselves()
+        {
+            // a U 8 wide and 4 high with a slot 2 wide down to y = 1: at 1.2 inwards the bottom
+            // strip goes and two 0.6 x 1.6 rectangles are left, one in each leg
+            Polyline u = new Polyline();
+            foreach (double[] xy in new[] { new[] { 0.0, 0 }, new[] { 8.0, 0 }, new[] { 8.0, 4 }, new[] { 5.0, 4 },
+                new[] { 5.0, 1 }, new[] { 3.0, 1 }, new[] { 3.0, 4 }, new[] { 0.0, 4 } })
+            {
+                u.Add(xy[0], xy[1], 0);
+            }
+            u.Closed = true;
+            Polyline[] legs = PolylineUtils.Offset(new object[] { u }, -1.2, false);
+            Assert.Equal(2, legs.Length);
+            foreach (Polyline leg in legs)
+            {
+                Assert.True(leg.Closed);
+                Assert.Equal(0.96, Math.Abs(leg.SignedArea()), 6);
+                Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+                leg.GetExtrema(ref min, ref max, false);
+                Assert.Equal(1.2, min.Y, 6);
+                Assert.Equal(2.8, max.Y, 6);
+            }
+            // deeper than half the legs: nothing is left
+            Assert.Empty(PolylineUtils.Offset(new object[] { u }, -1.6, false));
+
+            // a slot with round ends keeps its arcs, with the radius less the distance
+            Polyline slot = new Polyline();
+            slot.Add(new Point3F(1, 0, 0), 0.0);
+            slot.Add(new Point3F(3, 0, 0), 1.0);
+            slot.Add(new Point3F(3, 2, 0), 0.0);
+            slot.Add(new Point3F(1, 2, 0), 1.0);
+            slot.Closed = true;
+            Polyline inner = PolylineUtils.OffsetPolyline(slot, -0.5);
+            Assert.Equal(2.0 + Math.PI / 4.0, Math.Abs(inner.SignedArea()), 6);
+            Assert.Equal(2, Array.FindAll(inner.Points.ToArray(), pi => pi.Bulge != 0.0).Length);
+        }
+
+        [Fact]
         public void OpenOffsetMovesAnOpenPolylineSideways()
         {
             Polyline l = new Polyline();

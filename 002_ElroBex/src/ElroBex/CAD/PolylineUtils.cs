@@ -698,170 +698,37 @@ namespace ElroBex.CAD
 
 		/// <summary>
 		/// The polyline moved sideways by distance, arcs kept: to the right of its direction of
-		/// travel for a positive distance (outwards for a counter-clockwise closed outline). Where
-		/// the moved segments part, an arc round the old corner joins them; where they cross they
-		/// are cut at the crossing. Null when nothing is left.
+		/// travel for a positive distance (outwards for a counter-clockwise closed outline), through
+		/// the XPolyline offset, which drops the loops that cross themselves. When the offset splits
+		/// into several loops this is the longest; OffsetPolylines gives them all. Null when nothing
+		/// is left.
 		/// </summary>
 		public static Polyline OffsetPolyline(Polyline src, double distance)
 		{
-			double tol = ElroBexConfig.Defaults.GeneralTolerance;
-			List<_OffsetSeg> segs = new List<_OffsetSeg>();
-			int n = src.NumSegments;
-			for (int i = 0; i < n; i++)
+			Polyline result = null;
+			foreach (Polyline p in OffsetPolylines(src, distance))
 			{
-				_OffsetSeg s = _OffsetSeg.From(src.GetSegment(i), distance, src.Points[(i + 1) % src.Points.Count].Point);
-				if (s != null)
+				if (result == null || p.GetPerimeter() > result.GetPerimeter())
 				{
-					segs.Add(s);
+					result = p;
 				}
 			}
-			if (segs.Count == 0)
-			{
-				return null;
-			}
-			int corners = src.Closed ? segs.Count : segs.Count - 1;
-			double[] cornerBulge = new double[segs.Count];
-			for (int k = 0; k < corners; k++)
-			{
-				_OffsetSeg a = segs[k];
-				_OffsetSeg b = segs[(k + 1) % segs.Count];
-				if (Point2F.Distance(a.P2, b.P1) <= tol)
-				{
-					continue;
-				}
-				Point2F cross = a.CrossingNear(b, a.Vertex, tol);
-				if (!cross.IsUndefined)
-				{
-					a.SetEnd(cross);
-					b.SetStart(cross);
-				}
-				else
-				{
-					// the segments part: an arc of radius |distance| round the old vertex
-					double turn = Vector2F.Determinant(new Vector2F(a.Vertex, a.P2), new Vector2F(a.Vertex, b.P1));
-					cornerBulge[k] = new Arc2F(a.Vertex, a.P2, b.P1, turn < 0.0 ? RotationDirection.CW : RotationDirection.CCW).Bulge;
-					a.CornerArc = true;
-				}
-			}
-			double z = src.Points[0].Point.Z;
-			Polyline result = new Polyline();
-			result.Transform = new Matrix4x4F(src.Transform);
-			for (int k = 0; k < segs.Count; k++)
-			{
-				_OffsetSeg s = segs[k];
-				result.Add(new Point3F(s.P1.X, s.P1.Y, z), s.Bulge);
-				if (s.CornerArc)
-				{
-					result.Add(new Point3F(s.P2.X, s.P2.Y, z), cornerBulge[k]);
-				}
-			}
-			if (!src.Closed)
-			{
-				_OffsetSeg last = segs[segs.Count - 1];
-				result.Add(new Point3F(last.P2.X, last.P2.Y, z));
-			}
-			result.Closed = src.Closed;
-			result.RemoveDuplicatePoints(tol);
 			return result;
 		}
 
 		/// <summary>
-		/// One moved segment: a line, or an arc about Center.
+		/// Every loop (or open run) of the polyline moved sideways by distance, as OffsetPolyline.
 		/// </summary>
-		private class _OffsetSeg
+		public static Polyline[] OffsetPolylines(Polyline src, double distance)
 		{
-			public Point2F P1, P2, Center, Vertex;
-			public bool IsArc;
-			public RotationDirection Dir;
-			public bool CornerArc;
-
-			public static _OffsetSeg From(object seg, double d, Point2F vertex)
+			List<Polyline> result = new List<Polyline>();
+			foreach (XPolyline x in new XPolyline(src).Offset(distance))
 			{
-				_OffsetSeg s = new _OffsetSeg();
-				s.Vertex = vertex;
-				if (seg is Line2F)
-				{
-					Line2F l = (Line2F)seg;
-					double len = l.Length();
-					if (len == 0.0)
-					{
-						return null;
-					}
-					// right-hand normal
-					double nx = (l.p2.Y - l.p1.Y) / len, ny = -(l.p2.X - l.p1.X) / len;
-					s.P1 = new Point2F(l.p1.X + nx * d, l.p1.Y + ny * d);
-					s.P2 = new Point2F(l.p2.X + nx * d, l.p2.Y + ny * d);
-					return s;
-				}
-				Arc2F a = (Arc2F)seg;
-				double r = a.Radius;
-				// right of travel is outwards for a counter-clockwise arc
-				double nr = a.Direction == RotationDirection.CCW ? r + d : r - d;
-				if (nr <= 0.0)
-				{
-					return null;
-				}
-				s.IsArc = true;
-				s.Center = a.Center;
-				s.Dir = a.Direction;
-				s.P1 = new Point2F(a.Center.X + (a.P1.X - a.Center.X) * nr / r, a.Center.Y + (a.P1.Y - a.Center.Y) * nr / r);
-				s.P2 = new Point2F(a.Center.X + (a.P2.X - a.Center.X) * nr / r, a.Center.Y + (a.P2.Y - a.Center.Y) * nr / r);
-				return s;
+				Polyline p = x.ToPolyline();
+				p.Transform = new Matrix4x4F(src.Transform);
+				result.Add(p);
 			}
-
-			public double Bulge
-			{
-				get { return IsArc ? new Arc2F(Center, P1, P2, Dir).Bulge : 0.0; }
-			}
-
-			private object Segment
-			{
-				get { return IsArc ? (object)new Arc2F(Center, P1, P2, Dir) : new Line2F(P1, P2); }
-			}
-
-			public void SetStart(Point2F p)
-			{
-				P1 = p;
-			}
-
-			public void SetEnd(Point2F p)
-			{
-				P2 = p;
-			}
-
-			/// <summary>
-			/// The crossing of the two segments nearest to near, or Undefined.
-			/// </summary>
-			public Point2F CrossingNear(_OffsetSeg other, Point2F near, double tol)
-			{
-				object a = Segment, b = other.Segment;
-				Line2F hits;
-				if (a is Line2F && b is Line2F)
-				{
-					hits = Line2F.Intersect((Line2F)a, (Line2F)b, tol);
-				}
-				else if (a is Arc2F && b is Line2F)
-				{
-					hits = ((Arc2F)a).LineIntersect((Line2F)b, tol);
-				}
-				else if (a is Line2F)
-				{
-					hits = ((Arc2F)b).LineIntersect((Line2F)a, tol);
-				}
-				else
-				{
-					hits = ((Arc2F)a).ArcIntersect((Arc2F)b, tol);
-				}
-				if (hits.p1.IsUndefined)
-				{
-					return hits.p2;
-				}
-				if (hits.p2.IsUndefined || Point2F.Distance(hits.p1, near) <= Point2F.Distance(hits.p2, near))
-				{
-					return hits.p1;
-				}
-				return hits.p2;
-			}
+			return result.ToArray();
 		}
 		#endregion
 
@@ -903,11 +770,7 @@ namespace ElroBex.CAD
 				{
 					d = -distance;
 				}
-				Polyline o = OffsetPolyline(src, d);
-				if (o != null)
-				{
-					result.Add(o);
-				}
+				result.AddRange(OffsetPolylines(src, d));
 			}
 			return result.ToArray();
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 using ElroBex.Geom;
@@ -259,14 +260,42 @@ namespace ElroBex.CAD
 		public VectorDirectionEnum Direction;
 		public XPolySegment FirstSegment;
 		public XPolySegment LastSegment;
+		/// <summary>
+		/// Height of the polyline the segments came from.
+		/// </summary>
+		public double Z;
 
 		public XPolyline()
 		{
 		}
 
+		/// <summary>
+		/// The segments of source in its own coordinates; zero-length segments are left out.
+		/// </summary>
 		public XPolyline(Polyline source)
 		{
-			throw new NotImplementedException();
+			this.Closed = source.Closed;
+			this.Direction = source.Direction == RotationDirection.CW ? VectorDirectionEnum.CW : VectorDirectionEnum.CCW;
+			this.Z = source.Points.Count > 0 ? source.FirstPoint.Z : 0.0;
+			List<XPolySegment> segs = new List<XPolySegment>();
+			for (int i = 0; i < source.NumSegments; i++)
+			{
+				object o = source.GetSegment(i);
+				XPolySegment seg;
+				if (o is Arc2F)
+				{
+					seg = new XPolySegArc((Arc2F)o);
+				}
+				else
+				{
+					seg = new XPolySegment(((Line2F)o).p1, ((Line2F)o).p2);
+				}
+				if (seg.Length > 0.0)
+				{
+					segs.Add(seg);
+				}
+			}
+			SetSegments(segs);
 		}
 
 		/// <summary>
@@ -285,9 +314,378 @@ namespace ElroBex.CAD
 			}
 		}
 
+		public List<XPolySegment> Segments()
+		{
+			List<XPolySegment> result = new List<XPolySegment>();
+			for (XPolySegment seg = this.FirstSegment; seg != null; seg = seg.NextSegment)
+			{
+				result.Add(seg);
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Makes segs, in their order, the chain of this XPolyline.
+		/// </summary>
+		public void SetSegments(List<XPolySegment> segs)
+		{
+			this.FirstSegment = null;
+			this.LastSegment = null;
+			foreach (XPolySegment seg in segs)
+			{
+				seg.PrevSegment = this.LastSegment;
+				seg.NextSegment = null;
+				if (this.LastSegment == null)
+				{
+					this.FirstSegment = seg;
+				}
+				else
+				{
+					this.LastSegment.NextSegment = seg;
+				}
+				this.LastSegment = seg;
+			}
+		}
+
 		public Polyline ToPolyline()
 		{
-			throw new NotImplementedException();
+			Polyline result = new Polyline();
+			for (XPolySegment seg = this.FirstSegment; seg != null; seg = seg.NextSegment)
+			{
+				result.Add(new Point3F(seg.P1.X, seg.P1.Y, this.Z), seg.Bulge);
+			}
+			if (!this.Closed && this.LastSegment != null)
+			{
+				result.Add(new Point3F(this.LastSegment.P2.X, this.LastSegment.P2.Y, this.Z));
+			}
+			result.Closed = this.Closed;
+			return result;
 		}
+
+		#region Offset
+		/// <summary>
+		/// The outline moved sideways by distance: to the right of the direction of travel when
+		/// positive, to the left when negative. Each segment is moved (an arc changes its radius),
+		/// an arc round the corner fills each gap where moved segments part, the moved pieces are
+		/// cut where they cross, and every piece that comes nearer than distance to this outline
+		/// is dropped, so loops that cross themselves go. What is left is joined end to end: the
+		/// closed loops (an outline can split into several), or for an open polyline its open
+		/// runs. Empty when nothing is left.
+		/// </summary>
+		public List<XPolyline> Offset(double distance)
+		{
+			double tol = ElroBexConfig.Defaults.GeneralTolerance;
+			List<XPolyline> result = new List<XPolyline>();
+			new XPolylineOverlaps(this).FixBacktracks();
+			List<XPolySegment> source = Segments();
+			if (source.Count == 0)
+			{
+				return result;
+			}
+
+			// the moved segments and the arcs that fill the corners between them
+			List<XPolySegment> raw = new List<XPolySegment>();
+			XPolySegment first = null, firstSource = null, prev = null, prevSource = null;
+			foreach (XPolySegment seg in source)
+			{
+				XPolySegment moved = _OffsetSegment(seg, distance, tol);
+				if (moved == null)
+				{
+					continue;
+				}
+				if (prev == null)
+				{
+					first = moved;
+					firstSource = seg;
+				}
+				else
+				{
+					_FillCorner(raw, prev, prevSource, moved, seg, distance, tol);
+				}
+				raw.Add(moved);
+				prev = moved;
+				prevSource = seg;
+			}
+			if (prev == null)
+			{
+				return result;
+			}
+			if (this.Closed)
+			{
+				_FillCorner(raw, prev, prevSource, first, firstSource, distance, tol);
+			}
+
+			// pieces that keep their distance from the outline
+			PolylineTester tester = new PolylineTester(ToPolyline());
+			double range = Math.Abs(distance) - tol;
+			List<XPolySegment> kept = new List<XPolySegment>();
+			foreach (XPolySegment piece in _SplitAtCrossings(raw, tol))
+			{
+				if (piece.Length > tol && !_WithinRange(tester, source, piece, range))
+				{
+					kept.Add(piece);
+				}
+			}
+			return _Join(kept, tol);
+		}
+
+		/// <summary>
+		/// The segment moved by distance to its right; an arc whose radius goes through zero turns
+		/// inside out about its centre. Null when nothing of it is left.
+		/// </summary>
+		private static XPolySegment _OffsetSegment(XPolySegment seg, double distance, double tol)
+		{
+			XPolySegment moved;
+			if (seg is XPolySegArc)
+			{
+				XPolySegArc arc = (XPolySegArc)seg;
+				double r = arc.Radius + distance * Math.Sign(arc.Sweep);
+				if (Math.Abs(r) <= tol)
+				{
+					return null;
+				}
+				double f = r / arc.Radius;
+				Point2F c = arc.Center;
+				moved = new XPolySegArc(c,
+					new Point2F(c.X + (arc.P1.X - c.X) * f, c.Y + (arc.P1.Y - c.Y) * f),
+					new Point2F(c.X + (arc.P2.X - c.X) * f, c.Y + (arc.P2.Y - c.Y) * f),
+					arc.Sweep);
+			}
+			else
+			{
+				Vector2F n = seg.ParaNormal(0.0);
+				moved = new XPolySegment(new Point2F(seg.P1.X - n.X * distance, seg.P1.Y - n.Y * distance),
+					new Point2F(seg.P2.X - n.X * distance, seg.P2.Y - n.Y * distance));
+			}
+			moved.Tag = new _XOffsetSegmentInfo(seg);
+			return moved;
+		}
+
+		/// <summary>
+		/// Adds the arc about the old corner that joins a to b where they part on the outer side
+		/// of the corner; on the inner side they cross, and the crossing is found later.
+		/// </summary>
+		private static void _FillCorner(List<XPolySegment> raw, XPolySegment a, XPolySegment sourceA,
+			XPolySegment b, XPolySegment sourceB, double distance, double tol)
+		{
+			if (Point2F.Distance(a.P2, b.P1) <= tol)
+			{
+				return;
+			}
+			double turn = Vector2F.Determinant(sourceA.ParaNormal(1.0).Normal(), sourceB.ParaNormal(0.0).Normal());
+			if (turn * distance <= 0.0)
+			{
+				return;
+			}
+			Point2F corner = sourceA.P2;
+			Vector2F u = new Vector2F(corner, a.P2);
+			Vector2F v = new Vector2F(corner, b.P1);
+			double sweep = Math.Atan2(Vector2F.Determinant(u, v), Vector2F.DotProduct(u, v));
+			XPolySegArc fill = new XPolySegArc(corner, a.P2, b.P1, sweep);
+			fill.Tag = new _FillArcInfo(sourceA, sourceB);
+			raw.Add(fill);
+		}
+
+		/// <summary>
+		/// The segments cut at every point where one meets another away from its ends.
+		/// </summary>
+		private static List<XPolySegment> _SplitAtCrossings(List<XPolySegment> segs, double tol)
+		{
+			int n = segs.Count;
+			object[] geom = new object[n];
+			Point2F[] min = new Point2F[n];
+			Point2F[] max = new Point2F[n];
+			List<Point2F>[] cuts = new List<Point2F>[n];
+			for (int i = 0; i < n; i++)
+			{
+				geom[i] = segs[i].ToGeom();
+				cuts[i] = new List<Point2F>();
+				if (geom[i] is Arc2F)
+				{
+					((Arc2F)geom[i]).GetExtrema(ref min[i], ref max[i]);
+				}
+				else
+				{
+					min[i] = new Point2F(Math.Min(segs[i].P1.X, segs[i].P2.X), Math.Min(segs[i].P1.Y, segs[i].P2.Y));
+					max[i] = new Point2F(Math.Max(segs[i].P1.X, segs[i].P2.X), Math.Max(segs[i].P1.Y, segs[i].P2.Y));
+				}
+			}
+			for (int i = 0; i < n; i++)
+			{
+				for (int j = i + 1; j < n; j++)
+				{
+					if (min[i].X > max[j].X + tol || min[j].X > max[i].X + tol
+						|| min[i].Y > max[j].Y + tol || min[j].Y > max[i].Y + tol)
+					{
+						continue;
+					}
+					Line2F hits;
+					if (geom[i] is Line2F && geom[j] is Line2F)
+					{
+						hits = Line2F.Intersect((Line2F)geom[i], (Line2F)geom[j], tol);
+					}
+					else if (geom[i] is Arc2F && geom[j] is Arc2F)
+					{
+						hits = ((Arc2F)geom[i]).ArcIntersect((Arc2F)geom[j], tol);
+					}
+					else if (geom[i] is Arc2F)
+					{
+						hits = ((Arc2F)geom[i]).LineIntersect((Line2F)geom[j], tol);
+					}
+					else
+					{
+						hits = ((Arc2F)geom[j]).LineIntersect((Line2F)geom[i], tol);
+					}
+					foreach (Point2F p in new Point2F[] { hits.p1, hits.p2 })
+					{
+						if (!p.IsUndefined)
+						{
+							_AddCut(cuts[i], segs[i], p, tol);
+							_AddCut(cuts[j], segs[j], p, tol);
+						}
+					}
+				}
+			}
+			List<XPolySegment> result = new List<XPolySegment>();
+			for (int i = 0; i < n; i++)
+			{
+				XPolySegment seg = segs[i];
+				if (cuts[i].Count == 0)
+				{
+					result.Add(seg);
+					continue;
+				}
+				cuts[i].Sort((p, q) => seg.ParamOf(p).CompareTo(seg.ParamOf(q)));
+				Point2F start = seg.P1;
+				foreach (Point2F p in cuts[i])
+				{
+					result.Add(seg.Piece(start, p));
+					start = p;
+				}
+				result.Add(seg.Piece(start, seg.P2));
+			}
+			return result;
+		}
+
+		private static void _AddCut(List<Point2F> cuts, XPolySegment seg, Point2F p, double tol)
+		{
+			if (Point2F.Distance(p, seg.P1) <= tol || Point2F.Distance(p, seg.P2) <= tol)
+			{
+				return;
+			}
+			foreach (Point2F q in cuts)
+			{
+				if (Point2F.Distance(p, q) <= tol)
+				{
+					return;
+				}
+			}
+			cuts.Add(p);
+		}
+
+		/// <summary>
+		/// True when the piece comes nearer than range to a segment of the outline other than
+		/// those its tag says to ignore.
+		/// </summary>
+		private static bool _WithinRange(PolylineTester tester, List<XPolySegment> source, XPolySegment piece, double range)
+		{
+			object geom = piece.ToGeom();
+			if (!tester.SegmentWithinRange(geom, range))
+			{
+				return false;
+			}
+			_XOffsetInfo info = piece.Tag as _XOffsetInfo;
+			for (int i = 0; i < source.Count; i++)
+			{
+				if (info != null && info.IgnoreRangeChecks.ContainsKey(source[i]))
+				{
+					continue;
+				}
+				if (geom is Arc2F ? tester.ArcWithinRange((Arc2F)geom, range, i) : tester.LineWithinRange((Line2F)geom, range, i))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Joins the pieces end to end. For a closed outline only closed loops count; for an open
+		/// one the runs from a free start come first, then any loops.
+		/// </summary>
+		private List<XPolyline> _Join(List<XPolySegment> pieces, double tol)
+		{
+			List<XPolyline> result = new List<XPolyline>();
+			bool[] used = new bool[pieces.Count];
+			List<int> starts = new List<int>();
+			if (!this.Closed)
+			{
+				for (int i = 0; i < pieces.Count; i++)
+				{
+					bool free = true;
+					for (int j = 0; j < pieces.Count && free; j++)
+					{
+						free = j == i || Point2F.Distance(pieces[j].P2, pieces[i].P1) > tol;
+					}
+					if (free)
+					{
+						starts.Add(i);
+					}
+				}
+			}
+			for (int i = 0; i < pieces.Count; i++)
+			{
+				starts.Add(i);
+			}
+			foreach (int s in starts)
+			{
+				if (used[s])
+				{
+					continue;
+				}
+				List<XPolySegment> chain = new List<XPolySegment>();
+				used[s] = true;
+				chain.Add(pieces[s]);
+				bool closed = false;
+				while (true)
+				{
+					Point2F end = chain[chain.Count - 1].P2;
+					if (Point2F.Distance(end, chain[0].P1) <= tol)
+					{
+						closed = true;
+						break;
+					}
+					int next = -1;
+					for (int j = 0; j < pieces.Count && next < 0; j++)
+					{
+						if (!used[j] && Point2F.Distance(pieces[j].P1, end) <= tol)
+						{
+							next = j;
+						}
+					}
+					if (next < 0)
+					{
+						break;
+					}
+					used[next] = true;
+					chain.Add(pieces[next]);
+				}
+				if (!closed && this.Closed)
+				{
+					continue;
+				}
+				XPolyline x = new XPolyline();
+				x.Closed = closed;
+				x.Direction = this.Direction;
+				x.Z = this.Z;
+				x.SetSegments(chain);
+				if (x.Length > tol)
+				{
+					result.Add(x);
+				}
+			}
+			return result;
+		}
+		#endregion
 	}
 }
