@@ -69,11 +69,12 @@ namespace ElroBex.Geom
 
         /// <summary>
         /// The point of this segment nearest to the other segment, with the distance between them;
-        /// zero where they cross.
+        /// zero where they cross. Callers pass the distance they test for as tolerance, so it must
+        /// not widen the crossing test.
         /// </summary>
         public Point2F NearestPoint(Line2F line, ref double distance, double tolerance)
         {
-            Line2F crossing = Intersect(this, line, tolerance);
+            Line2F crossing = Intersect(this, line);
             if (crossing.AnyDefined)
             {
                 distance = 0.0;

@@ -418,10 +418,15 @@ namespace ElroBex.CAD
 			// pieces that keep their distance from the outline
 			PolylineTester tester = new PolylineTester(ToPolyline());
 			double range = Math.Abs(distance) - tol;
+			Dictionary<XPolySegment, int> index = new Dictionary<XPolySegment, int>();
+			for (int i = 0; i < source.Count; i++)
+			{
+				index.Add(source[i], i);
+			}
 			List<XPolySegment> kept = new List<XPolySegment>();
 			foreach (XPolySegment piece in _SplitAtCrossings(raw, tol))
 			{
-				if (piece.Length > tol && !_WithinRange(tester, source, piece, range))
+				if (!_WithinRange(tester, source, index, piece, range))
 				{
 					kept.Add(piece);
 				}
@@ -585,9 +590,10 @@ namespace ElroBex.CAD
 
 		/// <summary>
 		/// True when the piece comes nearer than range to a segment of the outline other than
-		/// those its tag says to ignore.
+		/// those its tag says to ignore; index gives each outline segment's number.
 		/// </summary>
-		private static bool _WithinRange(PolylineTester tester, List<XPolySegment> source, XPolySegment piece, double range)
+		private static bool _WithinRange(PolylineTester tester, List<XPolySegment> source,
+			Dictionary<XPolySegment, int> index, XPolySegment piece, double range)
 		{
 			object geom = piece.ToGeom();
 			if (!tester.SegmentWithinRange(geom, range))
@@ -595,13 +601,27 @@ namespace ElroBex.CAD
 				return false;
 			}
 			_XOffsetInfo info = piece.Tag as _XOffsetInfo;
+			if (info == null)
+			{
+				return true;
+			}
+			// when no ignored segment is near, the near one found above counts
+			bool ignoredNear = false;
+			foreach (XPolySegment seg in info.IgnoreRangeChecks.Keys)
+			{
+				int i;
+				if (index.TryGetValue(seg, out i) && _NearSegment(tester, geom, range, i))
+				{
+					ignoredNear = true;
+				}
+			}
+			if (!ignoredNear)
+			{
+				return true;
+			}
 			for (int i = 0; i < source.Count; i++)
 			{
-				if (info != null && info.IgnoreRangeChecks.ContainsKey(source[i]))
-				{
-					continue;
-				}
-				if (geom is Arc2F ? tester.ArcWithinRange((Arc2F)geom, range, i) : tester.LineWithinRange((Line2F)geom, range, i))
+				if (!info.IgnoreRangeChecks.ContainsKey(source[i]) && _NearSegment(tester, geom, range, i))
 				{
 					return true;
 				}
@@ -609,35 +629,60 @@ namespace ElroBex.CAD
 			return false;
 		}
 
+		private static bool _NearSegment(PolylineTester tester, object geom, double range, int i)
+		{
+			return geom is Arc2F ? tester.ArcWithinRange((Arc2F)geom, range, i) : tester.LineWithinRange((Line2F)geom, range, i);
+		}
+
 		/// <summary>
-		/// Joins the pieces end to end. For a closed outline only closed loops count; for an open
-		/// one the runs from a free start come first, then any loops.
+		/// Joins the pieces end to end. Pieces that lead nowhere are dropped first: on a closed
+		/// outline every piece with a free end, on an open one only those shorter than the
+		/// tolerance. For a closed outline only closed loops count; for an open one the runs from
+		/// a free start come first, then any loops.
 		/// </summary>
 		private List<XPolyline> _Join(List<XPolySegment> pieces, double tol)
 		{
 			List<XPolyline> result = new List<XPolyline>();
-			bool[] used = new bool[pieces.Count];
-			List<int> starts = new List<int>();
-			if (!this.Closed)
+			int n = pieces.Count;
+			bool[] used = new bool[n];
+			Dictionary<long, List<int>> starts = new Dictionary<long, List<int>>();
+			Dictionary<long, List<int>> ends = new Dictionary<long, List<int>>();
+			for (int i = 0; i < n; i++)
 			{
-				for (int i = 0; i < pieces.Count; i++)
+				_AddToGrid(starts, pieces[i].P1, tol, i);
+				_AddToGrid(ends, pieces[i].P2, tol, i);
+			}
+			bool pruned = true;
+			while (pruned)
+			{
+				pruned = false;
+				for (int i = 0; i < n; i++)
 				{
-					bool free = true;
-					for (int j = 0; j < pieces.Count && free; j++)
+					if (!used[i] && (this.Closed || pieces[i].Length <= tol)
+						&& (_Near(starts, pieces, used, pieces[i].P2, tol, i, true) < 0
+							|| _Near(ends, pieces, used, pieces[i].P1, tol, i, false) < 0))
 					{
-						free = j == i || Point2F.Distance(pieces[j].P2, pieces[i].P1) > tol;
-					}
-					if (free)
-					{
-						starts.Add(i);
+						used[i] = true;
+						pruned = true;
 					}
 				}
 			}
-			for (int i = 0; i < pieces.Count; i++)
+			List<int> order = new List<int>();
+			if (!this.Closed)
 			{
-				starts.Add(i);
+				for (int i = 0; i < n; i++)
+				{
+					if (!used[i] && _Near(ends, pieces, used, pieces[i].P1, tol, i, false) < 0)
+					{
+						order.Add(i);
+					}
+				}
 			}
-			foreach (int s in starts)
+			for (int i = 0; i < n; i++)
+			{
+				order.Add(i);
+			}
+			foreach (int s in order)
 			{
 				if (used[s])
 				{
@@ -655,12 +700,15 @@ namespace ElroBex.CAD
 						closed = true;
 						break;
 					}
+					// where pieces cross at a flat angle a short stub can start there too: a piece
+					// that leads on is taken first
 					int next = -1;
-					for (int j = 0; j < pieces.Count && next < 0; j++)
+					foreach (int i in _AllNear(starts, pieces, used, end, tol, true))
 					{
-						if (!used[j] && Point2F.Distance(pieces[j].P1, end) <= tol)
+						if (next < 0 || Point2F.Distance(pieces[i].P2, chain[0].P1) <= tol
+							|| _Near(starts, pieces, used, pieces[i].P2, tol, i, true) >= 0)
 						{
-							next = j;
+							next = i;
 						}
 					}
 					if (next < 0)
@@ -678,13 +726,72 @@ namespace ElroBex.CAD
 				x.Closed = closed;
 				x.Direction = this.Direction;
 				x.Z = this.Z;
-				x.SetSegments(chain);
+				// pieces shorter than the tolerance only bridge their neighbours
+				x.SetSegments(chain.FindAll(seg => seg.Length > tol));
 				if (x.Length > tol)
 				{
 					result.Add(x);
 				}
 			}
 			return result;
+		}
+
+		private static long _GridKey(long gx, long gy)
+		{
+			return gx * 73856093L ^ gy * 19349663L;
+		}
+
+		private static void _AddToGrid(Dictionary<long, List<int>> grid, Point2F p, double tol, int i)
+		{
+			long key = _GridKey((long)Math.Floor(p.X / tol), (long)Math.Floor(p.Y / tol));
+			List<int> cell;
+			if (!grid.TryGetValue(key, out cell))
+			{
+				cell = new List<int>();
+				grid.Add(key, cell);
+			}
+			cell.Add(i);
+		}
+
+		private static List<int> _AllNear(Dictionary<long, List<int>> grid, List<XPolySegment> pieces, bool[] used,
+			Point2F p, double tol, bool start)
+		{
+			List<int> result = new List<int>();
+			long gx = (long)Math.Floor(p.X / tol), gy = (long)Math.Floor(p.Y / tol);
+			for (long x = gx - 1; x <= gx + 1; x++)
+			{
+				for (long y = gy - 1; y <= gy + 1; y++)
+				{
+					List<int> cell;
+					if (grid.TryGetValue(_GridKey(x, y), out cell))
+					{
+						foreach (int i in cell)
+						{
+							if (!used[i] && Point2F.Distance(start ? pieces[i].P1 : pieces[i].P2, p) <= tol)
+							{
+								result.Add(i);
+							}
+						}
+					}
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// An unused piece other than self whose start (or end) lies within tol of p, or -1.
+		/// </summary>
+		private static int _Near(Dictionary<long, List<int>> grid, List<XPolySegment> pieces, bool[] used,
+			Point2F p, double tol, int self, bool start)
+		{
+			foreach (int i in _AllNear(grid, pieces, used, p, tol, start))
+			{
+				if (i != self)
+				{
+					return i;
+				}
+			}
+			return -1;
 		}
 		#endregion
 	}
