@@ -237,12 +237,19 @@ namespace ElroBex.CAM
 				double d = radius + Math.Max(this._FinishStepover, 0.0);
 				for (int guard = 0; guard < 10000; guard++, d += step)
 				{
-					Polyline r = d > 0.0 ? PolylineUtils.OffsetPolyline(g, inward * d) : new Polyline(g);
-					if (d > 0.0 ? !this._InsideAndClear(r, g, area, islands) : !this._Clear(r, islands))
+					// a pocket that narrows in the middle splits into several rings
+					List<Polyline> found = new List<Polyline>();
+					foreach (Polyline r in d > 0.0 ? PolylineUtils.OffsetPolylines(g, inward * d) : new Polyline[] { new Polyline(g) })
+					{
+						if (d > 0.0 ? !this._InsideAndClear(r, g, area, islands) : !this._Clear(r, islands))
+							continue;
+						if (this._MillingDirection != MillingDirectionOptions.Mixed && (r.Direction == RotationDirection.CW) != (this._MillingDirection == MillingDirectionOptions.Conventional))
+							r.Reverse();
+						found.Add(r);
+					}
+					if (found.Count == 0)
 						break;
-					if (this._MillingDirection != MillingDirectionOptions.Mixed && (r.Direction == RotationDirection.CW) != (this._MillingDirection == MillingDirectionOptions.Conventional))
-						r.Reverse();
-					list.Add(r);
+					list.AddRange(found);
 				}
 				list.Reverse();
 				rings.Add(list);
