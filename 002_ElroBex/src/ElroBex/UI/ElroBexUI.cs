@@ -210,6 +210,23 @@ namespace ElroBex.UI
 		public void OpenFile(string path)
 		{
 			CADFile doc;
+			if (CADFileIO.CreateHandler(path) != null)
+			{
+				// Another format (DXF, STEP) is read into a new drawing by its registered reader.
+				doc = new CADFile();
+				try
+				{
+					CADFileIO.ImportFile(path, doc);
+				}
+				catch (Exception ex)
+				{
+					ThisApplication.MsgBox(string.Format(ElroBex.Util.TextTranslation.Translate("{0} could not be read: {1}"), path, ex.Message),
+						MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
+				SetDocument(doc);
+				return;
+			}
 			try
 			{
 				doc = CADFile.Open(path);
@@ -248,7 +265,7 @@ namespace ElroBex.UI
 			}
 			using (OpenFileDialog dlg = new OpenFileDialog())
 			{
-				dlg.Filter = CADFile.FileFilter;
+				dlg.Filter = CADFile.FileFilter + "|" + CADFileIO.FileFilters;
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					OpenFile(dlg.FileName);
