@@ -1013,11 +1013,16 @@ namespace ElroBex.CAD
 					doc.RemovePrimitive(e);
 				}
 			}
+			List<Entity> added = new List<Entity>();
 			foreach (Entity e in results)
 			{
 				e.ID = 0;
 				doc.Add(e);
+				added.Add(e);
 			}
+			// The results are the new selection, so removed sources are no longer selected.
+			view.ClearSelections();
+			view.Select(added);
 			view.RefreshView();
 		}
 

@@ -318,6 +318,12 @@ namespace ElroBex.UI
 				ContextMenuStrip menu = _MenuFor(e.Node.Tag);
 				if (menu != null)
 				{
+					// A polyline's entity menu carries the Polyline menu too.
+					MenuManagerViewContext m = ElroBexUI.MainUI.ViewContextMenus;
+					if (m.PolylineContextMenu.Items.Count == 0)
+						ToolStripManager.RevertMerge(m.EntityContextMenu, m.PolylineContextMenu);
+					if (e.Node.Tag is Polyline)
+						ToolStripManager.Merge(m.PolylineContextMenu, m.EntityContextMenu);
 					menu.Tag = e.Node.Tag;
 					menu.Show(this, e.Location);
 				}
@@ -351,6 +357,8 @@ namespace ElroBex.UI
 			if (entities.Count > 0)
 			{
 				ui.IgnoreViewSelectionEvent = true;
+				// The selected nodes' entities replace the view's selection.
+				ui.ActiveView.ClearSelections();
 				ui.ActiveView.SelectObjects(entities.ToArray());
 				ui.IgnoreViewSelectionEvent = false;
 				ui.ActiveView.RefreshView();

@@ -607,6 +607,8 @@ namespace ElroBex.UI
             // Rolling back changes the model but does not redraw the view, so the handler redraws
             // it here. The same applies to redo.
             ElroBexUI.MainUI.UndoBuffer.RollBack();
+            // What was selected may be gone from the drawing now.
+            this._view.ClearSelections();
             this._view.RefreshView();
         }
 
@@ -614,6 +616,8 @@ namespace ElroBex.UI
         private void mnuRedo_Click(object sender, EventArgs e)
         {
             ElroBexUI.MainUI.UndoBuffer.RollForward();
+            // What was selected may be gone from the drawing now.
+            this._view.ClearSelections();
             this._view.RefreshView();
         }
 
