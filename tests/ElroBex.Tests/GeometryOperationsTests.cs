@@ -231,6 +231,13 @@ namespace ElroBex.Tests
             b.Add(3, 0, 0);
             Polyline o = Assert.Single(PolylineUtils.RemoveOverlaps(new object[] { a, b }));
             Assert.Equal(3.0, o.GetPerimeter(), 6);
+            // One polyline that runs back over itself.
+            Polyline back = new Polyline();
+            back.Add(0, 0, 0);
+            back.Add(2, 0, 0);
+            back.Add(1, 0, 0);
+            back.Add(3, 0, 0);
+            Assert.Equal(3.0, Assert.Single(PolylineUtils.RemoveOverlaps(new object[] { back })).GetPerimeter(), 6);
         }
 
         [Fact]

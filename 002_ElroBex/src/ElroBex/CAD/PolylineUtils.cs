@@ -521,13 +521,22 @@ namespace ElroBex.CAD
 				}
 			}
 			ShapeList list = new ShapeList();
+			// Segment by segment: SplitAtPoints cuts at each point once, so a polyline that runs
+			// back over itself would keep its overlaps.
 			foreach (Polyline p in polys)
 			{
-				Polyline[] pieces = p.SplitAtPoints(cuts.ToArray(), tol);
-				foreach (Polyline piece in pieces)
+				for (int i = 0; i < p.NumSegments; i++)
 				{
-					piece.ID = 0;
-					list.Add(new ShapeListItem(list.Count, piece));
+					Polyline seg = new Polyline(p);
+					seg.Points = new PolylineItemList();
+					seg.Closed = false;
+					seg.Add(p.Points[i].Point, p.Points[i].Bulge);
+					seg.Add(p.Points[(i + 1) % p.Points.Count].Point);
+					foreach (Polyline piece in seg.SplitAtPoints(cuts.ToArray(), tol))
+					{
+						piece.ID = 0;
+						list.Add(new ShapeListItem(list.Count, piece));
+					}
 				}
 			}
 			List<Polyline> result = new List<Polyline>();
