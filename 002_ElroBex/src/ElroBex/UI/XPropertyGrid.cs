@@ -23,6 +23,7 @@ namespace ElroBex.UI
 			_Grid.ToolbarVisible = false;
 			_Grid.PropertyValueChanged += _Grid_PropertyValueChanged;
 			_Grid.SelectedGridItemChanged += _Grid_SelectedGridItemChanged;
+			_GridMenu = _Grid.ContextMenu;
 			Controls.Add(_Grid);
 		}
 
@@ -142,6 +143,7 @@ namespace ElroBex.UI
 		/// is not to be relied on under Mono.
 		/// </summary>
 		private object[] _OldValues = new object[0];
+		private ContextMenu _GridMenu;
 		private string _OldValuesName;
 
 		private void _KeepOldValues(GridItem gi)
@@ -163,6 +165,7 @@ namespace ElroBex.UI
 			if (ui == null || gi == null || gi.PropertyDescriptor == null || !typeof(ICBValue).IsAssignableFrom(gi.PropertyDescriptor.PropertyType))
 			{
 				_Grid.ContextMenuStrip = null;
+				_Grid.ContextMenu = _GridMenu;
 				return;
 			}
 			PropertyDescriptor pd = gi.PropertyDescriptor;
@@ -184,6 +187,8 @@ namespace ElroBex.UI
 				item.Value = values;
 			}
 			ui.ViewContextMenus.CBValueContextMenu.Tag = item;
+			// Mono's grid has a menu of its own, which would be shown instead of the strip.
+			_Grid.ContextMenu = null;
 			_Grid.ContextMenuStrip = ui.ViewContextMenus.CBValueContextMenu;
 		}
 
