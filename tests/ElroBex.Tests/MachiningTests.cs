@@ -272,5 +272,59 @@ namespace ElroBex.Tests
                 File.Delete(path);
             }
         }
+
+        /// <summary>
+        /// The grid's editor service: DropDownControl lets the test act as the user would.
+        /// </summary>
+        private class DropDownService : IServiceProvider, System.Windows.Forms.Design.IWindowsFormsEditorService
+        {
+            public Action<System.Windows.Forms.Control> User;
+            public object GetService(Type t) { return t == typeof(System.Windows.Forms.Design.IWindowsFormsEditorService) ? this : null; }
+            public void DropDownControl(System.Windows.Forms.Control c) { User(c); }
+            public void CloseDropDown() { }
+            public System.Windows.Forms.DialogResult ShowDialog(System.Windows.Forms.Form f) { return System.Windows.Forms.DialogResult.Cancel; }
+        }
+
+        private static object EditInGrid(object owner, string property, Action<System.Windows.Forms.Control> user)
+        {
+            System.ComponentModel.PropertyDescriptor pd = System.ComponentModel.TypeDescriptor.GetProperties(owner)[property];
+            System.Drawing.Design.UITypeEditor editor = (System.Drawing.Design.UITypeEditor)pd.GetEditor(typeof(System.Drawing.Design.UITypeEditor));
+            return editor.EditValue(null, new DropDownService { User = user }, pd.GetValue(owner));
+        }
+
+        private static T Find<T>(System.Windows.Forms.Control c) where T : System.Windows.Forms.Control
+        {
+            foreach (System.Windows.Forms.Control child in c.Controls)
+                if (child is T)
+                    return (T)child;
+            return null;
+        }
+
+        [Fact]
+        public void StepoverFeedrateEditorTakesATypedFeedrateOrAPickedOption()
+        {
+            MOPProfile mop = new MOPProfile();
+            CBValue_StepoverFeedrate typed = Assert.IsType<CBValue_StepoverFeedrate>(EditInGrid(mop, "StepoverFeedrate", c => Find<System.Windows.Forms.TextBox>(c).Text = "250"));
+            Assert.Equal(StepoverFeedrateOptions.Value, typed.Option);
+            Assert.Equal(250, typed.Feedrate);
+            Assert.Equal(StepoverFeedrateOptions.PlungeFeedrate, mop.StepoverFeedrate.Option);
+
+            mop.StepoverFeedrate = typed;
+            CBValue_StepoverFeedrate picked = Assert.IsType<CBValue_StepoverFeedrate>(EditInGrid(mop, "StepoverFeedrate", c => Find<System.Windows.Forms.ListBox>(c).SelectedItem = StepoverFeedrateOptions.CutFeedrate));
+            Assert.Equal(StepoverFeedrateOptions.CutFeedrate, picked.Option);
+            Assert.Same(typed, EditInGrid(mop, "StepoverFeedrate", c => { }));
+        }
+
+        [Fact]
+        public void CBValueEditorSetsTheStateOnACopy()
+        {
+            MOPProfile mop = new MOPProfile();
+            mop.HoldingTabs = new CBValue<HoldingTabInfo>(new HoldingTabInfo { TabMethod = TabMethodOption.Manual });
+            mop.HoldingTabs.SetCache(mop.HoldingTabs.Value);
+            CBValue<HoldingTabInfo> result = Assert.IsType<CBValue<HoldingTabInfo>>(EditInGrid(mop, "HoldingTabs", c => Find<System.Windows.Forms.ListBox>(c).SelectedItem = CBValueStates.Default));
+            Assert.True(result.IsDefault);
+            Assert.False(result.IsCacheSet);
+            Assert.True(mop.HoldingTabs.IsValue);
+        }
     }
 }

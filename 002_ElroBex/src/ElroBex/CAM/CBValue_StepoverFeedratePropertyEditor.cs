@@ -1,6 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 
 namespace ElroBex.CAM
 {
@@ -14,9 +17,64 @@ namespace ElroBex.CAM
 			return UITypeEditorEditStyle.DropDown;
 		}
 
+		/// <summary>
+		/// Drops down the feedrate above the list of options. An option picked from the list is
+		/// taken at once (Value with the feedrate shown); a feedrate typed in (ended with Enter or
+		/// by leaving the drop-down) gives Option Value. The result is a new object, so the setting
+		/// another operation shares is not changed; Escape or no change returns the old value.
+		/// </summary>
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			throw new NotImplementedException();
+			IWindowsFormsEditorService service = provider == null ? null : (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
+			if (service == null)
+				return value;
+			CBValue_StepoverFeedrate old = value as CBValue_StepoverFeedrate ?? CBValue_StepoverFeedrate.DefaultFeedrate;
+			string text = old.Feedrate.ToString(CultureInfo.CurrentCulture);
+			bool cancelled = false;
+
+			Panel panel = new Panel();
+			TextBox textBox = new TextBox();
+			textBox.Dock = DockStyle.Top;
+			textBox.Text = text;
+			ListBox listBox = new ListBox();
+			listBox.Dock = DockStyle.Fill;
+			listBox.IntegralHeight = false;
+			listBox.FormattingEnabled = true;
+			listBox.Format += delegate(object s, ListControlConvertEventArgs e) { e.Value = TypeDescriptor.GetConverter(typeof(StepoverFeedrateOptions)).ConvertToString(e.ListItem); };
+			foreach (StepoverFeedrateOptions option in Enum.GetValues(typeof(StepoverFeedrateOptions)))
+				listBox.Items.Add(option);
+			listBox.Height = listBox.ItemHeight * listBox.Items.Count + 4;
+			panel.Controls.Add(listBox);
+			panel.Controls.Add(textBox);
+			panel.Height = textBox.PreferredHeight + listBox.Height;
+			listBox.SelectedIndexChanged += delegate { service.CloseDropDown(); };
+			textBox.KeyDown += delegate(object s, KeyEventArgs e)
+			{
+				if (e.KeyCode == Keys.Escape)
+					cancelled = true;
+				if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return)
+					service.CloseDropDown();
+			};
+			service.DropDownControl(panel);
+
+			if (cancelled)
+				return value;
+			CBValue_StepoverFeedrate result = new CBValue_StepoverFeedrate(old);
+			if (listBox.SelectedItem != null)
+			{
+				result.Option = (StepoverFeedrateOptions)listBox.SelectedItem;
+			}
+			else if (textBox.Text != text)
+			{
+				result.Option = StepoverFeedrateOptions.Value;
+			}
+			else
+			{
+				return value;
+			}
+			if (result.Option == StepoverFeedrateOptions.Value)
+				result.Feedrate = double.Parse(textBox.Text, NumberStyles.Float, CultureInfo.CurrentCulture);
+			return result;
 		}
 	}
 }

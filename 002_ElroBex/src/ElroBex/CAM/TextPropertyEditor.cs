@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Windows.Forms;
+using ElroBex.Util;
 
 namespace ElroBex.CAM
 {
@@ -14,9 +16,48 @@ namespace ElroBex.CAM
 			return UITypeEditorEditStyle.Modal;
 		}
 
+		/// <summary>
+		/// Opens a modal dialog with the text; OK returns the edited text, anything else the old
+		/// value.
+		/// </summary>
 		public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
 		{
-			throw new NotImplementedException();
+			using (Form form = new Form())
+			{
+				form.Text = context != null && context.PropertyDescriptor != null ? context.PropertyDescriptor.DisplayName : TextTranslation.Resource("Text");
+				form.Width = 520;
+				form.Height = 400;
+				form.StartPosition = FormStartPosition.CenterParent;
+				form.ShowInTaskbar = false;
+				FlowLayoutPanel buttons = new FlowLayoutPanel();
+				buttons.Dock = DockStyle.Bottom;
+				buttons.FlowDirection = FlowDirection.RightToLeft;
+				buttons.Height = 34;
+				Button cancel = new Button();
+				cancel.Text = TextTranslation.Resource("Cancel");
+				cancel.DialogResult = DialogResult.Cancel;
+				Button ok = new Button();
+				ok.Text = TextTranslation.Resource("OK");
+				ok.DialogResult = DialogResult.OK;
+				buttons.Controls.Add(cancel);
+				buttons.Controls.Add(ok);
+				// Enter and Tab belong to the text, so OK is a click and Cancel is Escape.
+				TextBox text = new TextBox();
+				text.Multiline = true;
+				text.AcceptsReturn = true;
+				text.AcceptsTab = true;
+				text.WordWrap = false;
+				text.ScrollBars = ScrollBars.Both;
+				text.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9f);
+				text.Dock = DockStyle.Fill;
+				text.Text = value as string ?? string.Empty;
+				form.Controls.Add(text);
+				form.Controls.Add(buttons);
+				form.CancelButton = cancel;
+				if (form.ShowDialog() != DialogResult.OK)
+					return value;
+				return text.Text;
+			}
 		}
 	}
 }

@@ -12,6 +12,7 @@ namespace ElroBex.Values
 	/// </summary>
 	[Serializable]
 	[TypeConverter(typeof(CBValueTypeConverter))]
+	[Editor(typeof(CBValuePropertyEditor), typeof(System.Drawing.Design.UITypeEditor))]
 	public class CBValue<T> : ICBValue
 	{
 		private T _Value;
