@@ -248,6 +248,67 @@ namespace ElroBex.Tests
             Assert.Equal(tp.Points[1].Point, tp.LastPoint);
         }
 
+        /// <summary>
+        /// A pyramid 20×20 at the base, 10 high: Z = 10 - the larger of |x-10| and |y-10|.
+        /// </summary>
+        private static Surface Pyramid()
+        {
+            Surface s = new Surface();
+            s.Points.Add(new Point3F(0, 0, 0));
+            s.Points.Add(new Point3F(20, 0, 0));
+            s.Points.Add(new Point3F(20, 20, 0));
+            s.Points.Add(new Point3F(0, 20, 0));
+            s.Points.Add(new Point3F(10, 10, 10));
+            s.Faces = new TriangleFace[] { new TriangleFace(0, 1, 4), new TriangleFace(1, 2, 4), new TriangleFace(2, 3, 4), new TriangleFace(3, 0, 4) };
+            return s;
+        }
+
+        [Fact]
+        public void SurfaceProfileFollowsAPyramid()
+        {
+            CADFile doc = new CADFile();
+            Surface pyramid = Pyramid();
+            doc.Add(pyramid);
+            ElroBexUI ui = NewMainUI(doc);
+
+            // Horizontal scanlines: never below the surface, at most a radius (rounded to whole
+            // grid cells, 0.6 apart) above it (slope 1).
+            MOP3DSurface mop = InsertAndGenerate<MOP3DSurface>(ui, pyramid, ui.InsertCAM_3DSurface, m =>
+            {
+                m.DepthIncrement = 0;
+                m.StepOver = 0.1;
+            });
+            Assert.NotEmpty(mop.ToolPaths);
+            double top = double.MinValue;
+            foreach (Polyline tp in mop.ToolPaths)
+            {
+                foreach (PolylineItem pi in tp.Points)
+                {
+                    double z = 10 - Math.Max(Math.Abs(pi.Point.X - 10), Math.Abs(pi.Point.Y - 10));
+                    Assert.InRange(pi.Point.Z, z - 0.01, Math.Max(z, 0) + 3.31);
+                    top = Math.Max(top, pi.Point.Z);
+                }
+            }
+            Assert.Equal(10, top, 3);
+
+            // Waterline: the contour at each level lies one tool radius outside the pyramid's cut.
+            mop = InsertAndGenerate<MOP3DSurface>(ui, pyramid, ui.InsertCAM_3DSurface, m =>
+            {
+                m.Profile3DMethod = Profile3DMethods.WaterlineFinish;
+                m.DepthIncrement = 2.5;
+            });
+            Assert.NotEmpty(mop.ToolPaths);
+            foreach (Polyline tp in mop.ToolPaths)
+            {
+                foreach (PolylineItem pi in tp.Points)
+                {
+                    double half = 10 - pi.Point.Z;
+                    double dx = Math.Max(Math.Abs(pi.Point.X - 10) - half, 0), dy = Math.Max(Math.Abs(pi.Point.Y - 10) - half, 0);
+                    Assert.InRange(Math.Sqrt(dx * dx + dy * dy), 2.99, 3.01);
+                }
+            }
+        }
+
         [Fact]
         public void NCFileIsReadAsItsMoves()
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace ElroBex.CAD
 {
@@ -7,5 +8,7 @@ namespace ElroBex.CAD
 	/// </summary>
 	public class ShapeIntersection
 	{
+		/// <summary>Indexes (in the list) of the shapes through the point.</summary>
+		public List<int> Shapes = new List<int>();
 	}
 }

@@ -308,24 +308,165 @@ namespace ElroBex.CAD
 			return result;
 		}
 
+		/// <summary>
+		/// Every point where polylines of the list cross or touch each other or themselves
+		/// (Polyline.PolylineIntersections), with the indexes of the shapes through it; points
+		/// within tol are one. Null when there are none.
+		/// </summary>
 		public Dictionary<Point2F, ShapeIntersection> GetIntersections(double tol)
 		{
-			throw new NotImplementedException();
+			Dictionary<Point2F, ShapeIntersection> result = new Dictionary<Point2F, ShapeIntersection>();
+			Rect2F[] box = new Rect2F[Count];
+			for (int i = 0; i < Count; i++)
+			{
+				box[i] = _Box(this[i].Shape as Polyline, tol);
+			}
+			for (int i = 0; i < Count; i++)
+			{
+				Polyline a = this[i].Shape as Polyline;
+				if (a == null)
+				{
+					continue;
+				}
+				for (int j = i; j < Count; j++)
+				{
+					Polyline b = this[j].Shape as Polyline;
+					if (b == null || !box[i].IsInside(box[j]))
+					{
+						continue;
+					}
+					foreach (Point2F p in Polyline.PolylineIntersections(a, b, tol))
+					{
+						_Record(result, p, i, tol);
+						_Record(result, p, j, tol);
+					}
+				}
+			}
+			return result.Count > 0 ? result : null;
 		}
 
+		/// <summary>
+		/// The points where p crosses or touches polylines of the list, with the indexes of
+		/// those shapes; null when there are none.
+		/// </summary>
 		public Dictionary<Point2F, ShapeIntersection> GetIntersections(Polyline p, double tol)
 		{
-			throw new NotImplementedException();
+			Dictionary<Point2F, ShapeIntersection> result = new Dictionary<Point2F, ShapeIntersection>();
+			Rect2F pbox = _Box(p, tol);
+			for (int i = 0; i < Count; i++)
+			{
+				Polyline a = this[i].Shape as Polyline;
+				if (a == null || !pbox.IsInside(_Box(a, tol)))
+				{
+					continue;
+				}
+				foreach (Point2F q in Polyline.PolylineIntersections(a, p, tol))
+				{
+					_Record(result, q, i, tol);
+				}
+			}
+			return result.Count > 0 ? result : null;
 		}
 
+		/// <summary>
+		/// The polylines split at the given points (SplitAtPoints), keyed by their index in the
+		/// list; only shapes that fall into more than one piece are in it. Null when none does.
+		/// </summary>
 		public Dictionary<int, ShapeList> BreakAtIntersections(Dictionary<Point2F, ShapeIntersection> i, double tol)
 		{
-			throw new NotImplementedException();
+			Dictionary<int, List<Point2F>> cuts = new Dictionary<int, List<Point2F>>();
+			foreach (KeyValuePair<Point2F, ShapeIntersection> kv in i)
+			{
+				foreach (int index in kv.Value.Shapes)
+				{
+					if (!cuts.ContainsKey(index))
+					{
+						cuts.Add(index, new List<Point2F>());
+					}
+					cuts[index].Add(kv.Key);
+				}
+			}
+			Dictionary<int, ShapeList> result = new Dictionary<int, ShapeList>();
+			foreach (KeyValuePair<int, List<Point2F>> kv in cuts)
+			{
+				Polyline[] pieces = ((Polyline)this[kv.Key].Shape).SplitAtPoints(kv.Value.ToArray(), tol);
+				if (pieces == null || pieces.Length < 2)
+				{
+					continue;
+				}
+				ShapeList list = new ShapeList(pieces.Length);
+				foreach (Polyline piece in pieces)
+				{
+					ShapeListItem item = new ShapeListItem(this[kv.Key].EntityID, piece);
+					item.Tag = this[kv.Key].Tag;
+					list.Add(item);
+				}
+				result.Add(kv.Key, list);
+			}
+			return result.Count > 0 ? result : null;
 		}
 
-		public ShapeList Union(bool b)
+		/// <summary>
+		/// The outlines of the shapes merged where they overlap (ShapeUnioner2); with
+		/// preserve_id the pieces keep the ID of their source shape.
+		/// </summary>
+		public ShapeList Union(bool preserve_id)
 		{
-			throw new NotImplementedException();
+			ShapeUnioner2 su = new ShapeUnioner2(this);
+			su.PreserveID = preserve_id;
+			su.UnionShapes();
+			ShapeList result = new ShapeList();
+			foreach (Polyline p in su.JoinedSegments)
+			{
+				result.Add(new ShapeListItem(p.ID, p));
+			}
+			foreach (Polyline p in su.Segments)
+			{
+				result.Add(new ShapeListItem(p.ID, p));
+			}
+			foreach (ShapeUnionItem2 item in su.UnionItems)
+			{
+				// shapes that met nothing and were kept whole
+				if (!item.Immutable && !item.Suppress && (item.Segments == null || item.Segments.Count == 0))
+				{
+					result.Add(new ShapeListItem(item.EntID, new Polyline(item.Shape)));
+				}
+			}
+			return result;
+		}
+
+		private static void _Record(Dictionary<Point2F, ShapeIntersection> found, Point2F p, int shape, double tol)
+		{
+			Point2F key = p;
+			foreach (Point2F q in found.Keys)
+			{
+				if (Point2F.Distance(p, q) <= tol)
+				{
+					key = q;
+					break;
+				}
+			}
+			ShapeIntersection si;
+			if (!found.TryGetValue(key, out si))
+			{
+				si = new ShapeIntersection();
+				found.Add(key, si);
+			}
+			if (!si.Shapes.Contains(shape))
+			{
+				si.Shapes.Add(shape);
+			}
+		}
+
+		private static Rect2F _Box(Polyline p, double tol)
+		{
+			if (p == null)
+			{
+				return new Rect2F();
+			}
+			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
+			p.GetExtrema(ref min, ref max, false);
+			return new Rect2F(new Point2F(min.X - tol, min.Y - tol), new Point2F(max.X + tol, max.Y + tol));
 		}
 		#endregion
 

@@ -72,19 +72,70 @@ namespace ElroBex.CAD
 			}
 		}
 
+		/// <summary>
+		/// The Z of face's plane at (x, y) when the point lies in the face's plan view (edges
+		/// included) and that Z lies between zmin and zmax; NaN otherwise (and for upright faces).
+		/// </summary>
 		public double GetZAtPoint(int face, double x, double y, double zmax, double zmin)
 		{
-			throw new NotImplementedException();
+			Triangle3F tri = GetFace(face);
+			double param = 0.0;
+			if (!((Triangle2F)tri).PointInTriangle(new Point2F(x, y), true, 0.0, ref param))
+			{
+				return double.NaN;
+			}
+			double z = GetZAtPoint2(face, tri, new Point2F(x, y));
+			return z >= zmin && z <= zmax ? z : double.NaN;
 		}
 
+		/// <summary>
+		/// The Z of the plane of tri (face number face) above p, which the caller has found in
+		/// the triangle; NaN for an upright face.
+		/// </summary>
 		public double GetZAtPoint2(int face, Triangle3F tri, Point2F p)
 		{
-			throw new NotImplementedException();
+			Point3F hit = tri.LinePlaneIntersection(new Point3F(p.X, p.Y, 0.0), new Point3F(p.X, p.Y, 1.0));
+			return hit.IsUndefined ? double.NaN : hit.Z;
 		}
 
-		public Dictionary<Line3F, List<int>> GetEdgeList3F(bool b)
+		/// <summary>
+		/// Every edge once (the two faces that share it walk it opposite ways) with the faces
+		/// that have it; points are matched by position. With high_first the edge runs from its
+		/// higher end to its lower one (SurfaceSlicer reads p1 as the top).
+		/// </summary>
+		public Dictionary<Line3F, List<int>> GetEdgeList3F(bool high_first)
 		{
-			throw new NotImplementedException();
+			Dictionary<Line3F, List<int>> result = new Dictionary<Line3F, List<int>>();
+			for (int i = 0; i < _Faces.Length; i++)
+			{
+				TriangleFace f = _Faces[i];
+				int[] corners = { f.A, f.B, f.C };
+				for (int k = 0; k < 3; k++)
+				{
+					Point3F a = _Points[corners[k]];
+					Point3F b = _Points[corners[(k + 1) % 3]];
+					if (high_first && a.Z != b.Z ? a.Z < b.Z : _Before(b, a))
+					{
+						Point3F t = a;
+						a = b;
+						b = t;
+					}
+					Line3F key = new Line3F(a, b);
+					List<int> faces;
+					if (!result.TryGetValue(key, out faces))
+					{
+						faces = new List<int>();
+						result.Add(key, faces);
+					}
+					faces.Add(i);
+				}
+			}
+			return result;
+		}
+
+		private static bool _Before(Point3F a, Point3F b)
+		{
+			return a.X != b.X ? a.X < b.X : a.Y != b.Y ? a.Y < b.Y : a.Z < b.Z;
 		}
 
 		/// <summary>
