@@ -80,7 +80,7 @@ namespace ElroBex.CAD
 		{
 			Triangle3F tri = GetFace(face);
 			double param = 0.0;
-			if (!((Triangle2F)tri).PointInTriangle(new Point2F(x, y), true, 0.0, ref param))
+			if (!((Triangle2F)tri).PointInTriangle(new Point2F(x, y), true, 1E-9, ref param))
 			{
 				return double.NaN;
 			}
