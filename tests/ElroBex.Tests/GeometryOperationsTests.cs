@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
 using ElroBex.CAD;
 using ElroBex.Geom;
+using ElroBex.UI;
 using Xunit;
 
 namespace ElroBex.Tests
@@ -390,6 +393,59 @@ namespace ElroBex.Tests
             Assert.True(half.PointInside(new Point2F(0, 0.9)));
             Assert.False(half.PointInside(new Point2F(0, -0.1)));
             Assert.False(half.PointInside(new Point2F(0.9, 0.9)));
+        }
+    }
+
+    [Collection("MainUI")]
+    public class RegionSelectionTests
+    {
+        /// <summary>
+        /// Square and circle picked in the drawing tree, Convert To Region, then a Ctrl+click on
+        /// the region's node: the selection is the region alone, not the sources again.
+        /// </summary>
+        [Fact]
+        public void CtrlClickInTreeAfterConvertToRegionSelectsTheRegionOnly()
+        {
+            ElroBexUI ui = new ElroBexUI();
+            ElroBexUI.MainUI = ui;
+            CADView view = ui.ActiveView;
+            Polyline square = new Polyline();
+            square.Add(0, 0, 0);
+            square.Add(10, 0, 0);
+            square.Add(10, 10, 0);
+            square.Add(0, 10, 0);
+            square.Closed = true;
+            Circle c = new Circle(5, 5, 2);
+            view.CADFile.Add(square);
+            view.CADFile.Add(c);
+            ui.CADFileTree.RefreshTree();
+            SelectNodes(ui.CADFileTree, square, c);
+            RegionUtils.InsertRegionFromGeometry(view);
+            Region r = Assert.IsType<Region>(Assert.Single(view.SelectedEntities));
+            // a Ctrl+click adds the node to the tree's selected nodes
+            List<object> tags = ui.CADFileTree.SelectedTags;
+            tags.Add(r);
+            SelectNodes(ui.CADFileTree, tags.ToArray());
+            Assert.Same(r, Assert.Single(view.SelectedEntities));
+            Assert.Single(r.HoleCurves);
+        }
+
+        private static void SelectNodes(CBFileTreeView tree, params object[] tags)
+        {
+            List<TreeNode> nodes = new List<TreeNode>();
+            Stack<TreeNode> todo = new Stack<TreeNode>();
+            foreach (TreeNode n in tree.Nodes)
+                todo.Push(n);
+            while (todo.Count > 0)
+            {
+                TreeNode n = todo.Pop();
+                if (Array.IndexOf(tags, n.Tag) >= 0)
+                    nodes.Add(n);
+                foreach (TreeNode child in n.Nodes)
+                    todo.Push(child);
+            }
+            typeof(CBFileTreeView).GetMethod("_SelectNodes", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(tree, new object[] { nodes });
         }
     }
 }

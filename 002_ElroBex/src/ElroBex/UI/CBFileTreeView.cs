@@ -429,6 +429,17 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
+		/// Unmarks the selected nodes, so a Ctrl+click after the view's selection changed does
+		/// not bring their objects back.
+		/// </summary>
+		public void ClearNodeSelection()
+		{
+			foreach (TreeNode node in _SelectedNodes)
+				node.BackColor = BackColor;
+			_SelectedNodes.Clear();
+		}
+
+		/// <summary>
 		/// The context menu the Designer gives the node's kind of object.
 		/// </summary>
 		private static ContextMenuStrip _MenuFor(object tag)

@@ -93,7 +93,11 @@ namespace ElroBex.UI
 			ActiveView.SelectionChanged += delegate
 			{
 				if (!IgnoreViewSelectionEvent)
+				{
+					// a selection made in the view or by a command is no longer the tree's
+					CADFileTree.ClearNodeSelection();
 					ObjectProperties.SelectedObjects = ActiveView.Selection.ToArray();
+				}
 				CBFileTreeView.MenuTree = null;
 			};
 			Menus = new MenuManager();
