@@ -844,8 +844,9 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
-		/// The shortcut keys of the view's context menu (Select All, Snap to grid, ...) work while
-		/// the view has the focus, as they would if the menu were its ContextMenuStrip.
+		/// The shortcut keys of the view's context menu (Select All, Undo, Generate toolpaths, ...)
+		/// work while the view has the focus and no edit mode runs, as they would if the menu were
+		/// its ContextMenuStrip.
 		/// </summary>
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
@@ -868,13 +869,29 @@ namespace ElroBex.UI
 				ToolStripMenuItem m = i as ToolStripMenuItem;
 				if (m == null || !m.Enabled)
 					continue;
-				if (m.ShortcutKeys == keyData)
+				if (m.ShortcutKeys == keyData || (!string.IsNullOrEmpty(m.ShortcutKeyDisplayString) && _DisplayedKeys(m.ShortcutKeyDisplayString) == keyData))
 					return m;
 				ToolStripMenuItem found = _FindShortcut(m.DropDownItems, keyData);
 				if (found != null)
 					return found;
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The keys of a shortcut the menu shows as text only (most items of the Designer give
+		/// "Ctrl+Z" and the like as display strings).
+		/// </summary>
+		private static Keys _DisplayedKeys(string text)
+		{
+			try
+			{
+				return (Keys)new KeysConverter().ConvertFromInvariantString(text);
+			}
+			catch (Exception)
+			{
+				return Keys.None;
+			}
 		}
 
 		protected override bool IsInputKey(Keys keyData)
