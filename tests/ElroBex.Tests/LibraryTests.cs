@@ -149,11 +149,13 @@ namespace ElroBex.Tests
             _ui.UndoBuffer.RollBack();
             Assert.True(first.Enabled);
 
+            first.MachineOps.Add(new MOPPocket { Name = "P" });
             string path = Path.Combine(_dir, "parts.ebx");
             Directory.CreateDirectory(_dir);
             doc.SaveAs(path);
             CADFile read = CADFile.Open(path);
             Assert.Equal(new[] { "Part1", "Part2" }, read.Parts.Select(p => p.Name));
+            Assert.Equal("P", Assert.Single(read.Parts[0].MachineOps).Name);
             Assert.Same(read.Parts[0], read.ActivePart);
             Assert.Same(read, read.ActivePart.CADFile);
 

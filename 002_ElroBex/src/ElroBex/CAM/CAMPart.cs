@@ -67,6 +67,10 @@ namespace ElroBex.CAM
 			{
 				return this._MachineOps;
 			}
+			set
+			{
+				this._MachineOps = value;
+			}
 		}
 
 		[DefaultValue(NestingMethod.None), Category("Nesting"), Description("How copies of the part are placed.")]
