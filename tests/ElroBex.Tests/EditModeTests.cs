@@ -106,7 +106,7 @@ namespace ElroBex.Tests
         /// <summary>
         /// Answers the next value prompts (ThisApplication.PromptForValue) in turn.
         /// </summary>
-        private static void Answer(params string[] answers)
+        internal static void Answer(params string[] answers)
         {
             int next = 0;
             Timer timer = new Timer();

@@ -32,6 +32,41 @@ namespace ElroBex.Tests
             return path;
         }
 
+        [Fact]
+        public void TextFilePointsFollowTheAskedPattern()
+        {
+            ElroBex.UI.ElroBexUI ui = ElroBex.UI.ElroBexUI.MainUI;
+            System.Windows.Forms.Form top = ElroBex.ThisApplication.TopWindow;
+            ElroBex.UI.ElroBexUI.MainUI = new ElroBex.UI.ElroBexUI();
+            ElroBex.ThisApplication.TopWindow = null;
+            try
+            {
+                string file = Write("points.txt", "1.5,2,3\n-4,5.25,0\n");
+                EditModeTests.Answer(@"\s*{$f},{$f},{$f}");
+                PointList points = ParsePoints(file);
+                Assert.Equal(2, points.Points.Count);
+                Assert.Equal(new Point3F(-4, 5.25, 0), points.Points[1]);
+
+                // a line with fewer numbers than the pattern's two is no point list
+                file = Write("short.txt", "7\n");
+                EditModeTests.Answer(@"{$f}");
+                Assert.Null(ParsePoints(file));
+            }
+            finally
+            {
+                ElroBex.UI.ElroBexUI.MainUI = ui;
+                ElroBex.ThisApplication.TopWindow = top;
+            }
+        }
+
+        // the reader is internal to the library, as the menu's handler uses it
+        private static PointList ParsePoints(string file)
+        {
+            Type reader = typeof(PointList).Assembly.GetType("ElroBex.CAD.TextFileToPointList");
+            object r = Activator.CreateInstance(reader, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { file }, null);
+            return (PointList)reader.GetMethod("ParsePoints").Invoke(r, null);
+        }
+
         private static string Dxf(params string[] pairs)
         {
             return string.Join("\n", pairs) + "\n";
