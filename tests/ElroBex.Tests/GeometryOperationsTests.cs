@@ -400,6 +400,48 @@ namespace ElroBex.Tests
     public class RegionSelectionTests
     {
         /// <summary>
+        /// An operation on an empty selection tells the user so and changes nothing.
+        /// </summary>
+        [Fact]
+        public void UnionOnAnEmptySelectionTellsTheUserAndChangesNothing()
+        {
+            ElroBexUI ui = new ElroBexUI();
+            ElroBexUI.MainUI = ui;
+            Form top = ElroBex.ThisApplication.TopWindow;
+            ElroBex.ThisApplication.TopWindow = null;
+            ui.ActiveView.CADFile.Add(new Circle(0, 0, 1));
+            ui.ActiveView.ClearSelections();
+            List<string> shown = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.Visible && f != top)
+                    {
+                        shown.Add(f.Text);
+                        timer.Stop();
+                        f.Close();
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                PolylineUtils.PolylineUnion(ui.ActiveView);
+            }
+            finally
+            {
+                timer.Stop();
+                ElroBex.ThisApplication.TopWindow = top;
+            }
+            Assert.Single(shown);
+            Assert.Single(ui.ActiveView.CADFile.ActiveLayer.Entities);
+        }
+
+        /// <summary>
         /// Square and circle picked in the drawing tree, Convert To Region, then a Ctrl+click on
         /// the region's node: the selection is the region alone, not the sources again.
         /// </summary>
