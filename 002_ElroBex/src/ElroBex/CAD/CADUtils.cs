@@ -22,9 +22,8 @@ namespace ElroBex.CAD
 		public static void Fillet()
 		{
 			ElroBex.UI.ICADView view = ElroBex.UI.ElroBexUI.MainUI.ActiveView;
-			if (view.SelectedEntities.Length == 0)
+			if (PolylineUtils._Selection(view) == null)
 			{
-				ThisApplication.MsgBox(ElroBex.Util.TextTranslation.Resource("SELECT_OBJECTS_FIRST"));
 				return;
 			}
 			object value = ThisApplication.PromptForValue("Fillet", "Radius", typeof(double));

@@ -87,7 +87,7 @@ namespace ElroBex.CAD
 		public static void CreatePointlistFromCenters()
 		{
 			ICADView view = ElroBexUI.MainUI.ActiveView;
-			object[] sel = _Selection(view);
+			object[] sel = PolylineUtils._Selection(view);
 			if (sel == null)
 			{
 				return;
@@ -101,7 +101,7 @@ namespace ElroBex.CAD
 		public static void CreatePointlistFromExtrema()
 		{
 			ICADView view = ElroBexUI.MainUI.ActiveView;
-			object[] sel = _Selection(view);
+			object[] sel = PolylineUtils._Selection(view);
 			if (sel == null)
 			{
 				return;
@@ -284,20 +284,9 @@ namespace ElroBex.CAD
 			return true;
 		}
 
-		private static object[] _Selection(ICADView view)
-		{
-			object[] sel = view == null ? null : view.SelectedEntities;
-			if (sel == null || sel.Length == 0)
-			{
-				ThisApplication.MsgBox(TextTranslation.Resource("SELECT_OBJECTS_FIRST"));
-				return null;
-			}
-			return sel;
-		}
-
 		private static List<Polyline> _Shapes(ICADView view)
 		{
-			object[] sel = _Selection(view);
+			object[] sel = PolylineUtils._Selection(view);
 			if (sel == null)
 			{
 				return null;

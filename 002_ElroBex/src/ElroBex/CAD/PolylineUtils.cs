@@ -849,7 +849,7 @@ namespace ElroBex.CAD
 		/// <summary>
 		/// The view's selection, or null after telling the user that nothing is selected.
 		/// </summary>
-		private static object[] _Selection(ICADView view)
+		internal static object[] _Selection(ICADView view)
 		{
 			object[] sel = view == null ? null : view.SelectedEntities;
 			if (sel == null || sel.Length == 0)

@@ -178,14 +178,7 @@ namespace ElroBex.CAM
 		/// </summary>
 		public string GetUniqueName(string basename)
 		{
-			if (!this.Contains(basename))
-				return basename;
-			for (int i = 1; ; i++)
-			{
-				string name = basename + i;
-				if (!this.Contains(name))
-					return name;
-			}
+			return ElroBex.Library.LibraryNames.Unique(basename, this.Contains);
 		}
 
 		/// <summary>
@@ -193,16 +186,8 @@ namespace ElroBex.CAM
 		/// </summary>
 		public bool Rename(string newname)
 		{
-			if (string.IsNullOrEmpty(newname))
+			if (!ElroBex.Library.LibraryNames.RenameFile(ref this._FileName, newname))
 				return false;
-			string file = Path.Combine(Path.GetDirectoryName(this._FileName) ?? string.Empty, newname + Path.GetExtension(this._FileName));
-			if (File.Exists(this._FileName))
-			{
-				if (File.Exists(file))
-					return false;
-				File.Move(this._FileName, file);
-			}
-			this._FileName = file;
 			this._Name = newname;
 			return true;
 		}

@@ -207,14 +207,7 @@ namespace ElroBex.Library
 		/// </summary>
 		public string GetUniqueName(string basename)
 		{
-			if (!this.Contains(basename))
-				return basename;
-			for (int i = 1; ; i++)
-			{
-				string name = basename + i;
-				if (!this.Contains(name))
-					return name;
-			}
+			return LibraryNames.Unique(basename, this.Contains);
 		}
 
 		/// <summary>
@@ -222,16 +215,8 @@ namespace ElroBex.Library
 		/// </summary>
 		public bool Rename(string newname)
 		{
-			if (string.IsNullOrEmpty(newname))
+			if (!LibraryNames.RenameFile(ref this._FileName, newname))
 				return false;
-			string file = Path.Combine(Path.GetDirectoryName(this._FileName) ?? string.Empty, newname + Path.GetExtension(this._FileName));
-			if (File.Exists(this._FileName))
-			{
-				if (File.Exists(file))
-					return false;
-				File.Move(this._FileName, file);
-			}
-			this._FileName = file;
 			this._Name = newname;
 			return true;
 		}

@@ -108,14 +108,7 @@ namespace ElroBex.Library
 		/// </summary>
 		public string GetUniqueName(string basename)
 		{
-			if (!this.Contains(basename))
-				return basename;
-			for (int i = 1; ; i++)
-			{
-				string name = basename + i;
-				if (!this.Contains(name))
-					return name;
-			}
+			return LibraryNames.Unique(basename, this.Contains);
 		}
 
 		/// <summary>
