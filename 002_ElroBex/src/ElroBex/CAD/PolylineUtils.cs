@@ -604,24 +604,6 @@ namespace ElroBex.CAD
 					result.Add(new Polyline(hole));
 				}
 			}
-			else if (e is Line)
-			{
-				Polyline p = new Polyline();
-				foreach (Point3F pt in ((Line)e).Points)
-				{
-					p.Add(pt);
-				}
-				result.Add(p);
-			}
-			else if (e is Arc)
-			{
-				Arc a = (Arc)e;
-				Arc2F arc = new Arc2F(a.Point, a.Radius, a.Start, a.Sweep);
-				Polyline p = new Polyline();
-				p.Add(new Point3F(arc.P1.X, arc.P1.Y, a.Point.Z), Math.Tan(a.Sweep * Math.PI / 180.0 / 4.0));
-				p.Add(new Point3F(arc.P2.X, arc.P2.Y, a.Point.Z));
-				result.Add(p);
-			}
 			else if (e is Circle)
 			{
 				result.Add(((Circle)e).ToPolyline());
