@@ -73,12 +73,11 @@ namespace ElroBex.CAM
 			PointList cycle = null;
 			foreach (string raw in lines)
 			{
-				string line = Regex.Replace(raw, @"\([^)]*\)|;.*$", string.Empty).ToUpperInvariant();
 				bool move = false, hasXY = false;
-				foreach (Match m in Regex.Matches(line, @"([A-Z])\s*([-+]?[0-9]*\.?[0-9]+)"))
+				foreach (KeyValuePair<char, double> word in Words(raw))
 				{
-					char letter = m.Groups[1].Value[0];
-					double v = double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);
+					char letter = word.Key;
+					double v = word.Value;
 					switch (letter)
 					{
 						case 'G':
@@ -117,6 +116,18 @@ namespace ElroBex.CAM
 			}
 			this._DrillPoints.RemoveAll(p => p.Points.Count == 0);
 			return true;
+		}
+
+		/// <summary>
+		/// The words of a G-code line (letter and number) in their order, comments left out.
+		/// </summary>
+		internal static IEnumerable<KeyValuePair<char, double>> Words(string line)
+		{
+			line = Regex.Replace(line, @"\([^)]*\)|;.*$", string.Empty).ToUpperInvariant();
+			foreach (Match m in Regex.Matches(line, @"([A-Z])\s*([-+]?[0-9]*\.?[0-9]+)"))
+			{
+				yield return new KeyValuePair<char, double>(m.Groups[1].Value[0], double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture));
+			}
 		}
 	}
 }

@@ -39,25 +39,12 @@ namespace ElroBex.CAM
 			Polyline current = null;
 			foreach (string raw in File.ReadAllLines(filename))
 			{
-				string line = raw;
-				int c = line.IndexOfAny(new char[] { '(', ';' });
-				if (c >= 0)
-					line = line.Substring(0, c);
-				line = line.ToUpperInvariant();
 				Dictionary<char, double> words = new Dictionary<char, double>();
 				bool move = false;
-				for (int i = 0; i < line.Length; i++)
+				foreach (KeyValuePair<char, double> word in GCodeFile.Words(raw))
 				{
-					char letter = line[i];
-					if (letter < 'A' || letter > 'Z')
-						continue;
-					int j = i + 1;
-					while (j < line.Length && (char.IsDigit(line[j]) || line[j] == '.' || line[j] == '-' || line[j] == '+' || line[j] == ' '))
-						j++;
-					double v;
-					if (!double.TryParse(line.Substring(i + 1, j - i - 1).Replace(" ", ""), NumberStyles.Float, CultureInfo.InvariantCulture, out v))
-						continue;
-					i = j - 1;
+					char letter = word.Key;
+					double v = word.Value;
 					if (letter == 'G')
 					{
 						if (v == 0 || v == 1 || v == 2 || v == 3)
