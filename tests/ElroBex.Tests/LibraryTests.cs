@@ -101,7 +101,7 @@ namespace ElroBex.Tests
         }
 
         [Fact]
-        public void StyleVariantTakesItsParentsValuesAndNewOperationTheActiveTool()
+        public void StyleVariantTakesItsParentsValuesAndNewOperationTheActiveStyle()
         {
             MenuManagerViewContext m = _ui.ViewContextMenus;
             CAMStyleLibrary styles = new CAMStyleLibrary(Path.Combine(_dir, "Styles", "templates.xml"));
@@ -110,6 +110,9 @@ namespace ElroBex.Tests
             CAMStyle parent = styles.Find("Style");
             parent.TargetDepth = -5;
             parent.DepthIncrement = 2.5;
+            parent.ToolNumber = 3;
+            parent.ToolDiameter = 6;
+            parent.CutFeedrate = 800;
             Click(m.CAMTemplateContextMenu, parent, "mnuCAMTemplateAddCAMTemplate");
             CAMStyle variant = styles.Find("Style1");
             Assert.Equal("Style", variant.Style);
@@ -118,11 +121,6 @@ namespace ElroBex.Tests
             Assert.True(styles.SaveToXml());
             Assert.True(styles.ReadFromXml(true));
             Click(m.CAMTemplateContextMenu, styles.Find("Style1"), "mnuCAMTemplateSetActive");
-
-            ToolLibrary lib = new ToolLibrary(Path.Combine(_dir, "Tools", "Tools.xml"));
-            ElroBexConfig.Defaults.ToolLibraries.Add(lib);
-            lib.Add(new ToolDefinition("Mill", 3) { Diameter = 6, CutFeedrate = 800 });
-            Click(m.ToolDefinitionContextMenu, lib[0], "mnuToolDefinitionSetActive");
 
             MOPProfile mop = new MOPProfile();
             CAMUtils.ApplyActiveDefaults(mop);

@@ -594,7 +594,7 @@ namespace ElroBex.CAM
 
 		/// <summary>
 		/// Gives a new operation its defaults: the settings of the active CAM style (through the
-		/// styles it inherits from), then the number, size, feeds and speed of the active tool.
+		/// styles it inherits from), its tool settings included.
 		/// </summary>
 		public static void ApplyActiveDefaults(MachineOp mop)
 		{
@@ -603,10 +603,6 @@ namespace ElroBex.CAM
 				style = ((CAMStyle)style).Resolve();
 			if (style != null)
 				style.ApplyTemplateToMOP(mop);
-			ToolDefinition tool = ElroBexConfig.Defaults.ToolLibraries != null
-				? ElroBexConfig.Defaults.ToolLibraries.ActiveItem as ToolDefinition : null;
-			if (tool != null)
-				tool.ApplyToMOP(mop);
 		}
 
 		#region G-code output

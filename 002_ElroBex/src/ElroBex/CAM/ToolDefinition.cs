@@ -16,12 +16,6 @@ namespace ElroBex.CAM
 
 		private ToolProfiles _ToolProfile = ToolProfiles.BullNose;
 
-		private double _CutFeedrate = 300.0;
-
-		private double _PlungeFeedrate = 30.0;
-
-		private int _SpindleSpeed;
-
 		public ToolDefinition()
 		{
 		}
@@ -71,65 +65,12 @@ namespace ElroBex.CAM
 			}
 		}
 
-		[Category("Feedrates"), Description("The feed rate to use when cutting")]
-		public double CutFeedrate
-		{
-			get
-			{
-				return this._CutFeedrate;
-			}
-			set
-			{
-				this._CutFeedrate = value;
-			}
-		}
-
-		[Category("Feedrates"), Description("The feed rate to use when plunging")]
-		public double PlungeFeedrate
-		{
-			get
-			{
-				return this._PlungeFeedrate;
-			}
-			set
-			{
-				this._PlungeFeedrate = value;
-			}
-		}
-
-		[Category("Spindle Control"), DefaultValue(0)]
-		public int SpindleSpeed
-		{
-			get
-			{
-				return this._SpindleSpeed;
-			}
-			set
-			{
-				this._SpindleSpeed = value;
-			}
-		}
-
 		/// <summary>
 		/// The name the tool's settings give it: number, diameter and cutter shape.
 		/// </summary>
 		public string GetDescriptiveName()
 		{
 			return string.Format(System.Globalization.CultureInfo.InvariantCulture, "T{0} {1}mm {2}", this._Index, this._Diameter, this._ToolProfile);
-		}
-
-		/// <summary>
-		/// Gives a new operation the tool's number, diameter, cutter shape, feeds and speed.
-		/// </summary>
-		public void ApplyToMOP(MachineOp mop)
-		{
-			mop.ToolNumber = this._Index;
-			mop.ToolDiameter = this._Diameter;
-			mop.ToolProfile = this._ToolProfile;
-			mop.CutFeedrate = this._CutFeedrate;
-			mop.PlungeFeedrate = this._PlungeFeedrate;
-			if (mop is MOPFromGeometry)
-				((MOPFromGeometry)mop).SpindleSpeed = this._SpindleSpeed;
 		}
 	}
 }

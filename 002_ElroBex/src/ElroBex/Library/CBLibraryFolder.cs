@@ -142,26 +142,6 @@ namespace ElroBex.Library
 		}
 
 		/// <summary>
-		/// The active item of the folder: the one of the library that has one, or null.
-		/// </summary>
-		public ICBLibraryItem ActiveItem
-		{
-			get
-			{
-				foreach (T lib in this._Libraries)
-				{
-					IEnumerator items = lib.GetDisplayEnumerator();
-					while (items.MoveNext())
-					{
-						if (lib.IsActiveItem(items.Current as ICBLibraryItem))
-							return (ICBLibraryItem)items.Current;
-					}
-				}
-				return null;
-			}
-		}
-
-		/// <summary>
 		/// Reads every library file of Folder, replacing the libraries held.
 		/// </summary>
 		public void ScanFolder()

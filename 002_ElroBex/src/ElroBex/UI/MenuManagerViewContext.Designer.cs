@@ -236,7 +236,6 @@ namespace ElroBex.UI
             this.mnuToolDefinitionCopy = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuToolDefinitionPaste = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuToolDefinitionDelete = new System.Windows.Forms.ToolStripMenuItem();
-            this.mnuToolDefinitionSetActive = new System.Windows.Forms.ToolStripMenuItem();
             this.MachineLibraryCollectionContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuMachineDefLibraryCollectionNewLibrary = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuMachineDefLibraryCollectionRefresh = new System.Windows.Forms.ToolStripMenuItem();
@@ -2102,8 +2101,7 @@ namespace ElroBex.UI
             this.mnuToolDefinitionCut,
             this.mnuToolDefinitionCopy,
             this.mnuToolDefinitionPaste,
-            this.mnuToolDefinitionDelete,
-            this.mnuToolDefinitionSetActive});
+            this.mnuToolDefinitionDelete});
             this.ToolDefinitionContextMenu.Name = "ToolDefinitionContextMenu";
             this.ToolDefinitionContextMenu.Size = new System.Drawing.Size(189, 160);
             // 
@@ -2150,13 +2148,6 @@ namespace ElroBex.UI
             this.mnuToolDefinitionDelete.Size = new System.Drawing.Size(188, 30);
             this.mnuToolDefinitionDelete.Text = "Delete";
             this.mnuToolDefinitionDelete.Click += new System.EventHandler(this.mnuToolDefinitionDelete_Click);
-            // 
-            // mnuToolDefinitionSetActive
-            // 
-            this.mnuToolDefinitionSetActive.Name = "mnuToolDefinitionSetActive";
-            this.mnuToolDefinitionSetActive.Size = new System.Drawing.Size(188, 30);
-            this.mnuToolDefinitionSetActive.Text = "Set as active";
-            this.mnuToolDefinitionSetActive.Click += new System.EventHandler(this.mnuToolDefinitionSetActive_Click);
             // 
             // MachineLibraryCollectionContextMenu
             // 

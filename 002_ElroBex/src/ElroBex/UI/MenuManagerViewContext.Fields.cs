@@ -233,7 +233,6 @@ namespace ElroBex.UI
         private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionCopy;
         private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionPaste;
         private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionDelete;
-        private System.Windows.Forms.ToolStripMenuItem mnuToolDefinitionSetActive;
         public System.Windows.Forms.ContextMenuStrip MachineLibraryCollectionContextMenu;
         private System.Windows.Forms.ToolStripMenuItem mnuMachineDefLibraryCollectionNewLibrary;
         private System.Windows.Forms.ToolStripMenuItem mnuMachineDefLibraryCollectionRefresh;

@@ -58,18 +58,6 @@ namespace ElroBex.UI
             ElroBexUI.MainUI.EditDelete();
         }
 
-        /// <summary>
-        /// Makes the clicked tool the active one: new machining operations take its number,
-        /// diameter, shape, feeds and speed.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] //< Make Mono happy by avoiding optimizations.
-        private void mnuToolDefinitionSetActive_Click(object sender, EventArgs e)
-        {
-            ToolDefinition td = _GetOwnerTag<ToolDefinition>(sender);
-            if (td != null)
-                td.SetActive();
-        }
-
         [MethodImpl(MethodImplOptions.NoInlining)] //< Make Mono happy by avoiding optimizations.
         private void mnuToolDefinitionAddToPalette_Click(object sender, EventArgs e)
         {
