@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
@@ -118,6 +120,19 @@ namespace ElroBex.Tests
 			Assert.True(Run(s => s.ScriptAllowed()));
 			Run(s => { s.TamperCount(); return 0; });
 			Assert.False(Run(s => s.ScriptAllowed() || s.ToolpathsToGeometryAllowed()));
+		}
+
+		[Fact]
+		public void KeyFormTakesItsTextsFromItsHiddenResourcesAndKeepsItsLayout()
+		{
+			Type form = typeof(Registration.Licence).Assembly.GetType("LicenseUi.LicenseKeyForm");
+			using (Form f = (Form)Activator.CreateInstance(form))
+			{
+				Button ok = (Button)f.AcceptButton, cancel = (Button)f.CancelButton;
+				Assert.True(ok.Left < cancel.Left && ok.Bottom <= f.ClientSize.Height);
+				Assert.All(f.Controls.Cast<Control>(), c => Assert.Equal("", c.Text));
+				Assert.Equal("", f.Text);
+			}
 		}
 
 		[Fact]
