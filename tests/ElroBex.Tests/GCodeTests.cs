@@ -77,14 +77,61 @@ namespace ElroBex.Tests
         private string[] Produce(CADFile doc, MachineOp mop)
         {
             doc.MachineOps.Add(mop);
+            return Produce(doc, view => CAMUtils.GenerateGCodeOutput(view, null, mop));
+        }
+
+        private string[] Produce(CADFile doc, Action<CADView> produce)
+        {
             doc.MachiningOptions.OutFile = Path.Combine(_Folder, "out.nc");
             doc.MachiningOptions.RebuildToolpathBeforePost = RebuildToolpathOptions.IfNeeded;
             using (CADView view = new CADView())
             {
                 view.CADFile = doc;
-                CAMUtils.GenerateGCodeOutput(view, null, mop);
+                produce(view);
             }
             return File.ReadAllLines(doc.MachiningOptions.OutFile);
+        }
+
+        /// <summary>
+        /// A part holding a 10 mm cut along X from the origin at Z = -1 for each name.
+        /// </summary>
+        private static CAMPart Part(CADFile doc, params string[] cuts)
+        {
+            CAMPart part = new CAMPart(doc) { Name = "Part" + (doc.Parts.Count + 1) };
+            foreach (string name in cuts)
+            {
+                Polyline tp = new Polyline();
+                tp.Add(0, 0, -1);
+                tp.Add(10, 0, -1);
+                ToolpathSequence s = new ToolpathSequence();
+                s.Toolpaths.Add(new ToolpathSequenceItem(tp, 0));
+                part.MachineOps.Add(new ProfileOp(s) { Name = name, ToolNumber = 1, ClearancePlane = 5 });
+            }
+            doc.Parts.Add(part);
+            return part;
+        }
+
+        [Fact]
+        public void ProduceGCodeOfTheDrawingWritesEveryEnabledPartInTheTreesOrder()
+        {
+            CADFile doc = new CADFile();
+            Part(doc, "Circle");
+            doc.ActivePart = Part(doc, "Rectangle");
+            Part(doc, "Off").Enabled = false;
+            string[] lines = Produce(doc, view => CAMUtils.GenerateGCodeOutput(view));
+            Assert.Equal(new[] { "(Circle)", "(Rectangle)" }, lines.Where(l => l == "(Circle)" || l == "(Rectangle)" || l == "(Off)"));
+        }
+
+        [Fact]
+        public void PartNestedToAPointListIsWrittenOnceAtEachPointWithAllItsOperations()
+        {
+            CADFile doc = new CADFile();
+            CAMPart part = Part(doc, "A", "B");
+            part.NestingMethod = NestingMethod.PointList;
+            part.NestPoints = new[] { new ElroBex.Geom.Point3F(100, 0, 0), new ElroBex.Geom.Point3F(0, 50, 0) };
+            string[] lines = Produce(doc, view => CAMUtils.GenerateGCodeOutput(view, part, null));
+            Assert.Equal(new[] { "(A)", "G0 X100.000 Y0.000", "(B)", "G0 X100.000", "(A)", "G0 X0.000 Y50.000", "(B)", "G0 X0.000" },
+                lines.Where(l => l == "(A)" || l == "(B)" || l.StartsWith("G0 X")));
         }
 
         [Fact]

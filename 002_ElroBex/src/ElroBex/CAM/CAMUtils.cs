@@ -77,22 +77,35 @@ namespace ElroBex.CAM
 		}
 
 		/// <summary>
-		/// The operations of the drawing and of its active part.
+		/// The operations of the enabled parts, then those of the drawing itself: the drawing
+		/// tree's order.
 		/// </summary>
-		private static List<MachineOp> _AllOps(CADFile doc)
+		public static List<MachineOp> EnabledPartOps(CADFile doc)
 		{
-			List<MachineOp> mops = new List<MachineOp>(doc.MachineOps);
-			if (doc.ActivePart != null)
-				mops.AddRange(doc.ActivePart.MachineOps);
+			List<MachineOp> mops = new List<MachineOp>();
+			foreach (CAMPart part in doc.Parts)
+			{
+				if (part.Enabled)
+					mops.AddRange(part.MachineOps);
+			}
+			mops.AddRange(doc.MachineOps);
 			return mops;
 		}
 
 		/// <summary>
-		/// Generates the toolpaths of every enabled operation of the drawing.
+		/// The part nested to a point list that holds the operation, or null.
+		/// </summary>
+		public static CAMPart NestedPart(CADFile doc, MachineOp mop)
+		{
+			return doc.Parts.Find(p => p.NestingMethod == NestingMethod.PointList && p.NestPoints.Length > 0 && p.MachineOps.Contains(mop));
+		}
+
+		/// <summary>
+		/// Generates the toolpaths of every enabled operation of the drawing and its enabled parts.
 		/// </summary>
 		public static void GenerateToolpaths(ICADView view)
 		{
-			GenerateToolpaths(view, _AllOps(view.CADFile));
+			GenerateToolpaths(view, EnabledPartOps(view.CADFile));
 		}
 
 		/// <summary>
@@ -133,20 +146,7 @@ namespace ElroBex.CAM
 		public static void GenerateGCodeOutput(ICADView view)
 		{
 			CADFile doc = view.CADFile;
-			List<MachineOp> mops = new List<MachineOp>();
-			foreach (MachineOp mop in doc.MachineOps)
-			{
-				if (mop.Enabled)
-					mops.Add(mop);
-			}
-			if (doc.ActivePart != null && doc.ActivePart.Enabled)
-			{
-				foreach (MachineOp mop in doc.ActivePart.MachineOps)
-				{
-					if (mop.Enabled)
-						mops.Add(mop);
-				}
-			}
+			List<MachineOp> mops = EnabledPartOps(doc).FindAll(m => m.Enabled);
 			_ProduceGCode(view, mops, doc.ShortFilename != null ? Path.GetFileNameWithoutExtension(doc.ShortFilename) : "output");
 		}
 

@@ -15,8 +15,8 @@ namespace ElroBex.CAM
 	/// processor, the default one unless another is given, first rebuilding the toolpaths when
 	/// asked. An operation without toolpaths has them built whatever was asked.
 	/// Coordinates are measured from the drawing's machining origin plus the operation's
-	/// GCodeOriginOffSet. Points of a toolpath with Z = NaN (skip tabs) are passed over at the
-	/// clearance plane.
+	/// GCodeOriginOffSet; a copy of a nested part is moved by its nest point. Points of a
+	/// toolpath with Z = NaN (skip tabs) are passed over at the clearance plane.
 	/// </summary>
 	public class MachineOpToGCode
 	{
@@ -126,11 +126,12 @@ namespace ElroBex.CAM
 			Point3F origin = Point3F.Parse(this._CADFile != null ? this._CADFile.MachiningOptions.Origin : "0,0,0");
 
 			_Section(post.Header);
-			foreach (MachineOp mop in mops)
+			foreach (KeyValuePair<MachineOp, Point3F> copy in _Copies(mops))
 			{
+				MachineOp mop = copy.Key;
 				this._Mop = mop;
 				Point3F offset = Point3F.Parse(mop.GCodeOriginOffSet);
-				this._Origin = new Point3F(origin.X + offset.X, origin.Y + offset.Y, origin.Z + offset.Z);
+				this._Origin = new Point3F(origin.X + offset.X - copy.Value.X, origin.Y + offset.Y - copy.Value.Y, origin.Z + offset.Z - copy.Value.Z);
 				_Section(post.MOPHeader);
 				_Section(mop.CustomMOPHeader);
 				if (mop.ToolNumber != this._Tool)
@@ -166,6 +167,31 @@ namespace ElroBex.CAM
 			this._Mop = null;
 			_Section(post.Footer);
 			return this._Out.ToString();
+		}
+
+		/// <summary>
+		/// Each operation with the point its copy is moved by: the operations of a part nested to
+		/// a point list once per nest point, one copy after another with all of them in each
+		/// (NestingGCodeOrder.AllMOPsPerCopy); the others once, where they are.
+		/// </summary>
+		private List<KeyValuePair<MachineOp, Point3F>> _Copies(List<MachineOp> mops)
+		{
+			List<KeyValuePair<MachineOp, Point3F>> copies = new List<KeyValuePair<MachineOp, Point3F>>();
+			int i = 0;
+			while (i < mops.Count)
+			{
+				CAMPart part = this._CADFile != null ? CAMUtils.NestedPart(this._CADFile, mops[i]) : null;
+				int end = i + 1;
+				while (part != null && end < mops.Count && part.MachineOps.Contains(mops[end]))
+					end++;
+				foreach (Point3F p in part != null ? part.NestPoints : new Point3F[] { new Point3F(0, 0, 0) })
+				{
+					for (int j = i; j < end; j++)
+						copies.Add(new KeyValuePair<MachineOp, Point3F>(mops[j], p));
+				}
+				i = end;
+			}
+			return copies;
 		}
 
 		/// <summary>

@@ -533,42 +533,45 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
-		/// The toolpaths of the enabled operations the filter shows; with the drawing's options,
-		/// their cut widths (the tool diameter), the rapid moves between them and an arrow at the
-		/// start of each.
+		/// The toolpaths of the enabled operations of the drawing and its enabled parts that the
+		/// filter shows, and with Show nests their copies at the nest points; with the drawing's
+		/// options, their cut widths (the tool diameter), the rapid moves between them and an
+		/// arrow at the start of each.
 		/// </summary>
 		private void _PaintToolpaths(Display3D d)
 		{
-			List<ElroBex.CAM.MachineOp> mops = new List<ElroBex.CAM.MachineOp>(_CADFile.MachineOps);
-			if (_CADFile.ActivePart != null && _CADFile.ActivePart.Enabled)
-				mops.AddRange(_CADFile.ActivePart.MachineOps);
-			foreach (ElroBex.CAM.MachineOp mop in mops)
+			foreach (ElroBex.CAM.MachineOp mop in ElroBex.CAM.CAMUtils.EnabledPartOps(_CADFile))
 			{
 				if (!mop.Enabled || _HiddenToolpaths.Contains(mop) || mop.ToolPaths == null)
 					continue;
-				Polyline previous = null;
-				foreach (Polyline tp in mop.ToolPaths)
+				foreach (Matrix4x4F place in _NestPlaces(mop))
 				{
-					if (tp == null || tp.Points.Count == 0)
-						continue;
-					if (_CADFile.ShowCutWidths && mop.ToolDiameter > 0)
+					d.ModelTransform = place;
+					Polyline previous = null;
+					foreach (Polyline tp in mop.ToolPaths)
 					{
-						d.LineColor = Color.FromArgb(60, ToolpathColor);
-						d.LineWidth = (float)(mop.ToolDiameter / d.PixelSize);
+						if (tp == null || tp.Points.Count == 0)
+							continue;
+						if (_CADFile.ShowCutWidths && mop.ToolDiameter > 0)
+						{
+							d.LineColor = Color.FromArgb(60, ToolpathColor);
+							d.LineWidth = (float)(mop.ToolDiameter / d.PixelSize);
+							_PaintCut(d, tp);
+						}
+						d.LineColor = ToolpathColor;
+						d.LineWidth = 1f;
 						_PaintCut(d, tp);
+						if (_CADFile.ShowDirectionVector)
+							_PaintDirectionArrow(d, tp);
+						if (_CADFile.ShowRapids && previous != null)
+						{
+							d.LineColor = RapidColor;
+							d.DrawLine(previous.Closed ? previous.FirstPoint : previous.LastPoint, tp.FirstPoint);
+						}
+						previous = tp;
 					}
-					d.LineColor = ToolpathColor;
-					d.LineWidth = 1f;
-					_PaintCut(d, tp);
-					if (_CADFile.ShowDirectionVector)
-						_PaintDirectionArrow(d, tp);
-					if (_CADFile.ShowRapids && previous != null)
-					{
-						d.LineColor = RapidColor;
-						d.DrawLine(previous.Closed ? previous.FirstPoint : previous.LastPoint, tp.FirstPoint);
-					}
-					previous = tp;
 				}
+				d.ModelTransform = Matrix4x4F.Identity;
 				ElroBex.CAM.MOPProfile profile = mop as ElroBex.CAM.MOPProfile;
 				if (profile != null && profile.Tabs != null)
 				{
@@ -589,6 +592,26 @@ namespace ElroBex.UI
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// Where the operation's toolpaths are drawn: where they are and, with Show nests, moved by
+		/// each nest point of the part nested to a point list that holds the operation.
+		/// </summary>
+		private List<Matrix4x4F> _NestPlaces(ElroBex.CAM.MachineOp mop)
+		{
+			List<Matrix4x4F> places = new List<Matrix4x4F> { Matrix4x4F.Identity };
+			ElroBex.CAM.CAMPart part = _CADFile.ShowNests ? ElroBex.CAM.CAMUtils.NestedPart(_CADFile, mop) : null;
+			if (part != null)
+			{
+				foreach (Point3F p in part.NestPoints)
+				{
+					Matrix4x4F m = new Matrix4x4F();
+					m.Translate(p.X, p.Y, p.Z);
+					places.Add(m);
+				}
+			}
+			return places;
 		}
 
 		/// <summary>
