@@ -260,18 +260,72 @@ namespace ElroBex.Tests
         }
 
         [Fact]
-        public void LayerMenuSetsActiveLayerAndUndoPutsItBack()
+        public void LayerMenuActsOnTheClickedLayerAndUndoPutsItBack()
         {
             CADFile doc = MakeDrawing();
             ElroBexUI ui = NewMainUI(doc);
             Layer first = doc.Layers[0];
             System.Windows.Forms.ContextMenuStrip menu = ui.ViewContextMenus.LayerContextMenu;
             menu.Tag = first;
+            ((System.Windows.Forms.ToolStripMenuItem)menu.Items["mnuLayerSelectAllOnLayer"]).PerformClick();
+            Assert.Equal(first.Entities, ui.ActiveView.Selection.ToEntityArray());
+
             ((System.Windows.Forms.ToolStripMenuItem)menu.Items["mnuLayerSetAsActive"]).PerformClick();
             Assert.Same(first, doc.ActiveLayer);
+            // The active layer's node, and no other, is bold.
+            System.Windows.Forms.TreeNodeCollection nodes = ui.CADFileTree.Nodes[0].Nodes;
+            Assert.True(nodes[0].NodeFont.Bold);
+            Assert.Null(nodes[1].NodeFont);
 
             ui.UndoBuffer.RollBack();
             Assert.Same(doc.Layers[1], doc.ActiveLayer);
+        }
+
+        [Fact]
+        public void DeleteKeyInTheTreeDeletesTheSelectedEntityOrLayer()
+        {
+            CADFile doc = MakeDrawing();
+            ElroBexUI ui = NewMainUI(doc);
+            System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            System.Reflection.MethodInfo click = typeof(System.Windows.Forms.TreeView).GetMethod("OnNodeMouseClick", hidden);
+            System.Reflection.MethodInfo keyDown = typeof(System.Windows.Forms.Control).GetMethod("OnKeyDown", hidden);
+            System.Windows.Forms.TreeNode layers = ui.CADFileTree.Nodes[0];
+            Entity circle = doc.Layers[0].Entities[3];
+
+            click.Invoke(ui.CADFileTree, new object[] { new System.Windows.Forms.TreeNodeMouseClickEventArgs(layers.Nodes[0].Nodes[3], System.Windows.Forms.MouseButtons.Left, 1, 0, 0) });
+            keyDown.Invoke(ui.CADFileTree, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Delete) });
+            Assert.DoesNotContain(circle, doc.Layers[0].Entities);
+            Assert.Equal(5, doc.Layers[0].Entities.Count);
+
+            Layer second = doc.Layers[1];
+            click.Invoke(ui.CADFileTree, new object[] { new System.Windows.Forms.TreeNodeMouseClickEventArgs(layers.Nodes[1], System.Windows.Forms.MouseButtons.Left, 1, 0, 0) });
+            keyDown.Invoke(ui.CADFileTree, new object[] { new System.Windows.Forms.KeyEventArgs(System.Windows.Forms.Keys.Delete) });
+            Assert.DoesNotContain(second, doc.Layers);
+            Assert.Single(doc.Layers);
+        }
+
+        [Fact]
+        public void OpenSetsTheViewMenuChecksFromTheOpenedDrawing()
+        {
+            CADFile saved = new CADFile();
+            saved.ShowToolpaths = false;
+            saved.ShowCutWidths = true;
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ebx");
+            try
+            {
+                saved.SaveAs(path);
+                ElroBexUI ui = NewMainUI(new CADFile());
+                ui.ViewContextMenus.RefreshCheckedMenus();
+                ui.OpenFile(path);
+                System.Windows.Forms.ToolStripItemCollection view = ((System.Windows.Forms.ToolStripMenuItem)ui.ViewContextMenus.ViewContextMenu.Items[0]).DropDownItems;
+                Assert.False(((System.Windows.Forms.ToolStripMenuItem)view["mnuShowToolpaths"]).Checked);
+                Assert.True(((System.Windows.Forms.ToolStripMenuItem)view["mnuShowCutWidths"]).Checked);
+                Assert.True(ui.ActiveView.CADFile.ShowCutWidths);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
 
         [Fact]

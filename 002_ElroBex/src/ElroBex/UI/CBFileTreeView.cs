@@ -385,6 +385,24 @@ namespace ElroBex.UI
 				CADUtils.EditEntity((Entity)e.Node.Tag);
 		}
 
+		/// <summary>
+		/// Delete does what the item shown with DEL in the selected node's context menu does.
+		/// </summary>
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+			ContextMenuStrip menu = e.KeyCode == Keys.Delete && SelectedNode != null ? _MenuFor(SelectedNode.Tag) : null;
+			if (menu == null)
+				return;
+			MenuTree = this;
+			menu.Tag = SelectedNode.Tag;
+			foreach (ToolStripItem item in menu.Items)
+			{
+				if (item is ToolStripMenuItem && ((ToolStripMenuItem)item).ShortcutKeyDisplayString == "DEL")
+					item.PerformClick();
+			}
+		}
+
 		private void _SelectNodes(List<TreeNode> nodes)
 		{
 			foreach (TreeNode node in _SelectedNodes)

@@ -316,8 +316,8 @@ namespace ElroBex.UI
 		}
 
 		/// <summary>
-		/// Shows the drawing in the view and the drawing tree; the undo steps of the old drawing
-		/// are dropped.
+		/// Shows the drawing in the view, the drawing tree and the view menu's check marks; the
+		/// undo steps of the old drawing are dropped.
 		/// </summary>
 		private void SetDocument(CADFile doc)
 		{
@@ -328,6 +328,7 @@ namespace ElroBex.UI
 			ActiveView.CADFile = doc;
 			CADFileTree.CADFile = doc;
 			ObjectProperties.SelectedObject = null;
+			ViewContextMenus.RefreshCheckedMenus();
 			ActiveView.ZoomToFit();
 		}
 		#endregion

@@ -477,6 +477,7 @@ namespace ElroBex.UI
                 ElroBexUI.MainUI.UndoBuffer.Add(
                     layer.Parent, "ActiveLayer", true);
                 ((ElroBex.CAD.CADFile)layer.Parent).ActiveLayer = layer;
+                ElroBexUI.MainUI.ActiveView.DrawingTree.RefreshTree();
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)] //< Make Mono happy by avoiding optimizations.
@@ -655,9 +656,7 @@ namespace ElroBex.UI
         [MethodImpl(MethodImplOptions.NoInlining)] //< Make Mono happy by avoiding optimizations.
         private void mnuLayerSelectAllOnLayer_Click(object sender, EventArgs e)
         {
-            // This selects the geometry through the active view rather than through the clicked
-            // layer's tag.
-            ElroBexUI.MainUI.ActiveView.SelectAllLayerGeometry();
+            ElroBexUI.MainUI.ActiveView.SelectAllLayerGeometry(_GetOwnerTag<CAD.Layer>(sender));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)] //< Make Mono happy by avoiding optimizations.
