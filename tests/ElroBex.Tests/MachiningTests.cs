@@ -387,5 +387,43 @@ namespace ElroBex.Tests
             Assert.False(result.IsCacheSet);
             Assert.True(mop.HoldingTabs.IsValue);
         }
+
+        [Fact]
+        public void HoldingTabsValueStartsFromTheStyleInUseAndInheritedStyleTakesItAgain()
+        {
+            CADFile doc = new CADFile();
+            Polyline rect = Rectangle();
+            doc.Add(rect);
+            ElroBexUI ui = NewMainUI(doc);
+            MOPProfile mop = OutsideProfile(ui, rect, null);
+            CAMTemplate old = ElroBexUI.ActiveCAMTemplate;
+            CAMTemplate style = new CAMTemplate();
+            style.HoldingTabs = new HoldingTabInfo { TabMethod = TabMethodOption.Automatic, NumberOfTabs = 2, Width = 4, Height = 2 };
+            ElroBexUI.ActiveCAMTemplate = style;
+            try
+            {
+                // the row as the grid hands it to the CBValue menu
+                XPropertyGridItem row = new XPropertyGridItem("HoldingTabs");
+                row.PropertyDescriptor = System.ComponentModel.TypeDescriptor.GetProperties(mop)["HoldingTabs"];
+                row.Value = mop.HoldingTabs;
+                System.Windows.Forms.ContextMenuStrip menu = ui.ViewContextMenus.CBValueContextMenu;
+                menu.Tag = row;
+                menu.Items["mnuCBValue_Value"].PerformClick();
+                Assert.True(mop.HoldingTabs.IsValue);
+                Assert.Equal(4, mop.HoldingTabs.Value.Width);
+                mop.HoldingTabs.Value.Width = 6;
+                Assert.Equal(4, style.HoldingTabs.Width);
+
+                menu.Items["mnuCBValue_InheritedStyle"].PerformClick();
+                Assert.Equal(4, mop.HoldingTabs.Value.Width);
+                Assert.NotSame(style.HoldingTabs, mop.HoldingTabs.Value);
+                CAMUtils.GenerateToolpaths(ui.ActiveView);
+                Assert.Equal(2, mop.Tabs.Count);
+            }
+            finally
+            {
+                ElroBexUI.ActiveCAMTemplate = old;
+            }
+        }
     }
 }

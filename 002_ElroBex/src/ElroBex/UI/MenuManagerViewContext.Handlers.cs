@@ -47,13 +47,16 @@ namespace ElroBex.UI
             System.Reflection.PropertyInfo style = ElroBexUI.ActiveCAMTemplate.GetType().GetProperty(pi.PropertyDescriptor.Name);
             if (style == null)
                 return;
-            ElroBex.Values.ICBValue value = style.GetValue(ElroBexUI.ActiveCAMTemplate, null) as ElroBex.Values.ICBValue;
-            if (value == null)
+            // The style holds the plain setting (a HoldingTabInfo for HoldingTabs); the row gets it
+            // as a setting of its own kind.
+            ElroBex.Values.ICBValue row = pi.FirstValue as ElroBex.Values.ICBValue;
+            object value = style.GetValue(ElroBexUI.ActiveCAMTemplate, null);
+            if (row == null || value == null)
                 return;
             // Each selected object gets its own copy.
             object[] copies = new object[ElroBexUI.MainUI.ObjectProperties.SelectedObjects.Length];
             for (int i = 0; i < copies.Length; i++)
-                copies[i] = value.Clone();
+                copies[i] = row.NewValue(value);
             ElroBexUI.MainUI.ObjectProperties.SetItemValue(pi, copies);
             ElroBexUI.MainUI.ObjectProperties.Refresh();
         }

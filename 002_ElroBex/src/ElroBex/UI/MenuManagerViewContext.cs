@@ -797,6 +797,10 @@ namespace ElroBex.UI
                 object firstvalue = pi.FirstValue;
                 if (firstvalue is ElroBex.Values.ICBValue)
                 {
+                    // The value starts from the one in use, which the objects work out first.
+                    foreach (object host in ElroBexUI.MainUI.ObjectProperties.SelectedObjects)
+                        if (host is ElroBex.Values.ICBValueHost)
+                            ((ElroBex.Values.ICBValueHost)host).EvaluateCBValue(pi.PropertyDescriptor.Name);
                     // Same pattern as the Default handler, but without clearing the cache.
                     if (pi.Value is Object[])
                         foreach (object val in (object[])pi.Value)

@@ -187,8 +187,14 @@ namespace ElroBex.Values
 			this._State = CBValueStates.Value;
 		}
 
+		/// <summary>
+		/// A Default or Auto value made a setting starts from a copy of the value in force (Cached,
+		/// once the host has worked it out).
+		/// </summary>
 		public void SetState(CBValueStates state)
 		{
+			if (state == CBValueStates.Value && !this.IsValue && this._CacheSet)
+				this._Value = _Copy(this._Cached);
 			this._State = state;
 		}
 
@@ -199,7 +205,17 @@ namespace ElroBex.Values
 
 		public ICBValue NewValue(object val)
 		{
-			return new CBValue<T>(val == null ? default(T) : (T)val);
+			return new CBValue<T>(val == null ? default(T) : _Copy((T)val));
+		}
+
+		/// <summary>
+		/// A copy by T's copy constructor (as new HoldingTabInfo(src)), so a shared cached or style
+		/// value is not changed through this one; a T without one is taken as it is.
+		/// </summary>
+		private static T _Copy(T value)
+		{
+			System.Reflection.ConstructorInfo copy = typeof(T).GetConstructor(new Type[] { typeof(T) });
+			return value == null || copy == null ? value : (T)copy.Invoke(new object[] { value });
 		}
 
 		public override string ToString()

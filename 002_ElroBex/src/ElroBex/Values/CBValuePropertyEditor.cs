@@ -29,6 +29,9 @@ namespace ElroBex.Values
 			IWindowsFormsEditorService service = provider == null ? null : (IWindowsFormsEditorService)provider.GetService(typeof(IWindowsFormsEditorService));
 			if (cbvalue == null || service == null)
 				return value;
+			// The value in use is worked out first: Value starts from it.
+			if (context != null && context.Instance is ICBValueHost)
+				((ICBValueHost)context.Instance).EvaluateCBValue(context.PropertyDescriptor.Name);
 
 			// Only a value type with a text form can be typed in; others are edited by expanding
 			// the row.
