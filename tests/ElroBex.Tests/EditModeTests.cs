@@ -392,6 +392,29 @@ namespace ElroBex.Tests
             Assert.Equal(1.0, m.Y, 9);
         }
 
+        [Fact]
+        public void AlignAndMirrorPromptsTakeTheirLettersAndEscapeCancels()
+        {
+            Polyline a = Rect(0, 0, 4, 2);
+            Polyline b = Rect(6, 1, 8, 3);
+            _View.CADFile.Add(a);
+            _View.CADFile.Add(b);
+            _View.Select(a);
+            _View.Select(b);
+            MethodInfo isInputChar = typeof(CADView).GetMethod("IsInputChar", BindingFlags.Instance | BindingFlags.NonPublic);
+            Menu("mnuTransformAlign");
+            // t and h are also the main menu's mnemonics (Tools, Help)
+            Assert.True((bool)isInputChar.Invoke(_View, new object[] { 't' }));
+            Assert.True((bool)isInputChar.Invoke(_View, new object[] { 'h' }));
+            Key(Keys.Escape);
+            Assert.Null(_View.CurrentEditMode);
+            Menu("mnuTransformMirror");
+            Key(Keys.Escape);
+            Assert.Null(_View.CurrentEditMode);
+            Assert.Equal(6.0, Extent(b).Min.X, 9);
+            Assert.Equal(1.0, Extent(b).Min.Y, 9);
+        }
+
         // ---- D8 Entity edit ----
 
         [Fact]

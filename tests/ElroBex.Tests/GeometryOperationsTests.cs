@@ -181,6 +181,18 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void TrimAndVerticalHatchOfACircleCountItsDiameterAsInside()
+        {
+            // a circle is two half arcs; their chord, the horizontal diameter, lies inside
+            Polyline line = new Polyline();
+            line.Add(50, 50, 0);
+            line.Add(70, 50, 0);
+            Assert.Empty(PolylineUtils.Trim(new object[] { new Circle(60, 50, 10), line }, 'i'));
+            Polyline[] hatch = RegionUtils.RegionFill(new Region(new Circle(60, 50, 10).ToPolyline()), RegionFillStyles.VerticalHatch, 2.0);
+            Assert.Equal(10, hatch.Length);
+        }
+
+        [Fact]
         public void IntersectionPointsAndBreakAtThem()
         {
             Point2F[] pts = PolylineUtils.IntersectionPoints(TwoSquares);

@@ -365,5 +365,29 @@ namespace ElroBex.Tests
             pf.Color = PrintColorOptions.Monochrome;
             Assert.Equal(Color.FromArgb(76, 76, 76).ToArgb(), pf.PenColor(Color.Red).ToArgb());
         }
+
+        [Fact]
+        public void LandscapePreviewShowsTheWholeDrawing()
+        {
+            // Mono reads the paper only from an installed printer (README: Print Preview).
+            if (!new System.Drawing.Printing.PrinterSettings().IsValid)
+                return;
+            CADFile doc = new CADFile();
+            doc.Add(new Line(new Point3F(0, 0, 0), new Point3F(100, 0, 0)));
+            PrintFile pf = new PrintFile(doc);
+            pf.Orientation = PageOrientationOptions.Landscape;
+            pf.ScaleToFit();
+            var preview = new System.Drawing.Printing.PreviewPrintController();
+            pf.Document.PrintController = preview;
+            pf.Document.Print();
+            Bitmap sheet = (Bitmap)preview.GetPreviewPageInfo()[0].Image;
+            // the line is the page's width less the margins long, across the middle of the page
+            bool across = sheet.Width > sheet.Height;
+            int mid = (across ? sheet.Height : sheet.Width) / 2, length = across ? sheet.Width : sheet.Height;
+            foreach (int at in new[] { length / 10, length / 2, length * 9 / 10 })
+            {
+                Assert.Contains(Enumerable.Range(mid - 8, 16), m => (across ? sheet.GetPixel(at, m) : sheet.GetPixel(m, at)).R < 128);
+            }
+        }
     }
 }

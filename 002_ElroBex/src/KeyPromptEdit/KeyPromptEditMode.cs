@@ -37,8 +37,8 @@ namespace KeyPromptEdit
 			return true;
 		}
 
-		//eat anything else
-		public override bool OnKeyDown(object sender, KeyEventArgs e){ return true; }
+		//Escape cancels; eat anything else
+		public override bool OnKeyDown(object sender, KeyEventArgs e){ return e.KeyCode == Keys.Escape ? base.OnKeyDown(sender, e) : true; }
 
 		public override bool OnKeyUp(object sender, KeyEventArgs e){ return true; }
 		

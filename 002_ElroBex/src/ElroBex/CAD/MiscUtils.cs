@@ -15,9 +15,6 @@ namespace ElroBex.CAD
 	/// </summary>
 	public static class MiscUtils
 	{
-		// The key prompts take Escape as an answer that does nothing, so that it ends them.
-		private const char Escape = '\u001b';
-
 		#region Menu commands
 		/// <summary>
 		/// Moves the selection from a picked base point to a picked destination.
@@ -78,11 +75,10 @@ namespace ElroBex.CAD
 			Entity[] sel = _Selected(view);
 			if (sel == null)
 				return;
-			KeyPromptEditMode em = new KeyPromptEditMode(view, TextTranslation.Translate("Align with the first selected: (l)eft, (r)ight, (t)op, (b)ottom, (h)orizontal or (v)ertical centre"), "lrtbhv\u001b");
+			KeyPromptEditMode em = new KeyPromptEditMode(view, TextTranslation.Translate("Align with the first selected: (l)eft, (r)ight, (t)op, (b)ottom, (h)orizontal or (v)ertical centre"), "lrtbhv");
 			em.OnReturnOK += delegate
 			{
-				if ((char)em.ReturnValue != Escape)
-					Align(view, sel, (char)em.ReturnValue);
+				Align(view, sel, (char)em.ReturnValue);
 			};
 			view.SetEditMode(em);
 		}
@@ -97,11 +93,11 @@ namespace ElroBex.CAD
 			Entity[] sel = _Selected(view);
 			if (sel == null)
 				return;
-			KeyPromptEditMode em = new KeyPromptEditMode(view, TextTranslation.Translate("Mirror: (x) left to right or (y) top to bottom"), "xy\u001b");
+			KeyPromptEditMode em = new KeyPromptEditMode(view, TextTranslation.Translate("Mirror: (x) left to right or (y) top to bottom"), "xy");
 			em.OnReturnOK += delegate
 			{
 				Extremas ext = new Extremas(sel);
-				if (!ext.IsUndefined && (char)em.ReturnValue != Escape)
+				if (!ext.IsUndefined)
 					Transform(view, "Mirror", sel, MirrorAbout(new Point3F(ext.MidX, ext.MidY, ext.MidZ), (char)em.ReturnValue == 'x'));
 			};
 			view.SetEditMode(em);

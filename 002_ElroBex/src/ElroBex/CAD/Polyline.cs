@@ -771,14 +771,19 @@ namespace ElroBex.CAD
 				}
 				if (bulge != 0.0)
 				{
-					// the area between chord and arc: inside it flips the answer
+					// the area between chord and arc: inside it flips the answer; a point on the
+					// chord takes the side the chord crossing gives it (just right, else just above)
 					Arc2F arc = (Arc2F)MakeSegment(a, b, bulge);
-					if (Point2F.Distance(p, arc.Center) < arc.Radius && arc.VectorInsideArc(new Vector2F(arc.Center, p)))
+					if (Point2F.Distance(p, arc.Center) < arc.Radius)
 					{
 						Vector2F chord = new Vector2F(a, b);
-						Vector2F ap = new Vector2F(a, p);
+						double side = Vector2F.Determinant(chord, new Vector2F(a, p));
+						if (side == 0.0)
+						{
+							side = chord.Y != 0.0 ? -chord.Y : chord.X;
+						}
 						Vector2F am = new Vector2F(a, arc.Midpoint);
-						if (Math.Sign(Vector2F.Determinant(chord, ap)) == Math.Sign(Vector2F.Determinant(chord, am)))
+						if (Math.Sign(side) == Math.Sign(Vector2F.Determinant(chord, am)))
 						{
 							inside = !inside;
 						}

@@ -894,6 +894,14 @@ namespace ElroBex.UI
 			}
 		}
 
+		/// <summary>
+		/// While a mode runs, typed characters are its input, not the menus' mnemonics.
+		/// </summary>
+		protected override bool IsInputChar(char charCode)
+		{
+			return CurrentEditMode != null || base.IsInputChar(charCode);
+		}
+
 		protected override bool IsInputKey(Keys keyData)
 		{
 			switch (keyData & Keys.KeyCode)

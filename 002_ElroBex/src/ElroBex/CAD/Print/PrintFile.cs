@@ -217,6 +217,13 @@ namespace ElroBex.CAD.Print
 			SetPaper(e.PageSettings);
 			// Printer graphics count in hundredths of an inch; one step more makes them millimetres.
 			g.PageUnit = GraphicsUnit.Display;
+			RectangleF sheet = g.VisibleClipBounds;
+			if (_Orientation == PageOrientationOptions.Landscape && sheet.Height > sheet.Width)
+			{
+				// An upright sheet for a landscape page (Mono's preview): the page is turned onto it.
+				g.TranslateTransform(0f, sheet.Height);
+				g.RotateTransform(-90f);
+			}
 			g.ScaleTransform(100f / 25.4f, 100f / 25.4f);
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 			SizeF page = PrintableSize;
