@@ -183,13 +183,15 @@ namespace ElroBex.Tests
         }
 
         [Fact]
-        public void ToolpathsShowUnlessFilteredOutOrSwitchedOff()
+        public void APartsToolpathsShowUnlessFilteredOutOrSwitchedOff()
         {
             ElroBexConfig.Defaults.AntiAlias = false;
             CADFile doc = new CADFile();
             doc.Add(Rectangle(0, 0, 100, 50));
             PathsOp op = new PathsOp(Rectangle(5, 5, 95, 45), Rectangle(10, 10, 90, 40));
-            doc.MachineOps.Add(op);
+            ElroBex.CAM.CAMPart part = new ElroBex.CAM.CAMPart(doc);
+            part.MachineOps.Add(op);
+            doc.Parts.Add(part);
             TestView view = NewView(doc);
             view.ZoomToFit();
             System.Func<Color, bool> toolpath = c => c.R == 0 && c.G == 120 && c.B == 255;

@@ -711,7 +711,7 @@ namespace ElroBex.UI
 			_ToolpathFilterList.Items.Clear();
 			if (_CADFile != null)
 			{
-				foreach (ElroBex.CAM.MachineOp mop in _CADFile.MachineOps)
+				foreach (ElroBex.CAM.MachineOp mop in ElroBex.CAM.CAMUtils.EnabledPartOps(_CADFile))
 					_ToolpathFilterList.Items.Add(new _FilterItem(mop), !_HiddenToolpaths.Contains(mop));
 			}
 			_ToolpathFilterList.ItemCheck += _ToolpathFilterList_ItemCheck;
