@@ -123,7 +123,7 @@ namespace ElroBex.Tests
 		}
 
 		[Fact]
-		public void KeyFormTakesItsTextsFromItsHiddenResourcesAndKeepsItsLayout()
+		public void KeyFormTakesItsTextsFromItsHiddenResourcesAndKeepsItsLayoutWithTheKeyBoxFirst()
 		{
 			Type form = typeof(Registration.Licence).Assembly.GetType("LicenseUi.LicenseKeyForm");
 			using (Form f = (Form)Activator.CreateInstance(form))
@@ -132,6 +132,8 @@ namespace ElroBex.Tests
 				Assert.True(ok.Left < cancel.Left && ok.Bottom <= f.ClientSize.Height);
 				Assert.All(f.Controls.Cast<Control>(), c => Assert.Equal("", c.Text));
 				Assert.Equal("", f.Text);
+				f.Show();
+				Assert.IsType<TextBox>(f.ActiveControl);
 			}
 		}
 

@@ -63,6 +63,7 @@ namespace LicenseUi {
             componentResourceManager.ApplyResources(this.okButton, StringDecoder.bp("bwBrAEIAdQB0AHQAbwBuAA=="));
             this.okButton.Location = new Point(232, 136);
             this.okButton.Size = new Size(75, 23);
+            this.okButton.TabIndex = 1;
             this.okButton.Name = StringDecoder.bp("bwBrAEIAdQB0AHQAbwBuAA==");
             this.okButton.Click += new EventHandler(this.OnOkButtonClick);
             componentResourceManager.ApplyResources(this.descriptionLabel, StringDecoder.bp(""));
@@ -72,6 +73,7 @@ namespace LicenseUi {
             componentResourceManager.ApplyResources(this.keyTextBox, StringDecoder.bp(""));
             this.keyTextBox.Location = new Point(96, 52);
             this.keyTextBox.Size = new Size(292, 20);
+            this.keyTextBox.TabIndex = 0;
             this.keyTextBox.Name = StringDecoder.bp("");
             componentResourceManager.ApplyResources(this.keyLabel, StringDecoder.bp(""));
             this.keyLabel.Location = new Point(12, 55);
@@ -99,6 +101,7 @@ namespace LicenseUi {
             componentResourceManager.ApplyResources(this.cancelButton, StringDecoder.bp(""));
             this.cancelButton.Location = new Point(313, 136);
             this.cancelButton.Size = new Size(75, 23);
+            this.cancelButton.TabIndex = 2;
             this.cancelButton.DialogResult = DialogResult.Cancel;
             this.cancelButton.Name = StringDecoder.bp("");
             this.cancelButton.Click += new EventHandler(this.OnCancelButtonClick);
