@@ -397,9 +397,13 @@ namespace ElroBex.Tests
             ElroBexUI ui = NewMainUI(doc);
             MOPProfile mop = OutsideProfile(ui, rect, null);
             CAMTemplate old = ElroBexUI.ActiveCAMTemplate;
-            CAMTemplate style = new CAMTemplate();
+            // the active style is a variant: its tabs are those of the style it inherits from
+            CAMStyleLibrary styles = new CAMStyleLibrary();
+            CAMStyle style = new CAMStyle("Style");
             style.HoldingTabs = new HoldingTabInfo { TabMethod = TabMethodOption.Automatic, NumberOfTabs = 2, Width = 4, Height = 2 };
-            ElroBexUI.ActiveCAMTemplate = style;
+            styles.Add(style);
+            styles.Add(new CAMStyle("Style1") { Style = "Style" });
+            ElroBexUI.ActiveCAMTemplate = styles.Find("Style1");
             try
             {
                 // the row as the grid hands it to the CBValue menu

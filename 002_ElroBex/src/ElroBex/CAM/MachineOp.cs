@@ -289,8 +289,9 @@ namespace ElroBex.CAM
 
 		/// <summary>
 		/// Works out the Default or Auto value of the named property into its cache: a set value
-		/// is its own; otherwise the active CAM style's value of the same name, or the value
-		/// type's defaults when no style is active or the style has none.
+		/// is its own; otherwise the value of the same name that the active CAM style stands for
+		/// (through the styles it inherits from), or the value type's defaults when no style is
+		/// active or the style has none.
 		/// </summary>
 		public virtual void EvaluateCBValue(string property)
 		{
@@ -305,6 +306,8 @@ namespace ElroBex.CAM
 			}
 			object cached = null;
 			CAMTemplate style = ElroBexUI.ActiveCAMTemplate;
+			if (style is CAMStyle)
+				style = ((CAMStyle)style).Resolve();
 			PropertyInfo spi = style == null ? null : style.GetType().GetProperty(property);
 			if (spi != null)
 			{

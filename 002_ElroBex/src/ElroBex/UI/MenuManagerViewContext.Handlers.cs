@@ -40,17 +40,21 @@ namespace ElroBex.UI
         #region CBValueContextMenu
         private void mnuCBValue_InheritedStyle_Click(object sender, EventArgs e)
         {
-            // The row takes the value the active CAM style holds for the same property.
+            // The row takes the value the active CAM style stands for (through the styles it
+            // inherits from) for the same property.
             XPropertyGridItem pi = CBValueContextMenu.Tag as XPropertyGridItem;
-            if (pi == null || pi.PropertyDescriptor == null || ElroBexUI.ActiveCAMTemplate == null)
+            CAMTemplate active = ElroBexUI.ActiveCAMTemplate;
+            if (active is CAMStyle)
+                active = ((CAMStyle)active).Resolve();
+            if (pi == null || pi.PropertyDescriptor == null || active == null)
                 return;
-            System.Reflection.PropertyInfo style = ElroBexUI.ActiveCAMTemplate.GetType().GetProperty(pi.PropertyDescriptor.Name);
+            System.Reflection.PropertyInfo style = active.GetType().GetProperty(pi.PropertyDescriptor.Name);
             if (style == null)
                 return;
             // The style holds the plain setting (a HoldingTabInfo for HoldingTabs); the row gets it
             // as a setting of its own kind.
             ElroBex.Values.ICBValue row = pi.FirstValue as ElroBex.Values.ICBValue;
-            object value = style.GetValue(ElroBexUI.ActiveCAMTemplate, null);
+            object value = style.GetValue(active, null);
             if (row == null || value == null)
                 return;
             // Each selected object gets its own copy.
