@@ -598,11 +598,19 @@ namespace ElroBex.CAM
 		/// </summary>
 		public static void ApplyActiveDefaults(MachineOp mop)
 		{
-			CAMTemplate style = ElroBexUI.ActiveCAMTemplate;
-			if (style is CAMStyle)
-				style = ((CAMStyle)style).Resolve();
+			CAMTemplate style = ActiveStyleSettings();
 			if (style != null)
 				style.ApplyTemplateToMOP(mop);
+		}
+
+		/// <summary>
+		/// The settings the active CAM style stands for, through the styles it inherits from; null
+		/// when no style is active.
+		/// </summary>
+		public static CAMTemplate ActiveStyleSettings()
+		{
+			CAMTemplate style = ElroBexUI.ActiveCAMTemplate;
+			return style is CAMStyle ? ((CAMStyle)style).Resolve() : style;
 		}
 
 		#region G-code output

@@ -305,9 +305,7 @@ namespace ElroBex.CAM
 				return;
 			}
 			object cached = null;
-			CAMTemplate style = ElroBexUI.ActiveCAMTemplate;
-			if (style is CAMStyle)
-				style = ((CAMStyle)style).Resolve();
+			CAMTemplate style = CAMUtils.ActiveStyleSettings();
 			PropertyInfo spi = style == null ? null : style.GetType().GetProperty(property);
 			if (spi != null)
 			{

@@ -43,9 +43,7 @@ namespace ElroBex.UI
             // The row takes the value the active CAM style stands for (through the styles it
             // inherits from) for the same property.
             XPropertyGridItem pi = CBValueContextMenu.Tag as XPropertyGridItem;
-            CAMTemplate active = ElroBexUI.ActiveCAMTemplate;
-            if (active is CAMStyle)
-                active = ((CAMStyle)active).Resolve();
+            CAMTemplate active = CAMUtils.ActiveStyleSettings();
             if (pi == null || pi.PropertyDescriptor == null || active == null)
                 return;
             System.Reflection.PropertyInfo style = active.GetType().GetProperty(pi.PropertyDescriptor.Name);
