@@ -30,34 +30,15 @@ namespace ElroBex.CAM
 				return value;
 			CBValue_StepoverFeedrate old = value as CBValue_StepoverFeedrate ?? CBValue_StepoverFeedrate.DefaultFeedrate;
 			string text = old.Feedrate.ToString(CultureInfo.CurrentCulture);
-			bool cancelled = false;
 
-			Panel panel = new Panel();
 			TextBox textBox = new TextBox();
-			textBox.Dock = DockStyle.Top;
 			textBox.Text = text;
 			ListBox listBox = new ListBox();
-			listBox.Dock = DockStyle.Fill;
-			listBox.IntegralHeight = false;
 			listBox.FormattingEnabled = true;
 			listBox.Format += delegate(object s, ListControlConvertEventArgs e) { e.Value = TypeDescriptor.GetConverter(typeof(StepoverFeedrateOptions)).ConvertToString(e.ListItem); };
 			foreach (StepoverFeedrateOptions option in Enum.GetValues(typeof(StepoverFeedrateOptions)))
 				listBox.Items.Add(option);
-			listBox.Height = listBox.ItemHeight * listBox.Items.Count + 4;
-			panel.Controls.Add(listBox);
-			panel.Controls.Add(textBox);
-			panel.Height = textBox.PreferredHeight + listBox.Height;
-			listBox.SelectedIndexChanged += delegate { service.CloseDropDown(); };
-			textBox.KeyDown += delegate(object s, KeyEventArgs e)
-			{
-				if (e.KeyCode == Keys.Escape)
-					cancelled = true;
-				if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return)
-					service.CloseDropDown();
-			};
-			service.DropDownControl(panel);
-
-			if (cancelled)
+			if (!ElroBex.Values.CBValuePropertyEditor.DropDown(service, textBox, listBox))
 				return value;
 			CBValue_StepoverFeedrate result = new CBValue_StepoverFeedrate(old);
 			if (listBox.SelectedItem != null)

@@ -38,34 +38,15 @@ namespace ElroBex.Values
 			TypeConverter converter = TypeDescriptor.GetConverter(cbvalue.ValueType);
 			bool typed = converter.CanConvertFrom(typeof(string));
 			string text = cbvalue.ToDisplayString();
-			bool cancelled = false;
 
-			Panel panel = new Panel();
 			TextBox textBox = new TextBox();
-			textBox.Dock = DockStyle.Top;
 			textBox.Text = text;
 			textBox.ReadOnly = !typed;
 			ListBox listBox = new ListBox();
-			listBox.Dock = DockStyle.Fill;
-			listBox.IntegralHeight = false;
 			listBox.Items.Add(CBValueStates.Default);
 			listBox.Items.Add(CBValueStates.Auto);
 			listBox.Items.Add(CBValueStates.Value);
-			listBox.Height = listBox.ItemHeight * 3 + 4;
-			panel.Controls.Add(listBox);
-			panel.Controls.Add(textBox);
-			panel.Height = textBox.PreferredHeight + listBox.Height;
-			listBox.SelectedIndexChanged += delegate { service.CloseDropDown(); };
-			textBox.KeyDown += delegate(object s, KeyEventArgs e)
-			{
-				if (e.KeyCode == Keys.Escape)
-					cancelled = true;
-				if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return)
-					service.CloseDropDown();
-			};
-			service.DropDownControl(panel);
-
-			if (cancelled)
+			if (!DropDown(service, textBox, listBox))
 				return value;
 			ICBValue result = cbvalue.Clone();
 			if (listBox.SelectedItem != null)
@@ -90,6 +71,33 @@ namespace ElroBex.Values
 				return value;
 			}
 			return result;
+		}
+
+		/// <summary>
+		/// Drops down the text box above the list. Picking from the list, Enter or Escape in the
+		/// text closes it; false when Escape did.
+		/// </summary>
+		public static bool DropDown(IWindowsFormsEditorService service, TextBox textBox, ListBox listBox)
+		{
+			bool cancelled = false;
+			Panel panel = new Panel();
+			textBox.Dock = DockStyle.Top;
+			listBox.Dock = DockStyle.Fill;
+			listBox.IntegralHeight = false;
+			listBox.Height = listBox.ItemHeight * listBox.Items.Count + 4;
+			panel.Controls.Add(listBox);
+			panel.Controls.Add(textBox);
+			panel.Height = textBox.PreferredHeight + listBox.Height;
+			listBox.SelectedIndexChanged += delegate { service.CloseDropDown(); };
+			textBox.KeyDown += delegate(object s, KeyEventArgs e)
+			{
+				if (e.KeyCode == Keys.Escape)
+					cancelled = true;
+				if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return)
+					service.CloseDropDown();
+			};
+			service.DropDownControl(panel);
+			return !cancelled;
 		}
 	}
 }
