@@ -55,25 +55,9 @@ namespace ElroBex.Tests
 
         private static void Menu(ContextMenuStrip menu, string name)
         {
-            ToolStripMenuItem found = Find(menu.Items, name);
+            ToolStripMenuItem found = ViewTests.FindItem(menu.Items, name);
             Assert.NotNull(found);
             found.PerformClick();
-        }
-
-        private static ToolStripMenuItem Find(ToolStripItemCollection items, string name)
-        {
-            foreach (ToolStripItem i in items)
-            {
-                ToolStripMenuItem m = i as ToolStripMenuItem;
-                if (m == null)
-                    continue;
-                if (m.Name == name)
-                    return m;
-                ToolStripMenuItem found = Find(m.DropDownItems, name);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         private void Mouse(string handler, MouseButtons b, double x, double y)
@@ -130,17 +114,6 @@ namespace ElroBex.Tests
                 }
             };
             timer.Start();
-        }
-
-        private static Polyline Rect(double x0, double y0, double x1, double y1)
-        {
-            Polyline p = new Polyline();
-            p.Add(x0, y0, 0);
-            p.Add(x1, y0, 0);
-            p.Add(x1, y1, 0);
-            p.Add(x0, y1, 0);
-            p.Closed = true;
-            return p;
         }
 
         private static Extremas Extent(Entity e)
@@ -343,8 +316,8 @@ namespace ElroBex.Tests
         [Fact]
         public void ResizeMirrorArrayAlignCenterAndApply()
         {
-            Polyline a = Rect(0, 0, 4, 2);
-            Polyline b = Rect(6, 1, 8, 3);
+            Polyline a = GeometryOperationsTests.Rect(0, 0, 4, 2);
+            Polyline b = GeometryOperationsTests.Rect(6, 1, 8, 3);
             _View.CADFile.Add(a);
             _View.CADFile.Add(b);
             _View.Select(a);
@@ -395,8 +368,8 @@ namespace ElroBex.Tests
         [Fact]
         public void AlignAndMirrorPromptsTakeTheirLettersAndEscapeCancels()
         {
-            Polyline a = Rect(0, 0, 4, 2);
-            Polyline b = Rect(6, 1, 8, 3);
+            Polyline a = GeometryOperationsTests.Rect(0, 0, 4, 2);
+            Polyline b = GeometryOperationsTests.Rect(6, 1, 8, 3);
             _View.CADFile.Add(a);
             _View.CADFile.Add(b);
             _View.Select(a);

@@ -10,7 +10,7 @@ namespace ElroBex.Tests
 {
     public class GeometryOperationsTests
     {
-        private static Polyline Rect(double x0, double y0, double x1, double y1)
+        internal static Polyline Rect(double x0, double y0, double x1, double y1)
         {
             Polyline p = new Polyline();
             p.Add(x0, y0, 0);

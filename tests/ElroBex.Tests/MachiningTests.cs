@@ -27,13 +27,7 @@ namespace ElroBex.Tests
         /// </summary>
         private static Polyline Rectangle()
         {
-            Polyline p = new Polyline();
-            p.Add(new Point3F(0, 0, 0));
-            p.Add(new Point3F(20, 0, 0));
-            p.Add(new Point3F(20, 10, 0));
-            p.Add(new Point3F(0, 10, 0));
-            p.Closed = true;
-            return p;
+            return GeometryOperationsTests.Rect(0, 0, 20, 10);
         }
 
         /// <summary>

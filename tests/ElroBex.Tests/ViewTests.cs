@@ -48,18 +48,7 @@ namespace ElroBex.Tests
             return view;
         }
 
-        private static Polyline Rectangle(double x0, double y0, double x1, double y1)
-        {
-            Polyline p = new Polyline();
-            p.Add(x0, y0, 0);
-            p.Add(x1, y0, 0);
-            p.Add(x1, y1, 0);
-            p.Add(x0, y1, 0);
-            p.Closed = true;
-            return p;
-        }
-
-        private static ToolStripMenuItem FindItem(ToolStripItemCollection items, string name)
+        internal static ToolStripMenuItem FindItem(ToolStripItemCollection items, string name)
         {
             foreach (ToolStripItem i in items)
             {
@@ -94,7 +83,7 @@ namespace ElroBex.Tests
         public void ZoomToFitShowsTheDrawingWithAMargin()
         {
             CADFile doc = new CADFile();
-            doc.Add(Rectangle(0, 0, 200, 100));
+            doc.Add(GeometryOperationsTests.Rect(0, 0, 200, 100));
             TestView view = NewView(doc);
             FindItem(new MenuManagerViewContext(view).ViewContextMenu.Items, "mnuZoomToFit").PerformClick();
             // 400 x 300 less 5% on each side: 360 / 200 wide limits the scale to 1.8.
@@ -110,7 +99,7 @@ namespace ElroBex.Tests
         public void ScreenAndDrawingPointsMapBothWaysAfterZoomPanAndRotate()
         {
             CADFile doc = new CADFile();
-            doc.Add(Rectangle(-50, -20, 70, 40));
+            doc.Add(GeometryOperationsTests.Rect(-50, -20, 70, 40));
             TestView view = NewView(doc);
             view.ZoomToFit();
             // The wheel zooms about the cursor: the drawing point under it stays put.
@@ -169,13 +158,13 @@ namespace ElroBex.Tests
             ElroBexConfig.Defaults.AntiAlias = false;
             CADFile doc = new CADFile();
             doc.ActiveLayer.Color = Color.FromArgb(255, 0, 0);
-            doc.Add(Rectangle(0, 0, 100, 50));
+            doc.Add(GeometryOperationsTests.Rect(0, 0, 100, 50));
             doc.Add(new Circle(50, 25, 20));
             Layer hidden = doc.CreateLayer("hidden");
             hidden.Color = Color.FromArgb(0, 0, 255);
             hidden.Visible = false;
             doc.ActiveLayer = hidden;
-            doc.Add(Rectangle(10, 10, 90, 40));
+            doc.Add(GeometryOperationsTests.Rect(10, 10, 90, 40));
             TestView view = NewView(doc);
             view.ZoomToFit();
             Assert.True(CountPixels(view, c => c.R == 255 && c.G == 0 && c.B == 0) > 400);
@@ -187,8 +176,8 @@ namespace ElroBex.Tests
         {
             ElroBexConfig.Defaults.AntiAlias = false;
             CADFile doc = new CADFile();
-            doc.Add(Rectangle(0, 0, 100, 50));
-            PathsOp op = new PathsOp(Rectangle(5, 5, 95, 45), Rectangle(10, 10, 90, 40));
+            doc.Add(GeometryOperationsTests.Rect(0, 0, 100, 50));
+            PathsOp op = new PathsOp(GeometryOperationsTests.Rect(5, 5, 95, 45), GeometryOperationsTests.Rect(10, 10, 90, 40));
             ElroBex.CAM.CAMPart part = new ElroBex.CAM.CAMPart(doc);
             part.MachineOps.Add(op);
             doc.Parts.Add(part);
@@ -212,7 +201,7 @@ namespace ElroBex.Tests
         public void ClicksGoToTheEditModeFirstAndSelectOtherwise()
         {
             CADFile doc = new CADFile();
-            Polyline p = Rectangle(0, 0, 200, 100);
+            Polyline p = GeometryOperationsTests.Rect(0, 0, 200, 100);
             doc.Add(p);
             TestView view = NewView(doc);
             view.ZoomToFit();
@@ -242,7 +231,7 @@ namespace ElroBex.Tests
         public void SnapItemsDecideThePickedPoint()
         {
             CADFile doc = new CADFile();
-            doc.Add(Rectangle(0, 0, 200, 100));
+            doc.Add(GeometryOperationsTests.Rect(0, 0, 200, 100));
             TestView view = NewView(doc);
             view.ZoomToFit();
             MenuManagerViewContext menus = new MenuManagerViewContext(view);
