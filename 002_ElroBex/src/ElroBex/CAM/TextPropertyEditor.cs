@@ -29,18 +29,6 @@ namespace ElroBex.CAM
 				form.Height = 400;
 				form.StartPosition = FormStartPosition.CenterParent;
 				form.ShowInTaskbar = false;
-				FlowLayoutPanel buttons = new FlowLayoutPanel();
-				buttons.Dock = DockStyle.Bottom;
-				buttons.FlowDirection = FlowDirection.RightToLeft;
-				buttons.Height = 34;
-				Button cancel = new Button();
-				cancel.Text = TextTranslation.Resource("Cancel");
-				cancel.DialogResult = DialogResult.Cancel;
-				Button ok = new Button();
-				ok.Text = TextTranslation.Resource("OK");
-				ok.DialogResult = DialogResult.OK;
-				buttons.Controls.Add(cancel);
-				buttons.Controls.Add(ok);
 				// Enter and Tab belong to the text, so OK is a click and Cancel is Escape.
 				TextBox text = new TextBox();
 				text.Multiline = true;
@@ -52,8 +40,7 @@ namespace ElroBex.CAM
 				text.Dock = DockStyle.Fill;
 				text.Text = value as string ?? string.Empty;
 				form.Controls.Add(text);
-				form.Controls.Add(buttons);
-				form.CancelButton = cancel;
+				ElroBex.UI.PolylineItemUI.AddOKCancel(form);
 				if (form.ShowDialog() != DialogResult.OK)
 					return value;
 				return text.Text;

@@ -16,6 +16,17 @@ namespace ElroBex.UI
 			Width = 420;
 			Height = 360;
 			StartPosition = FormStartPosition.CenterParent;
+			PointGrid.Dock = DockStyle.Fill;
+			Controls.Add(PointGrid);
+			AcceptButton = AddOKCancel(this);
+		}
+
+		/// <summary>
+		/// Puts OK and Cancel at the bottom of the form, below the control that fills it (added
+		/// first); Cancel is also the form's Escape. Returns OK.
+		/// </summary>
+		public static Button AddOKCancel(Form form)
+		{
 			FlowLayoutPanel buttons = new FlowLayoutPanel();
 			buttons.Dock = DockStyle.Bottom;
 			buttons.FlowDirection = FlowDirection.RightToLeft;
@@ -28,11 +39,9 @@ namespace ElroBex.UI
 			ok.DialogResult = DialogResult.OK;
 			buttons.Controls.Add(cancel);
 			buttons.Controls.Add(ok);
-			PointGrid.Dock = DockStyle.Fill;
-			Controls.Add(PointGrid);
-			Controls.Add(buttons);
-			AcceptButton = ok;
-			CancelButton = cancel;
+			form.Controls.Add(buttons);
+			form.CancelButton = cancel;
+			return ok;
 		}
 	}
 }
