@@ -1004,8 +1004,8 @@ namespace ElroBex.CAD.IO
                             if ((Math.Abs(a - b) - 1E-08) > Math.PI)
                             {
                                 // x is the latitude given to both pieces where the segment crosses
-                                // the seam. It stays 0 when p1 lies on the XZ plane (|Y| ≤ 1E-08),
-                                // or when xd is within 1E-08 of 0.
+                                // the seam. It is p1's latitude when p1 lies on the XZ plane
+                                // (|Y| ≤ 1E-08), and stays 0 when xd is within 1E-08 of 0.
                                 double x = 0.0;  // when we don't directly intersect the xz plane aka y != 0 the default
                                 if (Math.Abs(p1.Y) > 1E-08)
                                 { 
@@ -1029,6 +1029,10 @@ namespace ElroBex.CAD.IO
                                     {
                                         x = Math.Atan2(z, xd);
                                     }
+                                }
+                                else
+                                {
+                                    x = c;
                                 }
 
                                 edges.Add(a, c, Math.Sign(a) * Math.PI, x);
@@ -1653,8 +1657,8 @@ namespace ElroBex.CAD.IO
                     foreach (STEPEdge st_e in el.Edges)
                     {
                         Vector3F dir = new Vector3F(st_e.Start, st_e.End);
-                        double cos = Vector3F.DotProduct(axis, dir.Unit());
-                        // Only edges count for which the dot product of axis with the edge's unit
+                        double cos = Vector3F.DotProduct(axis.Unit(), dir.Unit());
+                        // Only edges count for which the dot product of the unit axis with the edge's unit
                         // chord is within 1E-8 of ±1. The longest such edge sets the start and the
                         // strip length, with its direction turned to point along the axis.
                         if (Math.Abs(Math.Abs(cos) - 1) < 1E-8)
@@ -1799,7 +1803,10 @@ namespace ElroBex.CAD.IO
                         double cos = Vector3F.DotProduct(v1, v2);
                         if (Math.Abs(Math.Abs(cos) - 1) > 1E-8)
                         {
-                            if (cos < 0)
+                            // The mesh below turns from revolve_start towards revolve_start x axis,
+                            // that is clockwise about the axis, so it starts at the end from which
+                            // the other end lies clockwise.
+                            if (Vector3F.DotProduct(Vector3F.CrossProduct(v1, v2), axis) > 0)
                             {
                                 revolve_start = v2;
                                 revolve_end = v1;
@@ -1809,7 +1816,7 @@ namespace ElroBex.CAD.IO
                                 revolve_start = v1;
                                 revolve_end = v2;
                             }
-                            revolve_angle = Math.Acos(Math.Abs(cos));
+                            revolve_angle = Math.Acos(cos);
                             break;
                         }
                     }
