@@ -63,6 +63,25 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void JoinAtAJunctionKeepsTheLongestChainWhenTheFirstLineTakesPart()
+        {
+            // Three lines meet at the origin; the first selected starts there. The two longest
+            // (10 and 2) are joined and the short one is left alone.
+            Polyline a = new Polyline();
+            a.Add(0, 0, 0);
+            a.Add(10, 0, 0);
+            Polyline b = new Polyline();
+            b.Add(0, 1, 0);
+            b.Add(0, 0, 0);
+            Polyline c = new Polyline();
+            c.Add(0, -2, 0);
+            c.Add(0, 0, 0);
+            Polyline[] joined = PolylineUtils.JoinPolylines(new object[] { a, b, c }, 0.001);
+            Assert.Equal(2, joined.Length);
+            Assert.Equal(12.0, Math.Max(joined[0].GetPerimeter(), joined[1].GetPerimeter()), 6);
+        }
+
+        [Fact]
         public void OffsetOfSquareByOneGetsRoundCorners()
         {
             Polyline[] result = PolylineUtils.Offset(new object[] { Rect(0, 0, 2, 2) }, 1.0, false);

@@ -242,12 +242,14 @@ namespace ElroBex.CAD
 
             public int Compare(_nodesort x, _nodesort y)
             {//Sorting function for join list
-                // A nodeA of 0 is sorted as if empty, to the end of the list.
-                if (x.nodeA == 0 && y.nodeA == 0)
+                // A pair with both nodes 0 is sorted as if empty, to the end of the list.
+                bool xempty = x.nodeA == 0 && x.nodeB == 0;
+                bool yempty = y.nodeA == 0 && y.nodeB == 0;
+                if (xempty && yempty)
                     return 0;
-                else if (x.nodeA == 0)
+                else if (xempty)
                     return 1;        //put nulls at the end
-                else if (y.nodeA == 0)
+                else if (yempty)
                     return -1;        //put nulls at the end
 
                 //first sort by distance
