@@ -606,9 +606,9 @@ namespace ElroBex.CAD
 
 		private void _FindIntersections(bool closed_only)
 		{
-			// The BSP and the extrema are built on first use and then reused. Items added after
-			// that point are not in them.
-			if (_bsp == null)
+			// The BSP and the extrema are built on first use and then reused. They are built
+			// again when items have been added since.
+			if (_bsp == null || _ExtremaMin == null || _ExtremaMin.Length != UnionItems.Count)
 			{
 				this._RebuildBSP();
 			}
@@ -1294,7 +1294,7 @@ namespace ElroBex.CAD
 
 		public void GetExtrema(ref Point3F min, ref Point3F max)
 		{
-			if (this._ExtremaMin == null || this._ExtremaMax == null)
+			if (this._ExtremaMin == null || this._ExtremaMax == null || this._ExtremaMin.Length != this.UnionItems.Count)
 			{
 				this._RefreshExtremas();
 			}
