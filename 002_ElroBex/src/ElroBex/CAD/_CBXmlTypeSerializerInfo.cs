@@ -67,10 +67,10 @@ namespace ElroBex.CAD
 			{
 				// Only publicly settable properties of public serializable types are kept, unless
 				// marked XmlIgnore.
-				if (!(propertyInfo.GetSetMethod(false) == null) && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length == 0)
+				if (!(propertyInfo.GetSetMethod(false) == null) && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length == 0 && !this.NameIndex.ContainsKey(propertyInfo.Name))
 				{
 					this.Properties.Add(propertyInfo);
-					// Add throws on a duplicate name, as a property hidden with new in a subclass
+					// A name already indexed is skipped, as a property hidden with new in a subclass
 					// may give.
 					this.NameIndex.Add(propertyInfo.Name, propertyInfo);
 				}
