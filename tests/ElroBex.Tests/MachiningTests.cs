@@ -242,6 +242,19 @@ namespace ElroBex.Tests
             Assert.Equal(tp.Points[1].Point, tp.LastPoint);
         }
 
+        [Fact]
+        public void TangentLeadInWithDefaultRadiusAndAngleLeavesThePassAsIs()
+        {
+            CADFile doc = new CADFile();
+            Polyline rect = Rectangle();
+            doc.Add(rect);
+            // Tangent chosen, radius and ramp angle left at their default 0: no lead-in, and no
+            // point off at infinity.
+            MOPProfile mop = OutsideProfile(NewMainUI(doc), rect, m => m.LeadInMove.LeadInType = LeadInTypeOptions.Tangent);
+            Assert.Equal(2, mop.ToolPaths.Length);
+            Assert.All(mop.ToolPaths, tp => Assert.True(tp.Closed));
+        }
+
         /// <summary>
         /// A pyramid 20×20 at the base, 10 high: Z = 10 - the larger of |x-10| and |y-10|.
         /// </summary>

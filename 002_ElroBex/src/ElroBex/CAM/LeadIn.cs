@@ -208,7 +208,7 @@ namespace ElroBex.CAM
 			if( TangentRadius == 0.0 )
 			{
 				//  Special case of triangle
-				if( dh == 0.0 )
+				if( dh == 0.0 || rampRadians == 0.0 )
 				{
 					//  No height?
 					return null;
