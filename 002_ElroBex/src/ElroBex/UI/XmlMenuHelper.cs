@@ -64,6 +64,7 @@ namespace ElroBex.UI
 
             foreach (XmlNode node in doc.DocumentElement.ChildNodes)
             {
+                if (node.NodeType != XmlNodeType.Element) continue;
                 // Every child element must carry a Text attribute; a missing one throws. Text "-"
                 // makes a separator.
                 if (node.Attributes["Text"].Value == "-")
@@ -116,6 +117,7 @@ namespace ElroBex.UI
 
             foreach (XmlNode node in rootNode.ChildNodes)
             {
+                if (node.NodeType != XmlNodeType.Element) continue;
                 if (node.Attributes["Text"].Value == "-")
                 {
                     separator = new ToolStripSeparator();
