@@ -138,7 +138,7 @@ namespace Milling
 						{
 							z = moldBaseZ;
 						}
-						else if (gridMin.Z > moldBaseZ && z > gridMin.Z)
+						else if (gridMin.Z > moldBaseZ && z < gridMin.Z)
 						{
 							z = gridMin.Z;
 						}
