@@ -174,15 +174,15 @@ namespace PolylineJoining
             /// </summary>
             public int Compare(EndpointPair a, EndpointPair b)
             {
-                if (a.First == 0 && b.First == 0)
+                if (a.Second == 0 && b.Second == 0)
                 {
                     return 0;
                 }
-                if (a.First == 0)
+                if (a.Second == 0)
                 {
                     return 1;
                 }
-                if (b.First == 0)
+                if (b.Second == 0)
                 {
                     return -1;
                 }
