@@ -448,18 +448,19 @@ namespace PolylineJoining
 				}
 				else if (a.End == PathEnd.End && b.End == PathEnd.Start)
 				{
+					int direction = Polyline.BulgeDirection(second.Transform);
 					int start = 0;
 					if (b.Gap < Precision)
 					{
 						if (identity)
 						{
 							joined.Points[joined.Points.Count - 1] = new PolylineItem(second.Points[0].Point,
-								second.Points[0].Bulge);
+								second.Points[0].Bulge * direction);
 						}
 						else
 						{
 							joined.Points[joined.Points.Count - 1] = new PolylineItem(second.Points[0].Point * second.Transform,
-								second.Points[0].Bulge);
+								second.Points[0].Bulge * direction);
 						}
 						start = 1;
 					}
@@ -468,12 +469,12 @@ namespace PolylineJoining
 						if (identity)
 						{
 							joined.Points.Add(new PolylineItem(second.Points[i].Point,
-								second.Points[i].Bulge));
+								second.Points[i].Bulge * direction));
 						}
 						else
 						{
 							joined.Points.Add(new PolylineItem(second.Points[i].Point * second.Transform,
-								second.Points[i].Bulge));
+								second.Points[i].Bulge * direction));
 						}
 					}
 					ChangeIndex(b.PolylineIndex, PathEnd.End, a.PolylineIndex, PathEnd.End);
@@ -649,15 +650,15 @@ namespace PolylineJoining
 
 			public int Compare(PointPair a, PointPair b)
 			{
-				if ((a.First == 0 && b.First == 0))
+				if ((a.Second == 0 && b.Second == 0))
 				{
 					return 0;
 				}
-				else if (a.First == 0)
+				else if (a.Second == 0)
 				{
 					return 1;
 				}
-				else if (b.First == 0)
+				else if (b.Second == 0)
 				{
 					return -1;
 				}
