@@ -1098,17 +1098,17 @@ namespace PolylineProcessing
                     }
                     foreach (EntityIdentifier outerId in outers.Keys)
                     {
-                        // Each enclosing outer sets the result afresh, so the last outer in
-                        // dictionary order decides.
-                        keep = false;
+                        // Every enclosing outer must also hold the piece in one of its holes.
+                        bool outerKeeps = false;
                         if (outerId.EntityID != Items[itemIndex].Identifier.EntityID ||
                             outerId.SubItem1 != Items[itemIndex].Identifier.SubItem1)
                         {
                             if (holeOwners.ContainsKey(outerId))
                             {
-                                keep = true;
+                                outerKeeps = true;
                             }
                         }
+                        keep = keep && outerKeeps;
                     }
                     if (mode == 'o')
                     {
@@ -1194,22 +1194,14 @@ namespace PolylineProcessing
                     }
                 }
             }
-            // As in SelectPiecesByInside, the last outer examined decides. The piece's own outer
-            // counts as inside here.
+            // Every outer but the piece's own must also hold the piece in one of its holes.
             foreach (EntityIdentifier outerId in outers.Keys)
             {
-                inside = false;
-                if (outerId.EntityID == Items[itemIndex].Identifier.EntityID &&
-                    outerId.SubItem1 == Items[itemIndex].Identifier.SubItem1)
+                if ((outerId.EntityID != Items[itemIndex].Identifier.EntityID ||
+                    outerId.SubItem1 != Items[itemIndex].Identifier.SubItem1) &&
+                    !holeOwners.ContainsKey(outerId))
                 {
-                    inside = true;
-                }
-                else
-                {
-                    if (holeOwners.ContainsKey(outerId))
-                    {
-                        inside = true;
-                    }
+                    inside = false;
                 }
             }
             if (Items[itemIndex].IsSecondary)
