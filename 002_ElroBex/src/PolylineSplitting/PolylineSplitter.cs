@@ -232,9 +232,8 @@ namespace PolylineSplitting
                     bool include = true;
                     bool inRegion = (Items[i].ParentIndex != -1);
 
-                    // Keys are entity IDs for outer curves and list indices for hole parents, and
-                    // both are compared against ParentIndex below, so the two sets of numbers are
-                    // mixed in the same tests.
+                    // Both tables are keyed by list index, which matches how ParentIndex values
+                    // are stored and compared below.
                     Hashtable insideOptions = new Hashtable();
                     Hashtable insideEntities = new Hashtable();
 
@@ -248,10 +247,9 @@ namespace PolylineSplitting
                             {
                                 if (Items[k].ParentIndex == -1)
                                 {
-                                    // Add throws on a duplicate key, so two enclosing standalone
-                                    // curves that share an entity ID, such as several text regions
-                                    // from one MText, stop the run with an exception.
-                                    insideOptions.Add(Items[k].Identifier.EntityID, null);
+                                    // Keyed by the enclosing curve's list index, which is unique
+                                    // even when several curves share an entity ID.
+                                    insideOptions.Add(k, null);
                                 }
                                 else
                                 {
@@ -292,7 +290,7 @@ namespace PolylineSplitting
                     }
                     else
                     {
-                        if (insideEntities.ContainsKey(Items[i].Identifier.EntityID))
+                        if (insideEntities.ContainsKey(i))
                         {
                             include = false;
                         }
@@ -358,14 +356,12 @@ namespace PolylineSplitting
                     }
 
                     // If any enclosing boundary does not also contain the segment in one of its
-                    // holes, include becomes false. Otherwise the last key checked decides the
-                    // result.
+                    // holes, include becomes false. Otherwise the segment is kept.
                     foreach (int id in insideOuters.Keys)
                     {
-                        include = false;
-                        if ((id != Items[i].ParentIndex) && insideParents.ContainsKey(id))
+                        if ((id == Items[i].ParentIndex) || !insideParents.ContainsKey(id))
                         {
-                            include = true;
+                            include = false;
                         }
                     }
 
@@ -416,8 +412,8 @@ namespace PolylineSplitting
                         {
                             if (Items[j].ParentIndex == -1)
                             {
-                                // The same duplicate-key exception can occur here.
-                                insideOptions.Add(Items[j].Identifier.EntityID, null);
+                                // Keyed by list index, matching how ParentIndex values are stored.
+                                insideOptions.Add(j, null);
                             }
                             else
                             {
@@ -449,7 +445,7 @@ namespace PolylineSplitting
                 }
                 else
                 {
-                    if (insideRegions.ContainsKey(Items[i].Identifier.EntityID))
+                    if (insideRegions.ContainsKey(i))
                     {
                         include = false;
                     }
