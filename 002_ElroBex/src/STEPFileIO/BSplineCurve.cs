@@ -83,7 +83,7 @@ namespace STEPFileIO {
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString() {
-      string cpstr = string.Join(",", ControlPointsList);
+      string cpstr = string.Join(",", ControlPointsList ?? Enumerable.Empty<EntityRef<CartesianPoint>>());
       string weightsstr = string.Empty;
       // Weights print only after a merge, after all other spline fields.
       if (RationalBSpline != null)
