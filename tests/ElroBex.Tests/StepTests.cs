@@ -192,5 +192,32 @@ namespace ElroBex.Tests
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void StepItemStyledTwiceStillOpens()
+        {
+            // Two STYLED_ITEMs name the same solid (#40 of data/two-parts.stp), as exporters often
+            // write; the file opens and PLATE takes their colour.
+            string path = Path.Combine(Path.GetTempPath(), "elrobex-step-styled-twice.stp");
+            string styles = "#300 = STYLED_ITEM('',(#301),#40);\n#302 = STYLED_ITEM('',(#301),#40);\n"
+                + "#301 = PRESENTATION_STYLE_ASSIGNMENT((#303));\n#303 = SURFACE_STYLE_USAGE(.BOTH.,#304);\n"
+                + "#304 = SURFACE_SIDE_STYLE('',(#305));\n#305 = SURFACE_STYLE_FILL_AREA(#306);\n"
+                + "#306 = FILL_AREA_STYLE('',(#307));\n#307 = FILL_AREA_STYLE_COLOUR('',#308);\n"
+                + "#308 = COLOUR_RGB('',1.,0.,0.);\n";
+            File.WriteAllText(path, File.ReadAllText(DataFile("two-parts.stp")).Replace("ENDSEC;\nEND-ISO", styles + "ENDSEC;\nEND-ISO"));
+            try
+            {
+                CADFile doc = new CADFile();
+                CADFileIO io = CADFileIO.CreateHandler(path);
+                Assert.True(io.ReadFile(path));
+                Assert.True(io.AddToDocument(doc));
+                Assert.Equal(new[] { "PLATE", "SHELL" }, doc.Layers.Select(l => l.Name).OrderBy(n => n).ToArray());
+                Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0).ToArgb(), doc.Layers.Single(l => l.Name == "PLATE").Color.ToArgb());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -119,9 +119,8 @@ namespace STEPFileIO
                 else if (entity is StyledItem)
                 {
                     StyledItem style = entity as StyledItem;
-                    // A second StyledItem naming the same item makes Dictionary.Add throw
-                    // ArgumentException.
-                    StyledItems.Add(style.Item.Ref, style);
+                    // A second StyledItem naming the same item replaces the first.
+                    StyledItems[style.Item.Ref] = style;
                 }
             }
 
@@ -178,7 +177,14 @@ namespace STEPFileIO
                         PropertyDefinition propDef = ofShape as PropertyDefinition;
                         STEPProductDefinition stepProdDef = ProductDefinitions[propDef.Definition.Ref];
                         stepProdDef.ShapeRepresentations.Add(representation.UsedRepresentation.Ref);
-                        ShapeRepresentations[representation.UsedRepresentation.Ref].ProductDef = stepProdDef;
+                        if (ShapeRepresentations.ContainsKey(representation.UsedRepresentation.Ref) == true)
+                        {
+                            ShapeRepresentations[representation.UsedRepresentation.Ref].ProductDef = stepProdDef;
+                        }
+                        else
+                        {
+                            Console.WriteLine("{0} used representation not found", representation.UsedRepresentation.Ref);
+                        }
                     }
                     else
                     {
