@@ -26,7 +26,9 @@ namespace SelectionEditing
             savedPropertyObjects = ElroBex.UI.ElroBexUI.MainUI.ObjectProperties.SelectedObjects;
             // Clearing here means the first entity picked becomes the only and last selected item
             // that OnMouseUp inspects.
-            cadView.Selection.Clear ();
+            if (cadView.Selection != null) {
+                cadView.Selection.Clear ();
+            }
         }
         
         public override bool OnMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
