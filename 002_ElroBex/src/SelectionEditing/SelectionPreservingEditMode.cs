@@ -28,7 +28,7 @@ namespace SelectionEditing
                 OldEntities = view.Selection.ToEntityArray();
             oldObjects = ElroBex.UI.ElroBexUI.MainUI.ObjectProperties.SelectedObjects;
             // Clearing the selection means the next pick is the only entity in it.
-            view.Selection.Clear();
+            view.Selection?.Clear();
         }
 
         public override bool OnMouseDown(
