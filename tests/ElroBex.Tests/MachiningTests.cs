@@ -243,6 +243,44 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void WaterlineGoesRoundABoxAtEveryLevel()
+        {
+            CADFile doc = new CADFile();
+            Surface box = new Surface();
+            for (int k = 0; k < 2; k++)
+            {
+                box.Points.Add(new Point3F(0, 0, 10 * k));
+                box.Points.Add(new Point3F(20, 0, 10 * k));
+                box.Points.Add(new Point3F(20, 10, 10 * k));
+                box.Points.Add(new Point3F(0, 10, 10 * k));
+            }
+            box.Faces = new TriangleFace[]
+            {
+                new TriangleFace(4, 5, 6), new TriangleFace(4, 6, 7),
+                new TriangleFace(0, 2, 1), new TriangleFace(0, 3, 2),
+                new TriangleFace(0, 1, 5), new TriangleFace(0, 5, 4),
+                new TriangleFace(1, 2, 6), new TriangleFace(1, 6, 5),
+                new TriangleFace(2, 3, 7), new TriangleFace(2, 7, 6),
+                new TriangleFace(3, 0, 4), new TriangleFace(3, 4, 7),
+            };
+            doc.Add(box);
+            ElroBexUI ui = NewMainUI(doc);
+
+            MOP3DSurface mop = InsertAndGenerate<MOP3DSurface>(ui, box, ui.InsertCAM_3DSurface, m =>
+            {
+                m.Profile3DMethod = Profile3DMethods.WaterlineFinish;
+                m.DepthIncrement = 2.5;
+            });
+            List<double> levels = new List<double>();
+            foreach (Polyline tp in mop.ToolPaths)
+            {
+                if (!levels.Contains(tp.FirstPoint.Z))
+                    levels.Add(tp.FirstPoint.Z);
+            }
+            Assert.Equal(new double[] { 10, 7.5, 5, 2.5, 0 }, levels.ToArray());
+        }
+
+        [Fact]
         public void TangentLeadInWithDefaultRadiusAndAngleLeavesThePassAsIs()
         {
             CADFile doc = new CADFile();

@@ -622,6 +622,7 @@ namespace SurfaceSlicing
 			        }
 
 			        faceCount++;
+			        mainFace = containingFaces[j];
 			        Triangle3F tri1 = surface.GetFace(containingFaces[j]);
 			        Point3F m31 = this.GetThirdVertex(tri1, l3.p1, l3.p2);
 			        if (m31.IsUndefined)
