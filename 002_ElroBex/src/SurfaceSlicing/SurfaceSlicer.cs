@@ -450,6 +450,7 @@ namespace SurfaceSlicing
                         needsSideCheck = true; continue;
                     }
                     ++faceCount;
+                    lastFace = faces[n];
 
                     ElroBex.Geom.Triangle3F firstTriangle = surface.GetFace(faces[n]);
                     ElroBex.Geom.Point3F apexA = GetOppositeVertex(firstTriangle, edge.p1, edge.p2);
