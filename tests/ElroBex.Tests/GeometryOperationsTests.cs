@@ -200,6 +200,23 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void TrimAndSubtractTakeEveryBoundaryWhateverTheSelectionOrder()
+        {
+            // A band with a hole across a plate, and a square in the hole over the plate's corner:
+            // what lies inside that square goes, though it lies in the band's hole too.
+            Region band = new Region(Rect(-2, -2, 12, 8));
+            band.HoleCurves = new[] { Rect(-1, -1, 11, 7) };
+            Polyline line = new Polyline();
+            line.Add(0, 5, 0);
+            line.Add(10, 5, 0);
+            Polyline piece = Assert.Single(PolylineUtils.Trim(new object[] { Rect(5, -0.5, 10.5, 6), band, line }, 'i'));
+            Assert.Equal(5.0, piece.GetPerimeter(), 6);
+            Polyline[] plate = PolylineUtils.Subtract(new object[] { Rect(0, 0, 10, 10), Rect(5, -0.5, 10.5, 6), band });
+            Assert.Equal(2, plate.Length);
+            Assert.Equal(60.0, TotalArea(plate), 6);
+        }
+
+        [Fact]
         public void TrimAndVerticalHatchOfACircleCountItsDiameterAsInside()
         {
             // a circle is two half arcs; their chord, the horizontal diameter, lies inside

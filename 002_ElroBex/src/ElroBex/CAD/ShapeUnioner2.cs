@@ -977,16 +977,13 @@ namespace ElroBex.CAD
 							}
 						}
 						// A piece inside any boundary is marked not kept, unless it also sits
-						// inside a hole of that boundary. The last key checked decides the result.
+						// inside a hole of that boundary.
 						foreach (EntityIdentifier relid in insideitems.Keys)
 						{
-							included = false;
-							if (relid.EntityID != UnionItems[i].EntID.EntityID || relid.SubItem1 != UnionItems[i].EntID.SubItem1)
+							if ((relid.EntityID == UnionItems[i].EntID.EntityID && relid.SubItem1 == UnionItems[i].EntID.SubItem1)
+								|| !insideonly.ContainsKey(relid))
 							{
-								if (insideonly.ContainsKey(relid))
-								{
-									included = true;
-								}
+								included = false;
 							}
 						}
 						// 'o' keeps what lies outside the boundaries instead of inside.
@@ -1087,14 +1084,10 @@ namespace ElroBex.CAD
 				// shape is its own outline or the piece also lies in one of that shape's holes.
 				foreach (EntityIdentifier relid in insideoutside.Keys)
 				{
-					included = false;
-					if (relid.EntityID == UnionItems[iitem].EntID.EntityID && relid.SubItem1 == UnionItems[iitem].EntID.SubItem1)
+					if ((relid.EntityID != UnionItems[iitem].EntID.EntityID || relid.SubItem1 != UnionItems[iitem].EntID.SubItem1)
+						&& !insideonly.ContainsKey(relid))
 					{
-						included = true;
-					}
-					else if (insideonly.ContainsKey(relid))
-					{
-						included = true;
+						included = false;
 					}
 				}
 			}
