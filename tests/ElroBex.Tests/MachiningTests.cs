@@ -243,6 +243,43 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void MoldOfARaisedPyramidKeepsItsRelief()
+        {
+            CADFile doc = new CADFile();
+            Surface pyramid = Pyramid();
+            for (int i = 0; i < pyramid.Points.Count; i++)
+            {
+                Point3F p = pyramid.Points[i];
+                pyramid.Points[i] = new Point3F(p.X, p.Y, p.Z + 5);
+            }
+            doc.Add(pyramid);
+            ElroBexUI ui = NewMainUI(doc);
+
+            // The pyramid stands from 5 to 15 over the default mold base 0; the mold is not flat.
+            MOP3DSurface mop = InsertAndGenerate<MOP3DSurface>(ui, pyramid, ui.InsertCAM_3DSurface, m =>
+            {
+                m.Mold = true;
+                m.DepthIncrement = 0;
+                m.StepOver = 0.1;
+            });
+            Assert.NotEmpty(mop.ToolPaths);
+            // Mirrored about the base the apex falls below the only pass at 5, the slopes between.
+            double low = double.MaxValue;
+            int slope = 0;
+            foreach (Polyline tp in mop.ToolPaths)
+            {
+                foreach (PolylineItem pi in tp.Points)
+                {
+                    low = Math.Min(low, pi.Point.Z);
+                    if (pi.Point.Z > 6 && pi.Point.Z < 9)
+                        slope++;
+                }
+            }
+            Assert.Equal(5, low, 6);
+            Assert.True(slope > 0);
+        }
+
+        [Fact]
         public void WaterlineGoesRoundABoxAtEveryLevel()
         {
             CADFile doc = new CADFile();

@@ -205,7 +205,7 @@ namespace ElroBex.CAM
                         }
                         else if (Min.Z > HTestMoldZ)
                         {
-                            if (maxZ > Min.Z)
+                            if (maxZ < Min.Z)
                                 maxZ = Min.Z;
                         }
                         // Mold mode mirrors the clamped height within [HTestMoldZ, Max.Z]. For
