@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using ElroBex.Geom;
 
-namespace TYJ41fONvYKZTqhIvZ {
+namespace SpatialIndex {
     internal class QuadTreeNode {
         public List<QuadTreeNode> Children;
         public List<SpatialItem> Items;

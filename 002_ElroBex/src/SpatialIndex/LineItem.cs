@@ -1,7 +1,6 @@
 using ElroBex.Geom;
-using TYJ41fONvYKZTqhIvZ;
 
-namespace LtuZx7B9wxxoca7XNp {
+namespace SpatialIndex {
     internal class LineItem : SpatialItem {
         public Line2F Line;
 

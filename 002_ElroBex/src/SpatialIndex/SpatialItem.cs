@@ -1,4 +1,4 @@
-namespace TYJ41fONvYKZTqhIvZ {
+namespace SpatialIndex {
     /// <summary>
     /// An item stored in a QuadTreeNode; Tag carries the caller's own object.
     /// </summary>
