@@ -1,4 +1,4 @@
-namespace tZIunCmkcVmY9DYmGiB
+namespace ContextMenus
 {
     /// <summary>
     /// For objects that supply their own context menu strip.
