@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Reflection;
-namespace lgULno07OLHhHMvNUb {
+namespace XmlSerialization {
     internal class TypeSerializationInfo
     {
         public bool IsSerializableByInterface;
