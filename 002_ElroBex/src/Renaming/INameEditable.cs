@@ -1,4 +1,4 @@
-namespace Cmmqn4CUtrDevqwKJEs
+namespace Renaming
 {
 	//determines whether renaming is allowed
 	interface INameEditable
