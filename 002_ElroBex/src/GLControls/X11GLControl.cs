@@ -6,10 +6,9 @@ using OpenTK;
 using OpenTK.Graphics;
 using OpenTK.Platform;
 
-using vO5IIMoSIWKCYEFjjWY;
 using System.Reflection;
 
-namespace uqr2fqoL0pZH92fNCP2
+namespace GLControls
 {
 	internal class X11GLControl : IGLControl
 	{

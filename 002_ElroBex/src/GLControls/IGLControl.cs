@@ -1,7 +1,7 @@
 using OpenTK.Graphics;
 using OpenTK.Platform;
 
-namespace vO5IIMoSIWKCYEFjjWY
+namespace GLControls
 {
 	/// <summary>
 	/// Creates graphics contexts for a drawing surface and reports pending window-system events.
