@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using ElroBex.CAD;
 using ElroBex.CAM;
 using sttP77hZk1V9FgtOLNa;
-using T5BEEchRGj9HXWXJSbN;
 
 namespace TabPatterns
 {

@@ -1,4 +1,4 @@
-namespace T5BEEchRGj9HXWXJSbN
+namespace TabPatterns
 {
 	internal interface ITabPatternList
 	{
