@@ -1,5 +1,3 @@
-using sNe2BNENsUeY91SqmU;
-
 namespace Layout
 {
     internal struct PointQuad

@@ -1,4 +1,4 @@
-namespace sNe2BNENsUeY91SqmU
+namespace Layout
 {
     internal struct ShortPoint
     {
