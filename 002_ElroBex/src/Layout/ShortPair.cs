@@ -3,7 +3,7 @@ using ElroBex.Values;
 using ElroBex.Geom;
 using ElroBex.Drawing;
 
-namespace VsDHyAOxtkMk2oTwg9J
+namespace Layout
 {
 	/// <summary>
 	/// A plain pair of 16-bit values, both zero by default.
