@@ -2,7 +2,7 @@ using ElroBex.CAD;
 using System.Runtime.CompilerServices;
 using MbxMOT5Z5mA9FZLry6T;
 
-namespace z9mmlZ5FkNmiuK0BNY6 
+namespace SegmentTags
 {
     /// <summary>
     /// Wraps one segment and registers it in the inherited collection with a null value.

@@ -1,7 +1,7 @@
 using System;
 using ElroBex.CAD;
 
-namespace ac
+namespace SegmentTags
 {
     class SegmentPairRegistry : ad.SegmentRegistryBase
     {

@@ -4,7 +4,7 @@ using ElroBex.UI;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace SqLUqEFF3vJKJ3YnVP
+namespace SegmentTags
 {
     /// <summary>
     /// Holds data attached to single polyline segments.
