@@ -3,7 +3,7 @@ using ElroBex.Geom;
 using ElroBex.CAD;
 using ElroBex.CAM;
 
-namespace ysJxjEljYtAFLxApYcA
+namespace HoldingTabPatterns
 {
     internal class HoldingTabNormal : TabPatternBase
     {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using ayoVVO9EarDn9pYVJt5;
 using Wp7nWu9lxlO4LJ8CRr7;
 
-namespace ph7CwElzhhci7KIrC2M
+namespace HoldingTabPatterns
 {
 	/// <summary>
 	/// Tab pattern of two tab segments placed either side of the holding tab, each half of d plus
