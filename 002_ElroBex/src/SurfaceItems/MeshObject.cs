@@ -1,7 +1,7 @@
 using ElroBex.Geom;
 using GeometryStructs;
 using kiJmPtDChnn73Y8tKc;
-namespace fvJDhm97DhloJHQruM {
+namespace SurfaceItems {
     internal class MeshObject
     {
         public string Name;
