@@ -7,7 +7,7 @@ using ElroBex.CAD;
 using ElroBex;
 
 
-namespace BD2eNIyc10A2YIl8E7
+namespace TextStyling
 {
 	/// <summary>
 	/// Text with a position and colour; the colour is white unless the caller sets another.
