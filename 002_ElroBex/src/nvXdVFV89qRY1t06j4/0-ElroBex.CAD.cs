@@ -6,7 +6,7 @@ using ElroBex.CAD;
 using ElroBex.Geom;
 using ElroBex.Geom.BSP;
 
-namespace nvXdVFV89qRY1t06j4
+namespace SpatialIndex
 {
     /// <summary>
     /// Spatial index over a polyline's segments; each stored item carries its segment index so hits
