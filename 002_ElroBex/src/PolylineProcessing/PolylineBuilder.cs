@@ -186,7 +186,7 @@ namespace PolylineProcessing
          this.SplitUnflagged();
          this.PruneUnconnectedOutlines();
          this.DeduplicateOutlines();
-         // When SkipNestingCheck is set, unsplit items are never marked through pfybejGEGE.
+         // When SkipNestingCheck is set, unsplit items are never marked through Suppress.
          if (!this.SkipNestingCheck)
          {
             this.MarkInvalidItems();
@@ -214,7 +214,7 @@ namespace PolylineProcessing
                   // needed, so that it winds the same way as its closed source polyline.
                   if (polyline.Closed && polyline.Parent is int)
                   {
-                     Polyline parent = this.Items[(int)polyline.Parent].vHPbUUPcL7;
+                     Polyline parent = this.Items[(int)polyline.Parent].Shape;
                      if (parent.Closed && polyline.Direction != parent.Direction)
                      {
                         polyline.Reverse();
@@ -233,14 +233,14 @@ namespace PolylineProcessing
          for (int i = 0; i < this.Items.Count; i++)
          {
             PolylineItem item = this.Items[i];
-            if (item.L16bZtoMB3 != null && item.L16bZtoMB3.Count > 0)
+            if (item.Segments != null && item.Segments.Count > 0)
             {
-               for (int j = 0; j < item.L16bZtoMB3.Count; j++)
+               for (int j = 0; j < item.Segments.Count; j++)
                {
                   // EntityIdentifier(i, j, 0) carries the item index in EntityID and the piece
                   // index in SubItem1. After deduplication, each kept piece can be put back into
                   // its own item.
-                  allShapes.Add(new ShapeListItem(new EntityIdentifier(i, j, 0), item.L16bZtoMB3[j]));
+                  allShapes.Add(new ShapeListItem(new EntityIdentifier(i, j, 0), item.Segments[j]));
                }
             }
          }
@@ -251,16 +251,16 @@ namespace PolylineProcessing
          {
             foreach (PolylineItem item2 in this.Items)
             {
-               item2.L16bZtoMB3 = null;
+               item2.Segments = null;
             }
             foreach (ShapeListItem shapeListItem in shapeList)
             {
                PolylineItem item3 = this.Items[shapeListItem.EntityID.EntityID];
-               if (item3.L16bZtoMB3 == null)
+               if (item3.Segments == null)
                {
-                  item3.L16bZtoMB3 = new List<Polyline>();
+                  item3.Segments = new List<Polyline>();
                }
-               item3.L16bZtoMB3.Add((Polyline)shapeListItem.Shape);
+               item3.Segments.Add((Polyline)shapeListItem.Shape);
             }
          }
       }
@@ -393,14 +393,14 @@ namespace PolylineProcessing
                      // The two pieces start out in the same orientation when their source items
                      // wind the same way. Each hole flips the parity, so a hole running against an
                      // outer curve counts as agreeing with it.
-                     bool flag = this.Items[(int)p1.Parent].vHPbUUPcL7.Direction ==
-                                  this.Items[(int)p2.Parent].vHPbUUPcL7.Direction;
+                     bool flag = this.Items[(int)p1.Parent].Shape.Direction ==
+                                  this.Items[(int)p2.Parent].Shape.Direction;
 
-                     if (this.Items[(int)p1.Parent].XKSbOgZhog.SubItem2 != -1)
+                     if (this.Items[(int)p1.Parent].EntID.SubItem2 != -1)
                      {
                         flag = !flag;
                      }
-                     if (this.Items[(int)p2.Parent].XKSbOgZhog.SubItem2 != -1)
+                     if (this.Items[(int)p2.Parent].EntID.SubItem2 != -1)
                      {
                         flag = !flag;
                      }
@@ -445,14 +445,14 @@ namespace PolylineProcessing
 
                      if (this.SegmentsLieOn(p1, p3))
                      {
-                        bool flag2 = this.Items[(int)p1.Parent].vHPbUUPcL7.Direction ==
-                                       this.Items[(int)p3.Parent].vHPbUUPcL7.Direction;
+                        bool flag2 = this.Items[(int)p1.Parent].Shape.Direction ==
+                                       this.Items[(int)p3.Parent].Shape.Direction;
 
-                        if (this.Items[(int)p1.Parent].XKSbOgZhog.SubItem2 != -1)
+                        if (this.Items[(int)p1.Parent].EntID.SubItem2 != -1)
                         {
                            flag2 = !flag2;
                         }
-                        if (this.Items[(int)p3.Parent].XKSbOgZhog.SubItem2 != -1)
+                        if (this.Items[(int)p3.Parent].EntID.SubItem2 != -1)
                         {
                            flag2 = !flag2;
                         }
@@ -493,15 +493,15 @@ namespace PolylineProcessing
       {
          for (int i = 0; i < this.Items.Count; i++)
          {
-            if (this.Items[i].L16bZtoMB3 != null && this.Items[i].L16bZtoMB3.Count != 0)
+            if (this.Items[i].Segments != null && this.Items[i].Segments.Count != 0)
             {
-               this.Outlines.AddRange(this.Items[i].L16bZtoMB3);
+               this.Outlines.AddRange(this.Items[i].Segments);
             }
             else if (includeUnsplit)
             {
                // An unsplit item is copied, so Outlines never shares the item's own polyline. Its
                // Parent is set like that of a split piece.
-               Polyline polyline = new Polyline(this.Items[i].vHPbUUPcL7);
+               Polyline polyline = new Polyline(this.Items[i].Shape);
                polyline.Parent = i;
                this.Outlines.Add(polyline);
             }
@@ -554,12 +554,12 @@ namespace PolylineProcessing
                   polyline = this.Outlines[entry.OutlineIndex];
                   if (this.SegmentsLieOn(p1, polyline))
                   {
-                     bool flag = this.Items[(int)p1.Parent].vHPbUUPcL7.Direction == this.Items[(int)polyline.Parent].vHPbUUPcL7.Direction;
-                     if (this.Items[(int)p1.Parent].XKSbOgZhog.SubItem2 != -1)
+                     bool flag = this.Items[(int)p1.Parent].Shape.Direction == this.Items[(int)polyline.Parent].Shape.Direction;
+                     if (this.Items[(int)p1.Parent].EntID.SubItem2 != -1)
                      {
                         flag = !flag;
                      }
-                     if (this.Items[(int)polyline.Parent].XKSbOgZhog.SubItem2 != -1)
+                     if (this.Items[(int)polyline.Parent].EntID.SubItem2 != -1)
                      {
                         flag = !flag;
                      }
@@ -596,12 +596,12 @@ namespace PolylineProcessing
                      polyline = this.Outlines[entry2.OutlineIndex];
                      if (this.SegmentsLieOn(p1, polyline))
                      {
-                        bool flag = this.Items[(int)p1.Parent].vHPbUUPcL7.Direction == this.Items[(int)polyline.Parent].vHPbUUPcL7.Direction;
-                        if (this.Items[(int)p1.Parent].XKSbOgZhog.SubItem2 != -1)
+                        bool flag = this.Items[(int)p1.Parent].Shape.Direction == this.Items[(int)polyline.Parent].Shape.Direction;
+                        if (this.Items[(int)p1.Parent].EntID.SubItem2 != -1)
                         {
                            flag = !flag;
                         }
-                        if (this.Items[(int)polyline.Parent].XKSbOgZhog.SubItem2 != -1)
+                        if (this.Items[(int)polyline.Parent].EntID.SubItem2 != -1)
                         {
                            flag = !flag;
                         }
@@ -657,11 +657,11 @@ namespace PolylineProcessing
          // Unsplit items get the same validity test as pieces, so invalid ones are marked.
          for (int index = 0; index < this.Items.Count; ++index)
          {
-            if (this.Items[index].L16bZtoMB3 == null || this.Items[index].L16bZtoMB3.Count == 0)
+            if (this.Items[index].Segments == null || this.Items[index].Segments.Count == 0)
             {
-               if (!this.IsOutlineValid(this.Items[index].vHPbUUPcL7, index))
+               if (!this.IsOutlineValid(this.Items[index].Shape, index))
                {
-                  this.Items[index].pfybejGEGE = true;
+                  this.Items[index].Suppress = true;
                }
             }
          }
@@ -716,7 +716,7 @@ namespace PolylineProcessing
          // The last item has no partner with a higher index, so it only takes part as num.
          for (int i = 0; i < this.Items.Count - 1; i++)
          {
-            if (!closedOnly || this.Items[i].vHPbUUPcL7.Closed)
+            if (!closedOnly || this.Items[i].Shape.Closed)
             {
                min = this.minPoints[i];
                max = this.maxPoints[i];
@@ -731,25 +731,25 @@ namespace PolylineProcessing
                      int num = ((BSPTaggedRegion<int>)obj).Tag;
                      // Requiring num > i makes each pair get tested once. Both items of the pair
                      // receive the shared intersection points and a note of each other.
-                     if (num > i && (!closedOnly || this.Items[num].vHPbUUPcL7.Closed))
+                     if (num > i && (!closedOnly || this.Items[num].Shape.Closed))
                      {
-                        Point2F[] intersections = Polyline.PolylineIntersections(this.Items[i].vHPbUUPcL7, this.Items[num].vHPbUUPcL7, ElroBexConfig.Defaults.GeneralTolerance);
+                        Point2F[] intersections = Polyline.PolylineIntersections(this.Items[i].Shape, this.Items[num].Shape, ElroBexConfig.Defaults.GeneralTolerance);
                         if (intersections != null && intersections.Length != 0)
                         {
                            // When two closed polylines meet at exactly one point, no split points
                            // are recorded for either. Because of the else-if chain, they also get
                            // no containment test.
-                           if (intersections.Length != 1 || !this.Items[i].vHPbUUPcL7.Closed || !this.Items[num].vHPbUUPcL7.Closed)
+                           if (intersections.Length != 1 || !this.Items[i].Shape.Closed || !this.Items[num].Shape.Closed)
                            {
                               this.AddSplitPoints(i, intersections, num);
                               this.AddSplitPoints(num, intersections, i);
                            }
                         }
-                        else if (this.Items[i].vHPbUUPcL7.PolylineInsidePolyline(this.Items[num].vHPbUUPcL7))
+                        else if (this.Items[i].Shape.PolylineInsidePolyline(this.Items[num].Shape))
                         {
                            this.AddContainer(num, i);
                         }
-                        else if (this.Items[num].vHPbUUPcL7.PolylineInsidePolyline(this.Items[i].vHPbUUPcL7))
+                        else if (this.Items[num].Shape.PolylineInsidePolyline(this.Items[i].Shape))
                         {
                            this.AddContainer(i, num);
                         }
@@ -762,7 +762,7 @@ namespace PolylineProcessing
 
       private void AddSplitPoints(int itemIndex, Point2F[] points, int otherIndex)
       {
-         Polyline source = this.Items[itemIndex].vHPbUUPcL7;
+         Polyline source = this.Items[itemIndex].Shape;
          // A polyline with fewer than two points gets neither split points nor a record of the
          // other item.
          if (source.Points.Count < 2)
@@ -788,27 +788,27 @@ namespace PolylineProcessing
                   continue;
                }
             }
-            this.Items[itemIndex].D7Sb5LYutb.Add(point2F);
+            this.Items[itemIndex].Intersections.Add(point2F);
          }
-         if (this.Items[itemIndex].G76b7pGpqm == null)
+         if (this.Items[itemIndex].IntersectsItems == null)
          {
-            this.Items[itemIndex].G76b7pGpqm = new Dictionary<int, object>();
+            this.Items[itemIndex].IntersectsItems = new Dictionary<int, object>();
          }
-         if (!this.Items[itemIndex].G76b7pGpqm.ContainsKey(otherIndex))
+         if (!this.Items[itemIndex].IntersectsItems.ContainsKey(otherIndex))
          {
-            this.Items[itemIndex].G76b7pGpqm.Add(otherIndex, null);
+            this.Items[itemIndex].IntersectsItems.Add(otherIndex, null);
          }
       }
 
       private void AddContainer(int itemIndex, int containerIndex)
       {
-         if (this.Items[itemIndex].d71bJuSL4g == null)
+         if (this.Items[itemIndex].InsideItems == null)
          {
-            this.Items[itemIndex].d71bJuSL4g = new Dictionary<int, object>();
+            this.Items[itemIndex].InsideItems = new Dictionary<int, object>();
          }
-         if (!this.Items[itemIndex].d71bJuSL4g.ContainsKey(containerIndex))
+         if (!this.Items[itemIndex].InsideItems.ContainsKey(containerIndex))
          {
-            this.Items[itemIndex].d71bJuSL4g.Add(containerIndex, null);
+            this.Items[itemIndex].InsideItems.Add(containerIndex, null);
          }
       }
 
@@ -821,23 +821,23 @@ namespace PolylineProcessing
       {
          for (int i = 0; i < this.Items.Count; i++)
          {
-            if (includeFlagged || !this.Items[i].Db2b6COyJJ)
+            if (includeFlagged || !this.Items[i].Immutable)
             {
                Polyline[] array = this.Use3DSplit ? 
-                   this.Items[i].vHPbUUPcL7.SplitAtPoints3D(this.Items[i].D7Sb5LYutb.ToArray(), ElroBexConfig.Defaults.GeneralTolerance) : 
-                   this.Items[i].vHPbUUPcL7.SplitAtPoints(this.Items[i].D7Sb5LYutb.ToArray(), ElroBexConfig.Defaults.GeneralTolerance);
+                   this.Items[i].Shape.SplitAtPoints3D(this.Items[i].Intersections.ToArray(), ElroBexConfig.Defaults.GeneralTolerance) : 
+                   this.Items[i].Shape.SplitAtPoints(this.Items[i].Intersections.ToArray(), ElroBexConfig.Defaults.GeneralTolerance);
                if (array != null && array.Length != 0)
                {
-                  // This assumes L16bZtoMB3 already holds a list. The pieces are appended, so
+                  // This assumes Segments already holds a list. The pieces are appended, so
                   // splitting twice without clearing it would duplicate them.
-                  this.Items[i].L16bZtoMB3.AddRange(array);
+                  this.Items[i].Segments.AddRange(array);
                   foreach (Polyline polyline in array)
                   {
                      // With KeepSourceIds set, pieces take the source polyline's ID. Otherwise
                      // they keep whatever ID the split gave them.
                      if (this.KeepSourceIds)
                      {
-                        polyline.ID = this.Items[i].vHPbUUPcL7.ID;
+                        polyline.ID = this.Items[i].Shape.ID;
                      }
                      // Parent holds the item index as a boxed int. Later passes cast it back with
                      // (int), so every piece in Outlines needs it.
@@ -852,33 +852,33 @@ namespace PolylineProcessing
       {
          for (int i = 0; i < this.Items.Count; i++)
          {
-            if (this.Items[i].L16bZtoMB3 != null && this.Items[i].L16bZtoMB3.Count != 0)
+            if (this.Items[i].Segments != null && this.Items[i].Segments.Count != 0)
             {
-               for (int j = 0; j < this.Items[i].L16bZtoMB3.Count; j++)
+               for (int j = 0; j < this.Items[i].Segments.Count; j++)
                {
-                  Polyline part = this.Items[i].L16bZtoMB3[j];
+                  Polyline part = this.Items[i].Segments[j];
                   bool flag = true;
-                  bool flag2 = this.Items[i].XKSbOgZhog.SubItem2 != -1;
+                  bool flag2 = this.Items[i].EntID.SubItem2 != -1;
                   Dictionary<EntityIdentifier, object> dictionary = new Dictionary<EntityIdentifier, object>();
                   Dictionary<EntityIdentifier, object> dictionary2 = new Dictionary<EntityIdentifier, object>();
                   for (int k = 0; k < this.Items.Count; k++)
                   {
-                     // With OnlySplitContainers set, only items whose L16bZtoMB3 list is non-empty
+                     // With OnlySplitContainers set, only items whose Segments list is non-empty
                      // can count as containers.
-                     if (i != k && (!this.OnlySplitContainers || (this.Items[k].L16bZtoMB3 != null && this.Items[k].L16bZtoMB3.Count != 0)))
+                     if (i != k && (!this.OnlySplitContainers || (this.Items[k].Segments != null && this.Items[k].Segments.Count != 0)))
                      {
-                        if (this.Items[k].vHPbUUPcL7.PolylineInsidePolyline(part))
+                        if (this.Items[k].Shape.PolylineInsidePolyline(part))
                         {
-                           if (this.Items[k].XKSbOgZhog.SubItem2 == -1)
+                           if (this.Items[k].EntID.SubItem2 == -1)
                            {
-                              if (!dictionary.ContainsKey(this.Items[k].XKSbOgZhog))
+                              if (!dictionary.ContainsKey(this.Items[k].EntID))
                               {
-                                 dictionary.Add(this.Items[k].XKSbOgZhog, null);
+                                 dictionary.Add(this.Items[k].EntID, null);
                               }
                            }
                            else
                            {
-                              EntityIdentifier id = this.Items[k].XKSbOgZhog;
+                              EntityIdentifier id = this.Items[k].EntID;
                               id.SubItem2 = -1;
                               if (!dictionary2.ContainsKey(id))
                               {
@@ -893,7 +893,7 @@ namespace PolylineProcessing
                      // A containing outer curve from another shape rules the piece out unless a
                      // hole of that same shape also contains it. The piece then sits inside that
                      // hole. The piece's own shape, matched by EntityID and SubItem1, is skipped.
-                     if (id2.EntityID != this.Items[i].XKSbOgZhog.EntityID || id2.SubItem1 != this.Items[i].XKSbOgZhog.SubItem1)
+                     if (id2.EntityID != this.Items[i].EntID.EntityID || id2.SubItem1 != this.Items[i].EntID.SubItem1)
                      {
                         if (!dictionary2.ContainsKey(id2))
                         {
@@ -905,7 +905,7 @@ namespace PolylineProcessing
                   // inside any hole of that same shape.
                   if (flag2)
                   {
-                     EntityIdentifier id3 = this.Items[i].XKSbOgZhog;
+                     EntityIdentifier id3 = this.Items[i].EntID;
                      id3.SubItem2 = -1;
                      if (!dictionary.ContainsKey(id3))
                      {
@@ -916,7 +916,7 @@ namespace PolylineProcessing
                         flag = false;
                      }
                   }
-                  else if (dictionary2.ContainsKey(this.Items[i].XKSbOgZhog))
+                  else if (dictionary2.ContainsKey(this.Items[i].EntID))
                   {
                      flag = false;
                   }
@@ -934,25 +934,25 @@ namespace PolylineProcessing
          Polyline polyline = this.Outlines[outlineIndex];
          int num = (int)polyline.Parent;
          bool flag = true;
-         bool flag2 = this.Items[num].XKSbOgZhog.SubItem2 != -1;
+         bool flag2 = this.Items[num].EntID.SubItem2 != -1;
          Dictionary<EntityIdentifier, object> dictionary = new Dictionary<EntityIdentifier, object>();
          Dictionary<EntityIdentifier, object> dictionary2 = new Dictionary<EntityIdentifier, object>();
          for (int i = 0; i < this.Items.Count; i++)
          {
-            if (num != i && (!this.OnlySplitContainers || (this.Items[i].L16bZtoMB3 != null && this.Items[i].L16bZtoMB3.Count != 0)))
+            if (num != i && (!this.OnlySplitContainers || (this.Items[i].Segments != null && this.Items[i].Segments.Count != 0)))
             {
-               if (this.Items[i].vHPbUUPcL7.PolylineInsidePolyline(polyline))
+               if (this.Items[i].Shape.PolylineInsidePolyline(polyline))
                {
-                  if (this.Items[i].XKSbOgZhog.SubItem2 == -1)
+                  if (this.Items[i].EntID.SubItem2 == -1)
                   {
-                     if (!dictionary.ContainsKey(this.Items[i].XKSbOgZhog))
+                     if (!dictionary.ContainsKey(this.Items[i].EntID))
                      {
-                        dictionary.Add(this.Items[i].XKSbOgZhog, null);
+                        dictionary.Add(this.Items[i].EntID, null);
                      }
                   }
                   else
                   {
-                     EntityIdentifier entityIdentifier = this.Items[i].XKSbOgZhog;
+                     EntityIdentifier entityIdentifier = this.Items[i].EntID;
                      entityIdentifier.SubItem2 = -1;
                      if (!dictionary2.ContainsKey(entityIdentifier))
                      {
@@ -966,7 +966,7 @@ namespace PolylineProcessing
          {
             // The rule is the same as in KeepOutermostOutlines, applied to a single outline
             // through its Parent index. Parent must hold an int item index.
-            if (entityIdentifier2.EntityID != this.Items[num].XKSbOgZhog.EntityID || entityIdentifier2.SubItem1 != this.Items[num].XKSbOgZhog.SubItem1)
+            if (entityIdentifier2.EntityID != this.Items[num].EntID.EntityID || entityIdentifier2.SubItem1 != this.Items[num].EntID.SubItem1)
             {
                if (!dictionary2.ContainsKey(entityIdentifier2))
                {
@@ -976,7 +976,7 @@ namespace PolylineProcessing
          }
          if (flag2)
          {
-            EntityIdentifier entityIdentifier3 = this.Items[num].XKSbOgZhog;
+            EntityIdentifier entityIdentifier3 = this.Items[num].EntID;
             entityIdentifier3.SubItem2 = -1;
             if (!dictionary.ContainsKey(entityIdentifier3))
             {
@@ -987,7 +987,7 @@ namespace PolylineProcessing
                flag = false;
             }
          }
-         else if (dictionary2.ContainsKey(this.Items[num].XKSbOgZhog))
+         else if (dictionary2.ContainsKey(this.Items[num].EntID))
          {
             flag = false;
          }
@@ -998,17 +998,17 @@ namespace PolylineProcessing
       {
          for (int i = 0; i < this.Items.Count; i++)
          {
-            if (!this.Items[i].Db2b6COyJJ)
+            if (!this.Items[i].Immutable)
             {
                List<Polyline> list = null;
-               if (this.Items[i].L16bZtoMB3 == null || this.Items[i].L16bZtoMB3.Count == 0)
+               if (this.Items[i].Segments == null || this.Items[i].Segments.Count == 0)
                {
                   list = new List<Polyline>();
-                  list.Add(this.Items[i].vHPbUUPcL7);
+                  list.Add(this.Items[i].Shape);
                }
                else
                {
-                  list = this.Items[i].L16bZtoMB3;
+                  list = this.Items[i].Segments;
                }
                foreach (Polyline polyline in list)
                {
@@ -1017,19 +1017,19 @@ namespace PolylineProcessing
                   Dictionary<EntityIdentifier, object> dictionary2 = new Dictionary<EntityIdentifier, object>();
                   for (int j = 0; j < this.Items.Count; j++)
                   {
-                     // Only flagged items (Db2b6COyJJ) act as containers here. An item never tests
+                     // Only flagged items (Immutable) act as containers here. An item never tests
                      // against itself.
-                     if (i != j && this.Items[j].Db2b6COyJJ && this.Items[j].vHPbUUPcL7.PolylineInsidePolyline(polyline))
+                     if (i != j && this.Items[j].Immutable && this.Items[j].Shape.PolylineInsidePolyline(polyline))
                      {
-                        if (this.Items[j].XKSbOgZhog.SubItem2 == -1)
+                        if (this.Items[j].EntID.SubItem2 == -1)
                         {
                            // Add without a ContainsKey check throws ArgumentException if two
                            // flagged outer curves share an identifier.
-                           dictionary.Add(this.Items[j].XKSbOgZhog, null);
+                           dictionary.Add(this.Items[j].EntID, null);
                         }
                         else
                         {
-                           EntityIdentifier id = this.Items[j].XKSbOgZhog;
+                           EntityIdentifier id = this.Items[j].EntID;
                            id.SubItem2 = -1;
                            if (!dictionary2.ContainsKey(id))
                            {
@@ -1043,7 +1043,7 @@ namespace PolylineProcessing
                   foreach (EntityIdentifier id2 in dictionary.Keys)
                   {
                      flag = false;
-                     if (id2.EntityID != this.Items[i].XKSbOgZhog.EntityID || id2.SubItem1 != this.Items[i].XKSbOgZhog.SubItem1)
+                     if (id2.EntityID != this.Items[i].EntID.EntityID || id2.SubItem1 != this.Items[i].EntID.SubItem1)
                      {
                         if (dictionary2.ContainsKey(id2))
                         {
@@ -1057,13 +1057,13 @@ namespace PolylineProcessing
                   {
                      flag = !flag;
                   }
-                  // An unsplit item is only marked through pfybejGEGE. Pieces of a split item are
+                  // An unsplit item is only marked through Suppress. Pieces of a split item are
                   // added to Outlines when kept.
-                  if (this.Items[i].L16bZtoMB3 == null || this.Items[i].L16bZtoMB3.Count == 0)
+                  if (this.Items[i].Segments == null || this.Items[i].Segments.Count == 0)
                   {
                      if (!flag)
                      {
-                        this.Items[i].pfybejGEGE = true;
+                        this.Items[i].Suppress = true;
                      }
                   }
                   else if (flag)
@@ -1082,19 +1082,19 @@ namespace PolylineProcessing
          Dictionary<EntityIdentifier, int> dictionary2 = new Dictionary<EntityIdentifier, int>();
          // The containers here come only from the recorded containment and intersection partners,
          // not from a scan of all items.
-         if (this.Items[itemIndex].d71bJuSL4g != null)
+         if (this.Items[itemIndex].InsideItems != null)
          {
-            foreach (int num in this.Items[itemIndex].d71bJuSL4g.Keys)
+            foreach (int num in this.Items[itemIndex].InsideItems.Keys)
             {
-               if (this.Items[num].XKSbOgZhog.SubItem2 == -1)
+               if (this.Items[num].EntID.SubItem2 == -1)
                {
                   // Add throws if two containing outer curves share an identifier. Hole
                   // identifiers are folded to SubItem2 = -1 and deduplicated.
-                  dictionary.Add(this.Items[num].XKSbOgZhog, num);
+                  dictionary.Add(this.Items[num].EntID, num);
                }
                else
                {
-                  EntityIdentifier id = this.Items[num].XKSbOgZhog;
+                  EntityIdentifier id = this.Items[num].EntID;
                   id.SubItem2 = -1;
                   if (!dictionary2.ContainsKey(id))
                   {
@@ -1103,20 +1103,20 @@ namespace PolylineProcessing
                }
             }
          }
-         if (this.Items[itemIndex].G76b7pGpqm != null)
+         if (this.Items[itemIndex].IntersectsItems != null)
          {
-            foreach (int num2 in this.Items[itemIndex].G76b7pGpqm.Keys)
+            foreach (int num2 in this.Items[itemIndex].IntersectsItems.Keys)
             {
                // An intersecting partner counts only if it actually contains this outline.
-               if (itemIndex != num2 && this.Items[num2].vHPbUUPcL7.PolylineInsidePolyline(outline))
+               if (itemIndex != num2 && this.Items[num2].Shape.PolylineInsidePolyline(outline))
                {
-                  if (this.Items[num2].XKSbOgZhog.SubItem2 == -1)
+                  if (this.Items[num2].EntID.SubItem2 == -1)
                   {
-                     dictionary.Add(this.Items[num2].XKSbOgZhog, num2);
+                     dictionary.Add(this.Items[num2].EntID, num2);
                   }
                   else
                   {
-                     EntityIdentifier id2 = this.Items[num2].XKSbOgZhog;
+                     EntityIdentifier id2 = this.Items[num2].EntID;
                      id2.SubItem2 = -1;
                      if (!dictionary2.ContainsKey(id2))
                      {
@@ -1128,7 +1128,7 @@ namespace PolylineProcessing
          }
          // For a flagged item the result starts false. It becomes true only when some unflagged
          // containing outer curve has no hole of its shape around the outline.
-         if (this.Items[itemIndex].Db2b6COyJJ)
+         if (this.Items[itemIndex].Immutable)
          {
             flag = !flag;
             if (dictionary.Count > 0)
@@ -1138,7 +1138,7 @@ namespace PolylineProcessing
             foreach (EntityIdentifier key in dictionary.Keys)
             {
                int num3 = dictionary[key];
-               if (!this.Items[num3].Db2b6COyJJ && !dictionary2.ContainsKey(key))
+               if (!this.Items[num3].Immutable && !dictionary2.ContainsKey(key))
                {
                   flag = true;
                }
@@ -1152,7 +1152,7 @@ namespace PolylineProcessing
             foreach (EntityIdentifier key in dictionary.Keys)
             {
                flag = false;
-               if (key.EntityID == this.Items[itemIndex].XKSbOgZhog.EntityID && key.SubItem1 == this.Items[itemIndex].XKSbOgZhog.SubItem1)
+               if (key.EntityID == this.Items[itemIndex].EntID.EntityID && key.SubItem1 == this.Items[itemIndex].EntID.SubItem1)
                {
                   flag = true;
                }
@@ -1162,13 +1162,13 @@ namespace PolylineProcessing
                }
             }
          }
-         // Marking pfybejGEGE applies only to items that were not split. Split pieces are judged
+         // Marking Suppress applies only to items that were not split. Split pieces are judged
          // by the return value.
-         if (this.Items[itemIndex].L16bZtoMB3 == null || this.Items[itemIndex].L16bZtoMB3.Count == 0)
+         if (this.Items[itemIndex].Segments == null || this.Items[itemIndex].Segments.Count == 0)
          {
             if (!flag)
             {
-               this.Items[itemIndex].pfybejGEGE = true;
+               this.Items[itemIndex].Suppress = true;
             }
          }
          return flag;
@@ -1179,14 +1179,14 @@ namespace PolylineProcessing
          for (int i = 0; i < this.Items.Count; i++)
          {
              List<Polyline> list = null;
-             if (this.Items[i].L16bZtoMB3 == null || this.Items[i].L16bZtoMB3.Count == 0)
+             if (this.Items[i].Segments == null || this.Items[i].Segments.Count == 0)
              {
                  list = new List<Polyline>();
-                 list.Add(this.Items[i].vHPbUUPcL7);
+                 list.Add(this.Items[i].Shape);
              }
              else
              {
-                 list = this.Items[i].L16bZtoMB3;
+                 list = this.Items[i].Segments;
              }
              foreach (Polyline polyline in list)
              {
@@ -1195,19 +1195,19 @@ namespace PolylineProcessing
                  Dictionary<EntityIdentifier, object> dictionary2 = new Dictionary<EntityIdentifier, object>();
                  for (int j = 0; j < this.Items.Count; j++)
                  {
-                     // Containers are taken only from items whose Db2b6COyJJ setting differs from
+                     // Containers are taken only from items whose Immutable setting differs from
                      // this item's.
-                     if (i != j && this.Items[i].Db2b6COyJJ != this.Items[j].Db2b6COyJJ)
+                     if (i != j && this.Items[i].Immutable != this.Items[j].Immutable)
                      {
-                         if (this.Items[j].vHPbUUPcL7.PolylineInsidePolyline(polyline))
+                         if (this.Items[j].Shape.PolylineInsidePolyline(polyline))
                          {
-                             if (this.Items[j].XKSbOgZhog.SubItem2 == -1)
+                             if (this.Items[j].EntID.SubItem2 == -1)
                              {
-                                 dictionary.Add(this.Items[j].XKSbOgZhog, null);
+                                 dictionary.Add(this.Items[j].EntID, null);
                              }
                              else
                              {
-                                 EntityIdentifier id = this.Items[j].XKSbOgZhog;
+                                 EntityIdentifier id = this.Items[j].EntID;
                                  id.SubItem2 = -1;
                                  if (!dictionary2.ContainsKey(id))
                                  {
@@ -1220,7 +1220,7 @@ namespace PolylineProcessing
                  foreach (EntityIdentifier id2 in dictionary.Keys)
                  {
                      flag = false;
-                     if (id2.EntityID != this.Items[i].XKSbOgZhog.EntityID || id2.SubItem1 != this.Items[i].XKSbOgZhog.SubItem1)
+                     if (id2.EntityID != this.Items[i].EntID.EntityID || id2.SubItem1 != this.Items[i].EntID.SubItem1)
                      {
                          if (dictionary2.ContainsKey(id2))
                          {
@@ -1229,15 +1229,15 @@ namespace PolylineProcessing
                      }
                  }
                  // For flagged items the keep rule is inverted.
-                 if (this.Items[i].Db2b6COyJJ)
+                 if (this.Items[i].Immutable)
                  {
                      flag = !flag;
                  }
-                 if (this.Items[i].L16bZtoMB3 == null || this.Items[i].L16bZtoMB3.Count == 0)
+                 if (this.Items[i].Segments == null || this.Items[i].Segments.Count == 0)
                  {
                      if (!flag)
                      {
-                         this.Items[i].pfybejGEGE = true;
+                         this.Items[i].Suppress = true;
                      }
                  }
                  else if (flag)
@@ -1254,26 +1254,26 @@ namespace PolylineProcessing
          {
             // Only unsplit items are judged here, using their whole polyline. Split items are
             // handled through their pieces in the outline passes.
-            if (this.Items[i].L16bZtoMB3 == null || this.Items[i].L16bZtoMB3.Count == 0)
+            if (this.Items[i].Segments == null || this.Items[i].Segments.Count == 0)
             {
                bool flag = true;
-               bool flag2 = this.Items[i].XKSbOgZhog.SubItem2 != -1;
+               bool flag2 = this.Items[i].EntID.SubItem2 != -1;
                Dictionary<EntityIdentifier, object> dictionary = new Dictionary<EntityIdentifier, object>();
                Dictionary<EntityIdentifier, object> dictionary2 = new Dictionary<EntityIdentifier, object>();
                for (int j = 0; j < this.Items.Count; j++)
                {
-                  if (i != j && this.Items[j].vHPbUUPcL7.PolylineInsidePolyline(this.Items[i].vHPbUUPcL7))
+                  if (i != j && this.Items[j].Shape.PolylineInsidePolyline(this.Items[i].Shape))
                   {
-                     if (this.Items[j].XKSbOgZhog.SubItem2 == -1)
+                     if (this.Items[j].EntID.SubItem2 == -1)
                      {
-                        if (!dictionary.ContainsKey(this.Items[j].XKSbOgZhog))
+                        if (!dictionary.ContainsKey(this.Items[j].EntID))
                         {
-                           dictionary.Add(this.Items[j].XKSbOgZhog, null);
+                           dictionary.Add(this.Items[j].EntID, null);
                         }
                      }
                      else
                      {
-                        EntityIdentifier id = this.Items[j].XKSbOgZhog;
+                        EntityIdentifier id = this.Items[j].EntID;
                         id.SubItem2 = -1;
                         if (!dictionary2.ContainsKey(id))
                         {
@@ -1284,7 +1284,7 @@ namespace PolylineProcessing
                }
                foreach (EntityIdentifier id2 in dictionary.Keys)
                {
-                  if (id2.EntityID != this.Items[i].XKSbOgZhog.EntityID || id2.SubItem1 != this.Items[i].XKSbOgZhog.SubItem1)
+                  if (id2.EntityID != this.Items[i].EntID.EntityID || id2.SubItem1 != this.Items[i].EntID.SubItem1)
                   {
                      if (!dictionary2.ContainsKey(id2))
                      {
@@ -1296,20 +1296,20 @@ namespace PolylineProcessing
                // tests, lying inside a sibling hole does not mark it.
                if (flag2)
                {
-                  EntityIdentifier id3 = this.Items[i].XKSbOgZhog;
+                  EntityIdentifier id3 = this.Items[i].EntID;
                   id3.SubItem2 = -1;
                   if (!dictionary.ContainsKey(id3))
                   {
                      flag = false;
                   }
                }
-               else if (dictionary2.ContainsKey(this.Items[i].XKSbOgZhog))
+               else if (dictionary2.ContainsKey(this.Items[i].EntID))
                {
                   flag = false;
                }
                if (!flag)
                {
-                  this.Items[i].pfybejGEGE = true;
+                  this.Items[i].Suppress = true;
                }
             }
          }
@@ -1340,7 +1340,7 @@ namespace PolylineProcessing
             PolylineItem item = this.Items[i];
             Point3F min = Point3F.Undefined;
             Point3F max = Point3F.Undefined;
-            item.vHPbUUPcL7.GetExtrema(ref min, ref max);
+            item.Shape.GetExtrema(ref min, ref max);
             this.minPoints[i] = min;
             this.maxPoints[i] = max;
          }
@@ -1387,13 +1387,13 @@ namespace PolylineProcessing
          for (int index = 0; index < this.Items.Count; index++)
          {
             var item = this.Items[index];
-            if (!item.pfybejGEGE)
+            if (!item.Suppress)
             {
                // Only items that are not marked and have no split points go in whole. Tag source 0
                // refers to an item index, and source 1 to a MergedPolylines index.
-               if (item.D7Sb5LYutb == null || item.D7Sb5LYutb.Count == 0)
+               if (item.Intersections == null || item.Intersections.Count == 0)
                {
-                  pmap.AddPolyline(item.vHPbUUPcL7, new PolylineTag(0, index));
+                  pmap.AddPolyline(item.Shape, new PolylineTag(0, index));
                }
             }
          }
