@@ -24,45 +24,45 @@ namespace HoldingTabPatterns
 			// are placed at the two path ends instead of at the tab's edges.
 			if (path.ID == -1 && !path.Closed)
 			{
-				if (tab.IFHDyFX4P7((Point2F)path.FirstPoint, span, extent) || tab.IFHDyFX4P7((Point2F)path.LastPoint, span, extent))
+				if (tab._PointInTabArea((Point2F)path.FirstPoint, span, extent) || tab._PointInTabArea((Point2F)path.LastPoint, span, extent))
 				{
-					Line2F line2F2 = tab.DE8D0bohQX(extent, 0.0);
+					Line2F line2F2 = tab._GetTabEdge(extent, 0.0);
 					// With no Tag, the first point comes first with a positive offset; otherwise
 					// the order and signs are swapped.
 					if (string.IsNullOrEmpty(path.Tag))
 					{
 						TabCandidate item = new TabCandidate
 						{
-							VJHDuwlqAJ = path.FirstPoint,
-							desD8eefWX = 0.0,
-							pRMDlyie0d = 1.0,
-							KIWD5jxlsA = line2F2.DistanceToLine((Point2F)path.FirstPoint)
+							P = path.FirstPoint,
+							Parametric = 0.0,
+							Height = 1.0,
+							W = line2F2.DistanceToLine((Point2F)path.FirstPoint)
 						};
 						Add(item);
 						item = new TabCandidate
 						{
-							VJHDuwlqAJ = path.LastPoint,
-							desD8eefWX = 1.0,
-							pRMDlyie0d = 1.0,
-							KIWD5jxlsA = -line2F2.DistanceToLine((Point2F)path.LastPoint)
+							P = path.LastPoint,
+							Parametric = 1.0,
+							Height = 1.0,
+							W = -line2F2.DistanceToLine((Point2F)path.LastPoint)
 						};
 						Add(item);
 						return;
 					}
 					TabCandidate item2 = new TabCandidate
 					{
-						VJHDuwlqAJ = path.LastPoint,
-						desD8eefWX = 1.0,
-						pRMDlyie0d = 1.0,
-						KIWD5jxlsA = line2F2.DistanceToLine((Point2F)path.LastPoint)
+						P = path.LastPoint,
+						Parametric = 1.0,
+						Height = 1.0,
+						W = line2F2.DistanceToLine((Point2F)path.LastPoint)
 					};
 					Add(item2);
 					item2 = new TabCandidate
 					{
-						VJHDuwlqAJ = path.FirstPoint,
-						desD8eefWX = 0.0,
-						pRMDlyie0d = 1.0,
-						KIWD5jxlsA = -line2F2.DistanceToLine((Point2F)path.FirstPoint)
+						P = path.FirstPoint,
+						Parametric = 0.0,
+						Height = 1.0,
+						W = -line2F2.DistanceToLine((Point2F)path.FirstPoint)
 					};
 					Add(item2);
 					return;
@@ -70,20 +70,20 @@ namespace HoldingTabPatterns
 			}
 			// Otherwise the path is searched along lines offset by plus and minus halfSpan, one
 			// candidate per side.
-			Line2F line2F = tab.DE8D0bohQX(extent, halfSpan);
-			TabCandidate candidate = tab.R8pDdD5Lfi(path, line2F);
+			Line2F line2F = tab._GetTabEdge(extent, halfSpan);
+			TabCandidate candidate = tab._GetTabLineIntersection(path, line2F);
 			if (candidate != null)
 			{
-				candidate.pRMDlyie0d = 1.0;
-				candidate.KIWD5jxlsA = halfSpan;
+				candidate.Height = 1.0;
+				candidate.W = halfSpan;
 				Add(candidate);
 			}
-			line2F = tab.DE8D0bohQX(extent, -halfSpan);
-			candidate = tab.R8pDdD5Lfi(path, line2F);
+			line2F = tab._GetTabEdge(extent, -halfSpan);
+			candidate = tab._GetTabLineIntersection(path, line2F);
 			if (candidate != null)
 			{
-				candidate.pRMDlyie0d = 1.0;
-				candidate.KIWD5jxlsA = -halfSpan;
+				candidate.Height = 1.0;
+				candidate.W = -halfSpan;
 				Add(candidate);
 			}
 			// No hit on either side means this tab contributes nothing.
@@ -95,28 +95,28 @@ namespace HoldingTabPatterns
 			// points; if that search fails the pattern stays at one entry.
 			if (Count == 1)
 			{
-				candidate = tab.D9xDEUiicY(path, span, extent);
+				candidate = tab._GetTabLineIntersectionClosestEnd(path, span, extent);
 				if (candidate == null)
 				{
 					return;
 				}
-				candidate.pRMDlyie0d = 1.0;
-				candidate.KIWD5jxlsA = halfSpan;
+				candidate.Height = 1.0;
+				candidate.W = halfSpan;
 				Add(candidate);
 			}
 			// The first and last candidates are then copied with the third value set to zero and
 			// added at both ends, skipped where their value is undefined.
-			GCBDo6SO7n(path.Closed);
+			_CheckOrder(path.Closed);
 			candidate = new TabCandidate(base[0]);
-			if (!candidate.VM2DwFi9k8.IsUndefined)
+			if (!candidate.Edge.IsUndefined)
 			{
-				candidate.pRMDlyie0d = 0.0;
+				candidate.Height = 0.0;
 				Insert(0, candidate);
 			}
 			candidate = new TabCandidate(base[Count - 1]);
-			if (!candidate.VM2DwFi9k8.IsUndefined)
+			if (!candidate.Edge.IsUndefined)
 			{
-				candidate.pRMDlyie0d = 0.0;
+				candidate.Height = 0.0;
 				Add(candidate);
 			}
 		}

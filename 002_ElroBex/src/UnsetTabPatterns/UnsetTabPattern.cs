@@ -22,20 +22,20 @@ namespace UnsetTabPatterns
 		{
 			double span = tabWidth + toolDiameter;
 			double halfSpan = span / 2.0;
-			Line2F line2F = tab.DE8D0bohQX(extent, halfSpan);
-			TabCandidate candidate = tab.R8pDdD5Lfi(path, line2F);
+			Line2F line2F = tab._GetTabEdge(extent, halfSpan);
+			TabCandidate candidate = tab._GetTabLineIntersection(path, line2F);
 			if (candidate != null)
 			{
-				candidate.pRMDlyie0d = double.NaN;
-				candidate.KIWD5jxlsA = halfSpan;
+				candidate.Height = double.NaN;
+				candidate.W = halfSpan;
 				Add(candidate);
 			}
-			line2F = tab.DE8D0bohQX(extent, -halfSpan);
-			candidate = tab.R8pDdD5Lfi(path, line2F);
+			line2F = tab._GetTabEdge(extent, -halfSpan);
+			candidate = tab._GetTabLineIntersection(path, line2F);
 			if (candidate != null)
 			{
-				candidate.pRMDlyie0d = double.NaN;
-				candidate.KIWD5jxlsA = -halfSpan;
+				candidate.Height = double.NaN;
+				candidate.W = -halfSpan;
 				Add(candidate);
 			}
 			// Here the zero-valued copies at both ends are always added, without an undefined
@@ -44,21 +44,21 @@ namespace UnsetTabPatterns
 			{
 				if (Count == 1)
 				{
-					candidate = tab.D9xDEUiicY(path, span, extent);
+					candidate = tab._GetTabLineIntersectionClosestEnd(path, span, extent);
 					if (candidate == null)
 					{
 						return;
 					}
-					candidate.pRMDlyie0d = double.NaN;
-					candidate.KIWD5jxlsA = halfSpan;
+					candidate.Height = double.NaN;
+					candidate.W = halfSpan;
 					Add(candidate);
 				}
-				GCBDo6SO7n(path.Closed);
+				_CheckOrder(path.Closed);
 				candidate = new TabCandidate(base[0]);
-				candidate.pRMDlyie0d = 0.0;
+				candidate.Height = 0.0;
 				Insert(0, candidate);
 				candidate = new TabCandidate(base[Count - 1]);
-				candidate.pRMDlyie0d = 0.0;
+				candidate.Height = 0.0;
 				Add(candidate);
 			}
 		}
