@@ -17,20 +17,20 @@ namespace HoldingTabs
 			// 5 tab with a 3 tool gives 8 total and offsets of plus and minus 4.
 			double totalWidth = tabWidth + toolWidth;
 			double halfWidth = totalWidth / 2.0;
-			Line2F line = tab.gfP5UNVNPw(distance, halfWidth);
-			PatternSegment segment = tab.WE65KQB26d(path, line);
+			Line2F line = tab._GetTabEdge(distance, halfWidth);
+			PatternSegment segment = tab._GetTabLineIntersection(path, line);
 			if (segment != null)
 			{
-				segment.rk7MO5bUK6 = 1.0;
-				segment.KAjMJyqRts = halfWidth;
+				segment.Height = 1.0;
+				segment.W = halfWidth;
 				base.Add(segment);
 			}
-			line = tab.gfP5UNVNPw(distance, -halfWidth);
-			segment = tab.WE65KQB26d(path, line);
+			line = tab._GetTabEdge(distance, -halfWidth);
+			segment = tab._GetTabLineIntersection(path, line);
 			if (segment != null)
 			{
-				segment.rk7MO5bUK6 = 1.0;
-				segment.KAjMJyqRts = -halfWidth;
+				segment.Height = 1.0;
+				segment.W = -halfWidth;
 				base.Add(segment);
 			}
 			// Neither side crossed the path, so the pattern stays empty and the caller drops it.
@@ -43,13 +43,13 @@ namespace HoldingTabs
 			{
 				// With only one side hit, a fallback segment is built from the full width before
 				// the pattern is treated as usable.
-				segment = tab.iT75l5Knud(path, totalWidth, distance);
+				segment = tab._GetTabLineIntersectionClosestEnd(path, totalWidth, distance);
 				if (segment == null)
 				{
 					return;
 				}
-				segment.rk7MO5bUK6 = 1.0;
-				segment.KAjMJyqRts = halfWidth;
+				segment.Height = 1.0;
+				segment.W = halfWidth;
 				base.Add(segment);
 				closed = path.Closed;
 			}
@@ -59,14 +59,14 @@ namespace HoldingTabs
 			}
 			// Closed-path handling must run before the end copies are added, because those copies
 			// are taken from the first and last items it leaves.
-			this.FimM2QrUXL(closed);
+			this._CheckOrder(closed);
 			segment = new PatternSegment(base[0]);
 			// Copies of the first and last segments with the value set to 0 bracket the pattern at
 			// both ends.
-			segment.rk7MO5bUK6 = 0.0;
+			segment.Height = 0.0;
 			base.Insert(0, segment);
 			segment = new PatternSegment(base[base.Count - 1]);
-			segment.rk7MO5bUK6 = 0.0;
+			segment.Height = 0.0;
 			base.Add(segment);
 		}
 	}

@@ -54,7 +54,7 @@ namespace TabPatternCollections
 				if (val.Count > 1)
 				{
 					Add(val);
-					val.kI4zTtNSRB(path, firstValue, secondValue);
+					val.ApplyToToolpath(path, firstValue, secondValue);
 					holdingTab.Broken = false;
 				}
 			}

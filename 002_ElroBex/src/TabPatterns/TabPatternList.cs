@@ -35,7 +35,7 @@ namespace TabPatterns
 					base.Add(pattern);
 					// The pattern is added to the list before it is applied to the path at this
 					// level and height.
-					pattern.zAV9xDhRdI(this.path, level, height);
+					pattern.ApplyToToolpath(this.path, level, height);
 					holdingTab.Broken = false;
 				}
 			}

@@ -10,7 +10,7 @@ namespace App.TabPatternBuilders
 	{
 		public override void BuildPattern (HoldingTab tab, Polyline polyline, double tabWidth, double normalLength, double toolDiameter)
 		{
-			eRHO5VRtAI = tab;
+			_tab = tab;
 			// The tab's footprint is widened by the tool diameter so the cutter clears it; a 5
 			// wide tab with a 3 tool gives width 8 and anchors 4 either side.
 			double width = tabWidth + toolDiameter;
@@ -19,8 +19,8 @@ namespace App.TabPatternBuilders
 			// An open path with ID -1 whose end falls inside the tab gets anchors at both ends
 			// instead of intersections.
 			if (polyline.ID == -1 && !polyline.Closed) {
-				if (tab.nS7OqDlCuJ ((Point2F)polyline.FirstPoint, width, normalLength) || tab.nS7OqDlCuJ ((Point2F)polyline.LastPoint, width, normalLength)) {
-					Line2F centreLine = tab.mQEOTgdSWn (normalLength, 0);
+				if (tab._PointInTabArea ((Point2F)polyline.FirstPoint, width, normalLength) || tab._PointInTabArea ((Point2F)polyline.LastPoint, width, normalLength)) {
+					Line2F centreLine = tab._GetTabEdge (normalLength, 0);
 					App.TabPatterns.TabAnchor endAnchor;
 					// The order of the two end anchors and the sign of their distances flip when
 					// the polyline has a tag.
@@ -55,16 +55,16 @@ namespace App.TabPatternBuilders
 				}
 			}
 
-			Line2F normal = tab.mQEOTgdSWn (normalLength, halfWidth);
-			anchor = tab.jVtOFmyE0R (polyline, normal);
+			Line2F normal = tab._GetTabEdge (normalLength, halfWidth);
+			anchor = tab._GetTabLineIntersection (polyline, normal);
 			if (anchor != null) {
 				anchor.Height = 1d;
 				anchor.Distance = halfWidth;
 				Add (anchor);
 			}
 
-			normal = tab.mQEOTgdSWn (normalLength, -halfWidth);
-			anchor = tab.jVtOFmyE0R (polyline, normal);
+			normal = tab._GetTabEdge (normalLength, -halfWidth);
+			anchor = tab._GetTabLineIntersection (polyline, normal);
 			if (anchor != null) {
 				anchor.Height = 1d;
 				anchor.Distance = -halfWidth;
@@ -79,7 +79,7 @@ namespace App.TabPatternBuilders
 			// With only one side found, a second anchor is searched for so the pattern always
 			// spans two points before sorting.
 			if (Count == 1) {
-				anchor = tab.q04OGnBM75 (polyline, width, normalLength);
+				anchor = tab._GetTabLineIntersectionClosestEnd (polyline, width, normalLength);
 				if (anchor == null) {
 					return;
 				}
@@ -88,7 +88,7 @@ namespace App.TabPatternBuilders
 				Add (anchor);
 			}
 			
-			TPvOU542l1 (polyline.Closed);
+			_CheckOrder (polyline.Closed);
 
 			// Copies of the first and last anchors at height zero ramp the tab down to the path,
 			// added only when they lie on a known segment.

@@ -44,7 +44,7 @@ namespace App.TabPatternLists
 				// tabs are marked as not broken.
 				if (pattern.Count > 1) {
 					Add (pattern);
-					pattern.q37z0mrKKE (path, tabHeight, targetDepth);
+					pattern.ApplyToToolpath (path, tabHeight, targetDepth);
 					tab.Broken = false;
 				}
 			}
