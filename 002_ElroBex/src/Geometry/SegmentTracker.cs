@@ -18,7 +18,7 @@ namespace Geometry
 						|| Math.Abs( ((ElroBex.CAD.XPolySegArc)l1).Sweep )
 						< Math.PI )
 					{
-						A1OZuuNEy8.Add( l1, null );
+						IgnoreRangeChecks.Add( l1, null );
 					}
 				}
 				// The reference check keeps the same segment from being added twice when both
@@ -29,7 +29,7 @@ namespace Geometry
 						|| Math.Abs( ((ElroBex.CAD.XPolySegArc)l2).Sweep )
 						< Math.PI )
 					{
-						A1OZuuNEy8.Add( l2, null );
+						IgnoreRangeChecks.Add( l2, null );
 					}
 				}
 			}

@@ -33,15 +33,15 @@ namespace SegmentLinks
 			this.SecondPoint = secondPoint;
 			this.FirstReversed = firstReversed;
 			this.SecondReversed = secondReversed;
-			// Only a segment whose Tag is a SegmentTag has its FMKiYvotqp added to YqhiiZgCRc,
+			// Only a segment whose Tag is a SegmentTag has its source_seg added to IgnoreRangeChecks,
 			// with a null value.
 			if (firstSegment.Tag is SegmentTag)
 			{
-				YqhiiZgCRc.Add(((SegmentTag)firstSegment.Tag).FMKiYvotqp, null);
+				IgnoreRangeChecks.Add(((SegmentTag)firstSegment.Tag).source_seg, null);
 			}
 			if (secondSegment.Tag is SegmentTag)
 			{
-				YqhiiZgCRc.Add(((SegmentTag)secondSegment.Tag).FMKiYvotqp, null);
+				IgnoreRangeChecks.Add(((SegmentTag)secondSegment.Tag).source_seg, null);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace SegmentTags
         public PolySegmentItem(XPolySegment segment)
         {
             this.Segment = segment;
-            this.gOdSTrMCyx.Add(segment, null);
+            this.IgnoreRangeChecks.Add(segment, null);
         }
     }
 }

@@ -13,14 +13,14 @@ namespace SegmentTags
                 {
                     if (!(s1 is XPolySegArc) || Math.Abs(((XPolySegArc)s1).Sweep) < Math.PI)
                     {
-                        Ztbl4qreG.Add(s1, null);
+                        IgnoreRangeChecks.Add(s1, null);
                     }
                 }
                 if ((s1 != s2) && (s2 != null))
                 {
                     if (!(s2 is XPolySegArc) || Math.Abs(((XPolySegArc)s2).Sweep) < Math.PI)
                     {
-                        Ztbl4qreG.Add(s2, null);
+                        IgnoreRangeChecks.Add(s2, null);
                     }
                 }
             }
