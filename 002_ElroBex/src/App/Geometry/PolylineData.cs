@@ -20,8 +20,8 @@ namespace App.Geometry
 			Point3F point3F = Point3F.Undefined;
 			Point3F point3F2 = Point3F.Undefined;
 			srcPoly.GetExtrema(ref point3F, ref point3F2);
-			hoZBNUyxQ = (Point2F)point3F;
-			F9bJVLNZg = (Point2F)point3F2;
+			MinCorner = (Point2F)point3F;
+			MaxCorner = (Point2F)point3F2;
 		}
 
 		public void BuildSegments()
