@@ -24,7 +24,7 @@ namespace Controls
 			Brush bb = new SolidBrush( this.prop.BackColor );
 			pevent.Graphics.FillRectangle(bb,cr );
 			bb.Dispose();
-			prop.E60Ocflh6C.PaintValue(prop.Value, pevent.Graphics, cr);
+			prop.Editor.PaintValue(prop.Value, pevent.Graphics, cr);
 			// Width and height are reduced by one so the right and bottom edges of the border stay
 			// inside the client area.
 			pevent.Graphics.DrawRectangle(SystemPens.WindowText,

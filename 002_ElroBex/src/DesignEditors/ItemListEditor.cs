@@ -52,7 +52,7 @@ namespace DesignEditors
                     // the choice.
                     this.listBox.SelectedIndexChanged += new EventHandler(this.OnListBoxSelectedIndexChanged);
                 }
-                object[] list = this.item.CfAqqLbBXK();
+                object[] list = this.item.GetStandardValues();
                 // Entries from the previous opening are removed so the list reflects the item's
                 // current options.
                 this.listBox.Items.Clear();
@@ -65,10 +65,10 @@ namespace DesignEditors
                         // Duplicate options appear only once.
                         if (!this.listBox.Items.Contains(obj))
                         {
-                            string s = this.item.EGhqInBvL8(obj);
+                            string s = this.item.GetDisplayText(obj);
                             // Text is measured only when this flag is false. Otherwise the width
                             // starts at zero and the item's bounds decide it.
-                            if (!this.item.A58qU6dGBY)
+                            if (!this.item.PaintValueOnly)
                             {
                                 float width = graphics.MeasureString(s, font).Width;
                                 num = (int)Math.Max((float)num, width);
@@ -77,7 +77,7 @@ namespace DesignEditors
                         }
                     }
                 }
-                if (this.item.NnD6ccpcj3)
+                if (this.item.PaintValueSupported)
                 {
                     // Adds 24 pixels of width on top of the widest text.
                     num += 24;

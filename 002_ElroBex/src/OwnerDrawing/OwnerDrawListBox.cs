@@ -36,7 +36,7 @@ namespace OwnerDrawing
             }
             Object ItemObject = this.Items[e.Index];
             Rectangle TextBounds = e.Bounds;
-            if (displayOptions.EM119pOFiA)
+            if (displayOptions.PaintValueSupported)
             {
                 Pen ColorBorderPen = new Pen(this.ForeColor);
                 try
@@ -45,7 +45,7 @@ namespace OwnerDrawing
                     // One pixel less in height keeps the swatch outline inside the row, since
                     // DrawRectangle strokes one past the bottom edge.
                     ColorBounds.Height -= 1;
-                    if (displayOptions.pE22ZpAl2b)
+                    if (displayOptions.PaintValueOnly)
                     {
                         ColorBounds.X += 2;
                         ColorBounds.Width -= 5;
@@ -59,7 +59,7 @@ namespace OwnerDrawing
                         TextBounds.X += 22;
                         TextBounds.Width -= 22;
                     }
-                    displayOptions.BRs2dU34O4.PaintValue(ItemObject,
+                    displayOptions.Editor.PaintValue(ItemObject,
                         e.Graphics, ColorBounds);
                     e.Graphics.DrawRectangle(ColorBorderPen, ColorBounds);
                 }
@@ -69,15 +69,15 @@ namespace OwnerDrawing
                 }
             }
             // Text is skipped only when the swatch replaces it.
-            if (!displayOptions.pE22ZpAl2b ||
-                !displayOptions.EM119pOFiA)
+            if (!displayOptions.PaintValueOnly ||
+                !displayOptions.PaintValueSupported)
             {
                 Brush TextBrush = new SolidBrush(e.ForeColor);
                 StringFormat TextFormat = new StringFormat();
                 try
                 {
                     e.Graphics.DrawString(
-                        displayOptions.lhp28CYJhC(ItemObject),
+                        displayOptions.GetDisplayText(ItemObject),
                         this.Font, TextBrush, (RectangleF)TextBounds,
                         TextFormat);
                 }

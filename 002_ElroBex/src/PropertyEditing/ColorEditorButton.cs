@@ -22,7 +22,7 @@ namespace PropertyEditing
 			// it.
 			e.Graphics.FillRectangle(brush, clientRectangle);
 			brush.Dispose();
-			this.editContext.Cqb3WlH0Sr.PaintValue(this.editContext.Value, e.Graphics, clientRectangle);
+			this.editContext.Editor.PaintValue(this.editContext.Value, e.Graphics, clientRectangle);
 			// Width and height minus one keep the right and bottom edges of the border inside the
 			// client area.
 			e.Graphics.DrawRectangle(SystemPens.WindowText, clientRectangle.X, clientRectangle.Y, clientRectangle.Width - 1, clientRectangle.Height - 1);

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace PropertyEditorButtons
 {
 	/// <summary>
-	/// Paints the property's value with LmSPaX2xYR over the property's BackColor, then draws a
+	/// Paints the property's value with its Editor over the property's BackColor, then draws a
 	/// one-pixel border.
 	/// </summary>
 	internal class PropertyValueButton : Button
@@ -27,7 +27,7 @@ namespace PropertyEditorButtons
 			Brush brush = new SolidBrush(this.property.BackColor);
 			e.Graphics.FillRectangle(brush, clientRectangle);
 			brush.Dispose();
-			this.property.LmSPaX2xYR.PaintValue(this.property.Value, e.Graphics, clientRectangle);
+			this.property.Editor.PaintValue(this.property.Value, e.Graphics, clientRectangle);
 			// Subtracting 1 from the width and height keeps the right and bottom border lines
 			// inside the client area.
 			e.Graphics.DrawRectangle(SystemPens.WindowText, clientRectangle.X, clientRectangle.Y, clientRectangle.Width - 1, clientRectangle.Height - 1);

@@ -28,7 +28,7 @@ namespace PropertyGridUi
             var brush = new SolidBrush(item.BackColor);
             e.Graphics.FillRectangle(brush, clientRectangle);
             brush.Dispose();
-            item.Atl63F2ai4.PaintValue(item.Value, e.Graphics, clientRectangle);
+            item.Editor.PaintValue(item.Value, e.Graphics, clientRectangle);
             // Width and height are reduced by one because DrawRectangle includes the right and
             // bottom edge pixels, which would otherwise fall outside the client area.
             e.Graphics.DrawRectangle(
