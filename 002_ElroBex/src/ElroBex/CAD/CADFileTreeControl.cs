@@ -153,12 +153,12 @@ namespace ElroBex.CAD
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode(""));
 			if (this.m_CADFile.ActiveLayer == null)
 			{
-				ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile.Layers);
-				ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
+				ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile.Layers);
+				ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
 			}
 			else
 			{
-				ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile.ActiveLayer.Entities);
+				ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile.ActiveLayer.Entities);
 			}
 
 			if (this.m_rightclickednode.Tag is MachineOp)
@@ -256,7 +256,7 @@ namespace ElroBex.CAD
 
 			//	undo
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode(""));
-			ElroBexUI.MainUI.UndoBuffer.Add((object)mop, StringDecoder.Decode("UAByAGkAbQBpAHQAaQB2AGUASQBkAHMA"));
+			ElroBexUI.MainUI.UndoBuffer.Add(mop, StringDecoder.Decode("UAByAGkAbQBpAHQAaQB2AGUASQBkAHMA"));
 
 			List<int> ids = new List<int>();
 			foreach (Entity ent in ElroBexUI.MainUI.ActiveView.SelectedEntities)
@@ -275,7 +275,7 @@ namespace ElroBex.CAD
 			{
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("QQBwAHAAbAB5ACAAVABlAG0AcABsAGEAdABlAA=="));
-				ElroBexUI.MainUI.UndoBuffer.Add((object)(MachineOp)this.m_rightclickednode.Tag);
+				ElroBexUI.MainUI.UndoBuffer.Add((MachineOp)this.m_rightclickednode.Tag);
 
 				ElroBexUI.ActiveCAMTemplate.ApplyTemplateToMOP((MachineOp)this.m_rightclickednode.Tag);
 			}
@@ -292,7 +292,7 @@ namespace ElroBex.CAD
 			{
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("QwBvAHAAeQAgAFQAZQBtAHAAbABhAHQAZQA="));
-				ElroBexUI.MainUI.UndoBuffer.Add((object)ElroBexUI.ActiveCAMTemplate);
+				ElroBexUI.MainUI.UndoBuffer.Add(ElroBexUI.ActiveCAMTemplate);
 
 				ElroBexUI.ActiveCAMTemplate.CopyMOPToTemplate((MachineOp)this.m_rightclickednode.Tag);
 			}
@@ -592,7 +592,7 @@ namespace ElroBex.CAD
 			{
 				if (this.m_CADFile.MachineOps[i] == (MachineOp)this.m_rightclickednode.Tag)
 				{
-					MachineOp tmp = (MachineOp)this.m_CADFile.MachineOps[i - 1];
+					MachineOp tmp = this.m_CADFile.MachineOps[i - 1];
 					this.m_CADFile.MachineOps[i - 1] = (MachineOp)this.m_rightclickednode.Tag;
 					this.m_CADFile.MachineOps[i] = tmp;
 
@@ -613,7 +613,7 @@ namespace ElroBex.CAD
 			{
 				if (this.m_CADFile.MachineOps[i] == (MachineOp)this.m_rightclickednode.Tag)
 				{
-					MachineOp tmp = (MachineOp)this.m_CADFile.MachineOps[i + 1];
+					MachineOp tmp = this.m_CADFile.MachineOps[i + 1];
 					this.m_CADFile.MachineOps[i + 1] = (MachineOp)this.m_rightclickednode.Tag;
 					this.m_CADFile.MachineOps[i] = tmp;
 
@@ -732,8 +732,8 @@ namespace ElroBex.CAD
 		{
 			//	undo
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode(""));
-			ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile.Layers);
-			ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
+			ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile.Layers);
+			ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
 
 			//	find a unique layer name
 			string newlayerName = string.Empty;
@@ -753,7 +753,7 @@ namespace ElroBex.CAD
 			this.m_CADFile.SetActiveLayer(newlayerName);
 
 			//	select the new layer node and begin editting its name
-			TreeNode layernode = (TreeNode)this.m_layernodes[(object)l];
+			TreeNode layernode = (TreeNode)this.m_layernodes[l];
 			this.SelectedNode = layernode;
 			if (layernode != null)
 				layernode.BeginEdit();
@@ -777,7 +777,7 @@ namespace ElroBex.CAD
 
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("UgBlAG4AYQBtAGUAIABMAGEAeQBlAHIA"));
-				ElroBexUI.MainUI.UndoBuffer.Add((object)l, StringDecoder.Decode("TgBhAG0AZQA="), true);
+				ElroBexUI.MainUI.UndoBuffer.Add(l, StringDecoder.Decode("TgBhAG0AZQA="), true);
 
 				if (e.Label.ToLower() == l.Name.ToLower())
 				{
@@ -807,7 +807,7 @@ namespace ElroBex.CAD
 
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("UgBlAG4AYQBtAGUAIABNAE8AUAA="));
-				ElroBexUI.MainUI.UndoBuffer.Add((object)mop, StringDecoder.Decode("TgBhAG0AZQA="), true);
+				ElroBexUI.MainUI.UndoBuffer.Add(mop, StringDecoder.Decode("TgBhAG0AZQA="), true);
 
 				mop.Name = e.Label;
 				this.m_CADFile.OnModified();
@@ -843,7 +843,7 @@ namespace ElroBex.CAD
 
 			//	undo
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("UwBlAHQAIABBAGMAdABpAHYAZQAgAEwAYQB5AGUAcgA="));
-			ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
+			ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
 
 			this.m_CADFile.SetActiveLayer(
 				((Layer)this.m_rightclickednode.Tag).Name);
@@ -865,7 +865,7 @@ namespace ElroBex.CAD
 
 			//	undo
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("SABpAGQAZQAgAEwAYQB5AGUAcgA="));
-			ElroBexUI.MainUI.UndoBuffer.Add((object)(Layer)this.m_rightclickednode.Tag, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
+			ElroBexUI.MainUI.UndoBuffer.Add((Layer)this.m_rightclickednode.Tag, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
 
 			((Layer)this.m_rightclickednode.Tag).Visible = false;
 			((Layer)this.m_rightclickednode.Tag).Update();
@@ -888,7 +888,7 @@ namespace ElroBex.CAD
 					if (layer.Visible)
 					{
 						//	undo
-						ElroBexUI.MainUI.UndoBuffer.Add((object)layer, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
+						ElroBexUI.MainUI.UndoBuffer.Add(layer, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
 
 						if (layer != (Layer)this.m_rightclickednode.Tag)
 						{
@@ -917,7 +917,7 @@ namespace ElroBex.CAD
 					if (!layer.Visible)
 					{
 						//	undo
-						ElroBexUI.MainUI.UndoBuffer.Add((object)layer, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
+						ElroBexUI.MainUI.UndoBuffer.Add(layer, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
 
 						layer.Visible = true;
 						UpdateLayerNode(node, layer);
@@ -934,7 +934,7 @@ namespace ElroBex.CAD
 
 			//	undo
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("UwBoAG8AdwAgAEwAYQB5AGUAcgA="));
-			ElroBexUI.MainUI.UndoBuffer.Add((object)(Layer)this.m_rightclickednode.Tag, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
+			ElroBexUI.MainUI.UndoBuffer.Add((Layer)this.m_rightclickednode.Tag, StringDecoder.Decode("VgBpAHMAaQBiAGwAZQA="), true);
 
 			((Layer)this.m_rightclickednode.Tag).Visible = true;
 			((Layer)this.m_rightclickednode.Tag).Update();
@@ -953,8 +953,8 @@ namespace ElroBex.CAD
 
 			//	undo
 			ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("RABlAGwAZQB0AGUAIABMAGEAeQBlAHIA"));
-			ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
-			ElroBexUI.MainUI.UndoBuffer.Add((object)this.m_CADFile.Layers);
+			ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile, StringDecoder.Decode("QQBjAHQAaQB2AGUATABhAHkAZQByAA=="), true);
+			ElroBexUI.MainUI.UndoBuffer.Add(this.m_CADFile.Layers);
 
 			if (ThisApplication.MsgBox(string.Format(StringDecoder.Decode(""), 
 				this.m_rightclickednode.Text), MessageBoxButtons.OKCancel) == DialogResult.OK)
@@ -989,7 +989,7 @@ namespace ElroBex.CAD
 			{
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("QwBsAGUAYQByACAATABhAHkAZQByAA=="));
-				ElroBexUI.MainUI.UndoBuffer.Add((object)((Layer)this.m_rightclickednode.Tag).Entities);
+				ElroBexUI.MainUI.UndoBuffer.Add(((Layer)this.m_rightclickednode.Tag).Entities);
 
 				((Layer)this.m_rightclickednode.Tag).Entities.Clear();
 				this.m_rightclickednode.Nodes.Clear();
@@ -1014,7 +1014,7 @@ namespace ElroBex.CAD
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("RABlAGwAZQB0AGUAIABFAG4AdABpAHQAeQA="));
 				ElroBexUI.MainUI.UndoBuffer.Add(
-					(object)ElroBexUI.MainUI.ActiveView.CADFile.ActiveLayer.Entities);
+					ElroBexUI.MainUI.ActiveView.CADFile.ActiveLayer.Entities);
 
 				this.m_CADFile.RemovePrimitive((Entity)this.m_rightclickednode.Tag);
 				this.m_rightclickednode.Remove();
@@ -1033,7 +1033,7 @@ namespace ElroBex.CAD
 			{
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("RABlAGwAZQB0AGUAIABNAGEAYwBoAGkAbgBlAE8AcAA="));
-				ElroBexUI.MainUI.UndoBuffer.Add((object)ElroBexUI.MainUI.ActiveView.CADFile.MachineOps);
+				ElroBexUI.MainUI.UndoBuffer.Add(ElroBexUI.MainUI.ActiveView.CADFile.MachineOps);
 
 				this.m_CADFile.MachineOps.Remove((MachineOp)this.m_rightclickednode.Tag);
 				this.m_rightclickednode.Remove();
