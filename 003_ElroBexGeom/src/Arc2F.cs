@@ -50,7 +50,7 @@ namespace ElroBex.Geom
                 // sign 0, so coincident end angles read as a full turn of 360.
                 if (System.Math.Sign(angle) != System.Math.Sign((sbyte)this.Direction))
                 {
-                    angle = (double)System.Math.Sign((sbyte)this.Direction) * (6.2831853071795862 - System.Math.Abs(angle));
+                    angle = System.Math.Sign((sbyte)this.Direction) * (6.2831853071795862 - System.Math.Abs(angle));
                 }
                 return angle / 3.1415926535897931 * 180.0;
             }
@@ -87,7 +87,7 @@ namespace ElroBex.Geom
             // sweep)/2 of the isosceles triangle P1, P2, centre. For the example above that is 45
             // degrees, which puts the centre at (1,1). Above 180 degrees the turn goes negative
             // and the centre crosses to the other side of the chord.
-            double centerAngle = System.Math.Atan2(this.P2.Y - this.P1.Y, this.P2.X - this.P1.X) + (double)System.Math.Sign(sweep) * (3.1415926535897931 - sweepAngle) / 2.0;
+            double centerAngle = System.Math.Atan2(this.P2.Y - this.P1.Y, this.P2.X - this.P1.X) + System.Math.Sign(sweep) * (3.1415926535897931 - sweepAngle) / 2.0;
             // Only cosmetic, since Cos and Sin below are periodic.
             if (centerAngle > 6.2831853071795862)
             {
@@ -122,7 +122,7 @@ namespace ElroBex.Geom
             // sqrt 2, chord 2 and height 1, so the sweep is 2 acos(0) = 180 degrees.
             double sweepAngle = 2.0 * System.Math.Acos((midDistance * midDistance - 2.0 * height * height) / (midDistance * midDistance));
             // The side of the chord that pmid lies on sets the sign; the example above gives -180.
-            sweepAngle *= (double)System.Math.Sign(Vector2F.Determinant(new Vector2F(p1, pmid), new Vector2F(p1, p2)));
+            sweepAngle *= System.Math.Sign(Vector2F.Determinant(new Vector2F(p1, pmid), new Vector2F(p1, p2)));
             return new Arc2F(p1, p2, sweepAngle / 3.1415926535897931 * 180.0);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -141,7 +141,7 @@ namespace ElroBex.Geom
             // Radius from the sagitta: (h^2 + c^2/4)/(2h). Example: h 1 and chord 2 give radius 1
             // and Acos(1 - 2) = pi.
             double radius = (height * height + chord * chord / 4.0) / (2.0 * height);
-            return System.Math.Acos(1.0 - (chord * chord) / (2.0 * radius * radius)) * (double)System.Math.Sign(Vector2F.Determinant(new Vector2F(p1, pmid), new Vector2F(p1, p2)));
+            return System.Math.Acos(1.0 - (chord * chord) / (2.0 * radius * radius)) * System.Math.Sign(Vector2F.Determinant(new Vector2F(p1, pmid), new Vector2F(p1, p2)));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool RadiusOffset(double delta)
@@ -429,7 +429,7 @@ namespace ElroBex.Geom
             // The radius direction at P1 is turned 90 degrees and flipped for a negative sweep; a
             // zero sweep yields a zero vector.
             double angle = this.Start / 180.0 * 3.1415926535897931 + 1.5707963267948966;
-            return new Vector2F(System.Math.Cos(angle) * (double)System.Math.Sign(this.Sweep), System.Math.Sin(angle) * (double)System.Math.Sign(this.Sweep));
+            return new Vector2F(System.Math.Cos(angle) * System.Math.Sign(this.Sweep), System.Math.Sin(angle) * System.Math.Sign(this.Sweep));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Vector2F P2Tangent()

@@ -51,7 +51,7 @@ namespace ElroBexPlus_Toolkit
             double sectionlength = base_rad / INVOLUTE_SEGMENTS;
             double no_of_sections = base_circ_length / sectionlength;
             double involutedegsperseg = 360 / no_of_sections;
-            double degsperToothSpace = 360.0 / (double)no_teeth;
+            double degsperToothSpace = 360.0 / no_teeth;
 
             outsidediameter = outside_diam;
             // Half the root circumference per tooth, e.g. root diameter 2.0 and 20 teeth gives
