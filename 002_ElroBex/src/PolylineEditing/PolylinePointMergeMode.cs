@@ -233,7 +233,7 @@ namespace PolylineEditing {
             if (b.Button == MouseButtons.Left && !_ActiveView.IsViewRotate()) {
                 Matrix m = _ActiveView.GetGraphicsTransformMatrix(1f);
                 m.Invert();
-                PointF[] fsm = new PointF[] { new PointF(b.Location.X, (float)b.Location.Y) };
+                PointF[] fsm = new PointF[] { new PointF(b.Location.X, b.Location.Y) };
                 m.TransformPoints(fsm);
                 _pickedPoints = new List<Point3F>();
                 foreach (Point3F p in _pointMap.Keys) {

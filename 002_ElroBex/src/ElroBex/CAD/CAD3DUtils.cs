@@ -125,7 +125,7 @@ namespace ElroBex.CAD
 				return null;
 			}
 			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
-			r.OuterCurve.GetExtrema(ref min, ref max, (Matrix4x4F)null);
+			r.OuterCurve.GetExtrema(ref min, ref max, null);
 			Surface s = RegionToCylinderSurface(r, resolution, min.X, max.X, min.Y, max.Y, 0.0, 0.0);
 			if (s != null)
 			{

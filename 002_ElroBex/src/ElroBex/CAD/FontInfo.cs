@@ -76,9 +76,9 @@ namespace ElroBex.CAD
 				}
 				// Metrics are font design units for the resolved style, not scaled to a point
 				// size; CapHeight takes the cell ascent.
-				this.CapHeight = (double)fontFamily.GetCellAscent(this.Style);
-				this.EmHeight = (double)fontFamily.GetEmHeight(this.Style);
-				this.LineSpace = (double)fontFamily.GetLineSpacing(this.Style);
+				this.CapHeight = fontFamily.GetCellAscent(this.Style);
+				this.EmHeight = fontFamily.GetEmHeight(this.Style);
+				this.LineSpace = fontFamily.GetLineSpacing(this.Style);
 			}
 		}
 	}

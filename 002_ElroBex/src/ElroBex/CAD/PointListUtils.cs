@@ -186,7 +186,7 @@ namespace ElroBex.CAD
 				return pl;
 			}
 			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
-			r.OuterCurve.GetExtrema(ref min, ref max, (Matrix4x4F)null);
+			r.OuterCurve.GetExtrema(ref min, ref max, null);
 			double z = r.OuterCurve.FirstPoint.Z;
 			for (double y = min.Y + spacing / 2.0; y < max.Y; y += spacing)
 			{

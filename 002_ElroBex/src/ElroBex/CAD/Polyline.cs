@@ -827,7 +827,7 @@ namespace ElroBex.CAD
 		public bool SmallerThan(double size)
 		{
 			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
-			GetExtrema(ref min, ref max, (Matrix4x4F)null);
+			GetExtrema(ref min, ref max, null);
 			return max.X - min.X < size && max.Y - min.Y < size;
 		}
 		#endregion

@@ -77,7 +77,7 @@ namespace ElroBex.CAD
 
 			// The search starts at the leaf containing the arc's first point, or at the root when
 			// the point lies outside the tree.
-			BSPNode node = _bsp.FindEndNode((IBSPItem)arc.P1) ?? _bsp;
+			BSPNode node = _bsp.FindEndNode(arc.P1) ?? _bsp;
 			Point2F pmin = Point2F.Undefined;
 			Point2F pmax = Point2F.Undefined;
 			// The arc's extrema form its bounding box, used to prune nodes whose region is farther
@@ -200,7 +200,7 @@ namespace ElroBex.CAD
 			Point2F pmax = new Point2F(Math.Max(line.p1.X, line.p2.X),
 				Math.Max(line.p1.Y, line.p2.Y));
 
-			BSPNode node = _bsp.FindEndNode((IBSPItem)line.p1) ?? _bsp;
+			BSPNode node = _bsp.FindEndNode(line.p1) ?? _bsp;
 			if (node != null)
 			{
 				if (_LineWithinRangeBSPNode(line, offset, node, searched,

@@ -43,12 +43,12 @@ namespace ElroBex.CAD
                 {
                     // The tag is the segment index, so a hit in the tree maps back to its place in
                     // the outline.
-                    base.AddItem((IBSPItem)new BSPTaggedItem<int>((Line2F)seg, i));
+                    base.AddItem(new BSPTaggedItem<int>((Line2F)seg, i));
                 }
                 else if (seg is Arc2F)
                 {
                     // Arcs are tagged the same way; other segment types are not added.
-                    base.AddItem((IBSPItem)new BSPTaggedItem<int>((Arc2F)seg, i));
+                    base.AddItem(new BSPTaggedItem<int>((Arc2F)seg, i));
                 }
             }
         }

@@ -179,7 +179,7 @@ namespace ElroBex.CAD
 			double d = step / 2.0;
 			double lastArea = Math.Abs(curve.SignedArea());
 			Point3F rmin = Point3F.Undefined, rmax = Point3F.Undefined;
-			within.OuterCurve.GetExtrema(ref rmin, ref rmax, (Matrix4x4F)null);
+			within.OuterCurve.GetExtrema(ref rmin, ref rmax, null);
 			for (int guard = 0; guard < 10000; guard++, d += step)
 			{
 				Polyline[] o = PolylineUtils.Offset(new object[] { curve }, d, false);
@@ -195,7 +195,7 @@ namespace ElroBex.CAD
 					break;
 				}
 				Point3F min = Point3F.Undefined, max = Point3F.Undefined;
-				p.GetExtrema(ref min, ref max, (Matrix4x4F)null);
+				p.GetExtrema(ref min, ref max, null);
 				if (min.X < rmin.X || min.Y < rmin.Y || max.X > rmax.X || max.Y > rmax.Y || _CrossesCurves(within, p))
 				{
 					break;
@@ -230,7 +230,7 @@ namespace ElroBex.CAD
 		public static Polyline[] Hatch(Region r, HatchDirections dir, double step)
 		{
 			Point3F min = Point3F.Undefined, max = Point3F.Undefined;
-			r.OuterCurve.GetExtrema(ref min, ref max, (Matrix4x4F)null);
+			r.OuterCurve.GetExtrema(ref min, ref max, null);
 			double z = r.OuterCurve.FirstPoint.Z;
 			ShapeUnioner2 su = new ShapeUnioner2();
 			su.Add(r, true);

@@ -203,7 +203,7 @@ namespace ElroBex.CAM
 			ToolpathSequence seq = mop.Toolpaths2;
 			if (seq != null && seq.Toolpaths.Count > 0)
 			{
-				IEnumerable<int> order = seq.CutOrder.Count > 0 ? (IEnumerable<int>)seq.CutOrder : _Range(seq.Toolpaths.Count);
+				IEnumerable<int> order = seq.CutOrder.Count > 0 ? seq.CutOrder : _Range(seq.Toolpaths.Count);
 				foreach (int i in order)
 				{
 					ToolpathSequenceItem item = seq.Toolpaths[i];

@@ -32,7 +32,7 @@ namespace ElroBex.Scripting
         {
             try
             {
-                m_Engine = (IVsaEngine)(new VsaEngine());
+                m_Engine = new VsaEngine();
                 m_Engine.RootMoniker = moniker;
                 m_Engine.Site = this;
                 m_Engine.InitNew();
@@ -40,9 +40,9 @@ namespace ElroBex.Scripting
                 m_Engine.Name = "VBScriptHostEngine" + DateTime.Now.Ticks;
                 m_Engine.RootNamespace = rootnamespace;
 
-                m_Engine.SetOption("fast", (object)false);
-                m_Engine.SetOption("autoRef", (object)true);
-                m_Engine.SetOption("strict", (object)false);
+                m_Engine.SetOption("fast", false);
+                m_Engine.SetOption("autoRef", true);
+                m_Engine.SetOption("strict", false);
 
                 m_Engine.GenerateDebugInfo = true;
 
