@@ -89,15 +89,11 @@ namespace ElroBex.CAD
             }
             if ((rootpath != null) && (rootpath.Length > 0))
             {
-                string str = rootpath;
-                char directorySeparatorChar = Path.DirectorySeparatorChar;
                 // The trailing separator keeps a root such as C:\Jobs from matching
                 // C:\Jobs2\a.dxf.
-                if (!str.EndsWith(directorySeparatorChar.ToString()))
+                if (!rootpath.EndsWith(Path.DirectorySeparatorChar.ToString()))
                 {
-                    string str3 = rootpath;
-                    char ch2 = Path.DirectorySeparatorChar;
-                    rootpath = str3 + ch2.ToString();
+                    rootpath = rootpath + Path.DirectorySeparatorChar.ToString();
                 }
                 // Case-insensitive prefix match: root C:\Jobs and path c:\jobs\part.dxf give
                 // part.dxf. Paths outside the root come back unchanged, never with ..\ segments.
