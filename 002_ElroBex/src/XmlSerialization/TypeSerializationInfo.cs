@@ -52,12 +52,10 @@ namespace XmlSerialization {
                         PropertyInfo[] array = t.GetProperties();
                         this.WritableProperties = new List<PropertyInfo>();
                         this.PropertiesByName = new Dictionary<string, PropertyInfo>();
-                        PropertyInfo[] array2 = array;
-                        for (int i = 0; i < array2.Length; i++)
+                        for (int i = 0; i < array.Length; i++)
                         {
-                            PropertyInfo propertyInfo = array2[i];
-                            bool flag = propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0;
-                            if (flag)
+                            PropertyInfo propertyInfo = array[i];
+                            if (propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0)
                             {
                                 this.WritableProperties.Add(propertyInfo);
                                 this.PropertiesByName.Add(propertyInfo.Name, propertyInfo);
