@@ -29,7 +29,7 @@ namespace ElroBex.Geom
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return System.Math.Atan2(this.P1.Y - this.Center.Y, this.P1.X - this.Center.X) / 3.1415926535897931 * 180.0;
+                return System.Math.Atan2(this.P1.Y - this.Center.Y, this.P1.X - this.Center.X) / System.Math.PI * 180.0;
             }
         }
         public double Sweep
@@ -52,15 +52,15 @@ namespace ElroBex.Geom
                 {
                     angle = System.Math.Sign((sbyte)this.Direction) * (6.2831853071795862 - System.Math.Abs(angle));
                 }
-                return angle / 3.1415926535897931 * 180.0;
+                return angle / System.Math.PI * 180.0;
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Arc2F(Point2F center, double radius, double start, double sweep)
         {
             this.Center = center;
-            this.P1 = new Point2F(System.Math.Cos(start / 180.0 * 3.1415926535897931) * radius + this.Center.X, System.Math.Sin(start / 180.0 * 3.1415926535897931) * radius + this.Center.Y);
-            this.P2 = new Point2F(System.Math.Cos((start + sweep) / 180.0 * 3.1415926535897931) * radius + this.Center.X, System.Math.Sin((start + sweep) / 180.0 * 3.1415926535897931) * radius + this.Center.Y);
+            this.P1 = new Point2F(System.Math.Cos(start / 180.0 * System.Math.PI) * radius + this.Center.X, System.Math.Sin(start / 180.0 * System.Math.PI) * radius + this.Center.Y);
+            this.P2 = new Point2F(System.Math.Cos((start + sweep) / 180.0 * System.Math.PI) * radius + this.Center.X, System.Math.Sin((start + sweep) / 180.0 * System.Math.PI) * radius + this.Center.Y);
             // Direction is the sign of sweep. P2 lies at start + sweep, so whole turns beyond 360
             // are lost.
             this.Direction = (RotationDirection)System.Math.Sign(sweep);
@@ -79,7 +79,7 @@ namespace ElroBex.Geom
             this.P1 = p1;
             this.P2 = p2;
             this.Direction = (RotationDirection)System.Math.Sign(sweep);
-            double sweepAngle = System.Math.Abs(sweep / 180.0 * 3.1415926535897931);
+            double sweepAngle = System.Math.Abs(sweep / 180.0 * System.Math.PI);
             // Chord = 2 r sin(sweep/2). Example: P1 (0,0), P2 (2,0) and a sweep of 90 give r = 2 /
             // (2 sin 45) = 1.414. A sweep of 0 divides by zero.
             double radius = p1.DistanceTo(p2) / (2.0 * System.Math.Sin(sweepAngle / 2.0));
@@ -87,7 +87,7 @@ namespace ElroBex.Geom
             // sweep)/2 of the isosceles triangle P1, P2, centre. For the example above that is 45
             // degrees, which puts the centre at (1,1). Above 180 degrees the turn goes negative
             // and the centre crosses to the other side of the chord.
-            double centerAngle = System.Math.Atan2(this.P2.Y - this.P1.Y, this.P2.X - this.P1.X) + System.Math.Sign(sweep) * (3.1415926535897931 - sweepAngle) / 2.0;
+            double centerAngle = System.Math.Atan2(this.P2.Y - this.P1.Y, this.P2.X - this.P1.X) + System.Math.Sign(sweep) * (System.Math.PI - sweepAngle) / 2.0;
             // Only cosmetic, since Cos and Sin below are periodic.
             if (centerAngle > 6.2831853071795862)
             {
@@ -123,7 +123,7 @@ namespace ElroBex.Geom
             double sweepAngle = 2.0 * System.Math.Acos((midDistance * midDistance - 2.0 * height * height) / (midDistance * midDistance));
             // The side of the chord that pmid lies on sets the sign; the example above gives -180.
             sweepAngle *= System.Math.Sign(Vector2F.Determinant(new Vector2F(p1, pmid), new Vector2F(p1, p2)));
-            return new Arc2F(p1, p2, sweepAngle / 3.1415926535897931 * 180.0);
+            return new Arc2F(p1, p2, sweepAngle / System.Math.PI * 180.0);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static double _CalcPolyArcSweep(Point2F p1, Point2F p2, Point2F pmid)
@@ -428,14 +428,14 @@ namespace ElroBex.Geom
         {
             // The radius direction at P1 is turned 90 degrees and flipped for a negative sweep; a
             // zero sweep yields a zero vector.
-            double angle = this.Start / 180.0 * 3.1415926535897931 + 1.5707963267948966;
+            double angle = this.Start / 180.0 * System.Math.PI + 1.5707963267948966;
             return new Vector2F(System.Math.Cos(angle) * System.Math.Sign(this.Sweep), System.Math.Sin(angle) * System.Math.Sign(this.Sweep));
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Vector2F P2Tangent()
         {
-            double startAngle = this.Start / 180.0 * 3.1415926535897931;
-            double sweepAngle = this.Sweep / 180.0 * 3.1415926535897931;
+            double startAngle = this.Start / 180.0 * System.Math.PI;
+            double sweepAngle = this.Sweep / 180.0 * System.Math.PI;
             // A zero sweep takes the branch below.
             if (this.Sweep > 0.0)
             {
@@ -450,7 +450,7 @@ namespace ElroBex.Geom
             {
                 // Bulge is tan(sweep/4), as used for polyline vertices. Example: a 180 degree arc
                 // gives 1, and a clockwise one gives -1.
-                return System.Math.Tan(this.Sweep / 180.0 * 3.1415926535897931 / 4.0);
+                return System.Math.Tan(this.Sweep / 180.0 * System.Math.PI / 4.0);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -478,13 +478,13 @@ namespace ElroBex.Geom
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return new Point2F(System.Math.Cos((this.Start + this.Sweep / 2.0) / 180.0 * 3.1415926535897931) * this.Radius + this.Center.X, System.Math.Sin((this.Start + this.Sweep / 2.0) / 180.0 * 3.1415926535897931) * this.Radius + this.Center.Y);
+                return new Point2F(System.Math.Cos((this.Start + this.Sweep / 2.0) / 180.0 * System.Math.PI) * this.Radius + this.Center.X, System.Math.Sin((this.Start + this.Sweep / 2.0) / 180.0 * System.Math.PI) * this.Radius + this.Center.Y);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double GetPerimeter()
         {
-            double perimeter = System.Math.Abs(this.Sweep) / 180.0 * 3.1415926535897931 * this.Radius;
+            double perimeter = System.Math.Abs(this.Sweep) / 180.0 * System.Math.PI * this.Radius;
             // An undefined arc yields NaN here, and its length reads as 0.
             if (double.IsNaN(perimeter))
             {
@@ -495,7 +495,7 @@ namespace ElroBex.Geom
         [MethodImpl(MethodImplOptions.NoInlining)]
         public double SweepDiff(Point2F p)
         {
-            double startAngle = this.Start / 180.0 * 3.1415926535897931;
+            double startAngle = this.Start / 180.0 * System.Math.PI;
             double pointAngle = System.Math.Atan2(p.Y - this.Center.Y, p.X - this.Center.X);
             while (startAngle > 6.2831853071795862)
             {
@@ -537,8 +537,8 @@ namespace ElroBex.Geom
                 return null;
             }
             Point3FArray result = null;
-            double startAngle = this.Start / 180.0 * 3.1415926535897931;
-            double sweepAngle = this.Sweep / 180.0 * 3.1415926535897931;
+            double startAngle = this.Start / 180.0 * System.Math.PI;
+            double sweepAngle = this.Sweep / 180.0 * System.Math.PI;
             double ratio = (radius - tolerance) / radius;
             double step = 0.0;
             // A tolerance at or above the radius takes one step over the whole sweep. count is

@@ -206,7 +206,7 @@ namespace RotateEditing
             {
                 RotationAngle = 6.2831853071795862 + RotationAngle;
             }
-            RotationDegrees = RotationAngle / 3.1415926535897931 * 180.0;
+            RotationDegrees = RotationAngle / Math.PI * 180.0;
             if (ElroBexConfig.Defaults.SnapToGrid)
             {
                 double[] array = RotateEditMode.snapAngles;
@@ -217,7 +217,7 @@ namespace RotateEditing
                     if (Math.Abs(num - RotationDegrees) < 1.5)
                     {
                         RotationDegrees = num;
-                        RotationAngle = RotationDegrees / 180.0 * 3.1415926535897931;
+                        RotationAngle = RotationDegrees / 180.0 * Math.PI;
                         double num2 = Point3F.Distance(Origin, RotatedPoint);
                         // The rotated point is moved onto the snapped angle at the same distance
                         // from the origin, so the guide line matches the rotation.
