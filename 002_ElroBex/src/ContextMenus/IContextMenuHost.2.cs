@@ -1,9 +1,0 @@
-using System.Windows.Forms;
-
-namespace ContextMenus
-{
-	internal interface IContextMenuHost
-	{
-		ContextMenuStrip ContextMenu { get; }
-	}
-}
