@@ -3,7 +3,7 @@
  *
  * Reconstructed from the generated listener/visitor files in 002_ElroBex/src/STEPFileIO
  * (ISTEPFileListener.cs, ISTEPFileVisitor.cs, StepFileBaseListener.cs, STEPFileBaseVisitor.cs)
- * and from the context members used by STEPFileVisitor (STEPFile.REconstructed.cs).
+ * and from the context members used by STEPFileVisitor (STEPFileVisitor.cs).
  *
  * It must define exactly these 108 parser rules (same names), because the hand-kept
  * visitor/listener interfaces name one Visit/Enter/Exit method per rule and the generated
