@@ -55,11 +55,11 @@ namespace SerializationInfo
 			{
 				// A property needs a public setter and a public, serializable type, and must not
 				// carry XmlIgnore.
-				if (propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length == 0)
+				if (propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length == 0 && !this.PropertyMap.ContainsKey(propertyInfo.Name))
 				{
 					this.SerializableProperties.Add(propertyInfo);
-					// Add throws if two members share a name, as with a property hiding an
-					// inherited one.
+					// A name already mapped is skipped, as a property hiding an inherited one
+					// may give.
 					this.PropertyMap.Add(propertyInfo.Name, propertyInfo);
 				}
 			}

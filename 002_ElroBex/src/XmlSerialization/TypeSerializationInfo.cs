@@ -55,7 +55,7 @@ namespace XmlSerialization {
                         for (int i = 0; i < array.Length; i++)
                         {
                             PropertyInfo propertyInfo = array[i];
-                            if (propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0)
+                            if (propertyInfo.GetSetMethod(false) != null && propertyInfo.PropertyType.IsPublic && propertyInfo.PropertyType.IsSerializable && propertyInfo.GetCustomAttributes(typeof(XmlIgnoreAttribute), true).Length <= 0 && !this.PropertiesByName.ContainsKey(propertyInfo.Name))
                             {
                                 this.WritableProperties.Add(propertyInfo);
                                 this.PropertiesByName.Add(propertyInfo.Name, propertyInfo);
