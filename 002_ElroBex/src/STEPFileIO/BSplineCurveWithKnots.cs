@@ -90,8 +90,8 @@ namespace STEPFileIO {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString() {
       // Knot data prints after the full spline summary, including any merged weights.
-      string l1tos = string.Join(",", KnotMultiplicities);
-      string l2tos = string.Join(",", Knots);
+      string l1tos = string.Join(",", KnotMultiplicities ?? new int[0]);
+      string l2tos = string.Join(",", Knots ?? new double[0]);
       return base.ToString() + String.Format(
             " knot_multiplicities=({0}) knots=({1}) knot_spec={2}",
             l1tos, l2tos, KnotSpec

@@ -22,7 +22,7 @@ namespace STEPFileIO {
     }
 
     /// <summary>
-    /// Leaves Weights null, and ToString then throws from string.Join.
+    /// Leaves Weights null.
     /// </summary>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public RationalBSplineCurve() { }
@@ -42,7 +42,7 @@ namespace STEPFileIO {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString() {
       return base.ToString() + String.Format(" weights=({0})",
-        string.Join<double>(",", Weights));
+        string.Join<double>(",", Weights ?? new double[0]));
     }
   }
 }
