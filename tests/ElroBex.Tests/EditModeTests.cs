@@ -122,7 +122,7 @@ namespace ElroBex.Tests
         }
         #endregion
 
-        // ---- D1 Draw ----
+        // ---- Draw ----
 
         [Fact]
         public void RectangleIsDrawnFromTwoSnappedCornersOntoTheActiveLayerAsOneUndoStep()
@@ -255,7 +255,7 @@ namespace ElroBex.Tests
             Assert.Equal(10.0, tr.LastPoint.X, 9);
         }
 
-        // ---- D5 Transform ----
+        // ---- Transform ----
 
         [Fact]
         public void MoveAndRotateFollowTheirPicks()
@@ -388,7 +388,7 @@ namespace ElroBex.Tests
             Assert.Equal(1.0, Extent(b).Min.Y, 9);
         }
 
-        // ---- D8 Entity edit ----
+        // ---- Entity edit ----
 
         [Fact]
         public void DoubleClickOnARectangleDragsItsCorner()

@@ -10,7 +10,7 @@ using Xunit;
 namespace ElroBex.Tests
 {
     /// <summary>
-    /// G-code output (job E3) and post processors (job E8), on toolpaths held as a generation
+    /// G-code output and post processors, on toolpaths held as a generation
     /// leaves them. The post processors are read from a scratch folder that starts empty, so it
     /// gets the default one shipped with the program.
     /// </summary>

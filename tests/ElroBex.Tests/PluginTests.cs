@@ -13,7 +13,7 @@ using Xunit;
 namespace ElroBex.Tests
 {
     /// <summary>
-    /// The plug-ins (jobs H1, H2) through the menus they add to the program's main menu.
+    /// The plug-ins through the menus they add to the program's main menu.
     /// </summary>
     [Collection("MainUI")]
     public class PluginTests

@@ -13,7 +13,7 @@ using Xunit;
 namespace ElroBex.Tests
 {
     /// <summary>
-    /// The program's start and exit (jobs A1, A3, A4), on the real main window. The settings go
+    /// The program's start and exit, on the real main window. The settings go
     /// to a scratch folder: Mono takes the user's settings folder from XDG_CONFIG_HOME.
     /// </summary>
     public class StartTests : IDisposable
