@@ -81,8 +81,7 @@ namespace ElroBex.Tests
         // data gives #105, #106 and what they use. Frame #30 is the origin with Z up and X ref.
         static CADFile ReadOneFace(string data)
         {
-            string path = Path.Combine(Path.GetTempPath(), "elrobex-step-one-face.stp");
-            File.WriteAllText(path, "ISO-10303-21;\nHEADER;\nFILE_DESCRIPTION((''),'2;1');\nFILE_NAME('','',(''),(''),'','','');\n"
+            return ReadStepText("ISO-10303-21;\nHEADER;\nFILE_DESCRIPTION((''),'2;1');\nFILE_NAME('','',(''),(''),'','','');\n"
                 + "FILE_SCHEMA(('AUTOMOTIVE_DESIGN { 1 0 10303 214 1 1 1 1 }'));\nENDSEC;\nDATA;\n"
                 + "#1 = APPLICATION_CONTEXT('');\n#2 = PRODUCT_CONTEXT('',#1,'mechanical');\n#3 = PRODUCT_DEFINITION_CONTEXT('',#1,'design');\n"
                 + "#4 = PRODUCT('PART','PART','',(#2));\n#5 = PRODUCT_DEFINITION_FORMATION('','',#4);\n#6 = PRODUCT_DEFINITION('','',#5,#3);\n"
@@ -94,6 +93,13 @@ namespace ElroBex.Tests
                 + "#100 = SHELL_BASED_SURFACE_MODEL('',(#101));\n#101 = OPEN_SHELL('',(#102));\n"
                 + "#102 = ADVANCED_FACE('',(#104),#105,.T.);\n#104 = FACE_OUTER_BOUND('',#106,.T.);\n"
                 + data + "ENDSEC;\nEND-ISO-10303-21;\n");
+        }
+
+        // Opens the text as a STEP file through the program's reader, into a new drawing.
+        static CADFile ReadStepText(string text)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "elrobex-step-test.stp");
+            File.WriteAllText(path, text);
             try
             {
                 CADFile doc = new CADFile();
@@ -198,26 +204,14 @@ namespace ElroBex.Tests
         {
             // Two STYLED_ITEMs name the same solid (#40 of data/two-parts.stp), as exporters often
             // write; the file opens and PLATE takes their colour.
-            string path = Path.Combine(Path.GetTempPath(), "elrobex-step-styled-twice.stp");
             string styles = "#300 = STYLED_ITEM('',(#301),#40);\n#302 = STYLED_ITEM('',(#301),#40);\n"
                 + "#301 = PRESENTATION_STYLE_ASSIGNMENT((#303));\n#303 = SURFACE_STYLE_USAGE(.BOTH.,#304);\n"
                 + "#304 = SURFACE_SIDE_STYLE('',(#305));\n#305 = SURFACE_STYLE_FILL_AREA(#306);\n"
                 + "#306 = FILL_AREA_STYLE('',(#307));\n#307 = FILL_AREA_STYLE_COLOUR('',#308);\n"
                 + "#308 = COLOUR_RGB('',1.,0.,0.);\n";
-            File.WriteAllText(path, File.ReadAllText(DataFile("two-parts.stp")).Replace("ENDSEC;\nEND-ISO", styles + "ENDSEC;\nEND-ISO"));
-            try
-            {
-                CADFile doc = new CADFile();
-                CADFileIO io = CADFileIO.CreateHandler(path);
-                Assert.True(io.ReadFile(path));
-                Assert.True(io.AddToDocument(doc));
-                Assert.Equal(new[] { "PLATE", "SHELL" }, doc.Layers.Select(l => l.Name).OrderBy(n => n).ToArray());
-                Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0).ToArgb(), doc.Layers.Single(l => l.Name == "PLATE").Color.ToArgb());
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            CADFile doc = ReadStepText(File.ReadAllText(DataFile("two-parts.stp")).Replace("ENDSEC;\nEND-ISO", styles + "ENDSEC;\nEND-ISO"));
+            Assert.Equal(new[] { "PLATE", "SHELL" }, doc.Layers.Select(l => l.Name).OrderBy(n => n).ToArray());
+            Assert.Equal(System.Drawing.Color.FromArgb(255, 255, 0, 0).ToArgb(), doc.Layers.Single(l => l.Name == "PLATE").Color.ToArgb());
         }
     }
 }
