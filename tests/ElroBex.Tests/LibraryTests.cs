@@ -113,6 +113,7 @@ namespace ElroBex.Tests
             parent.ToolNumber = 3;
             parent.ToolDiameter = 6;
             parent.CutFeedrate = 800;
+            parent.InsideOutside_Profile = InsideOutsideOptions.Inside;
             Click(m.CAMTemplateContextMenu, parent, "mnuCAMTemplateAddCAMTemplate");
             CAMStyle variant = styles.Find("Style1");
             Assert.Equal("Style", variant.Style);
@@ -129,6 +130,7 @@ namespace ElroBex.Tests
             Assert.Equal(3, mop.ToolNumber);
             Assert.Equal(6, mop.ToolDiameter);
             Assert.Equal(800, mop.CutFeedrate);
+            Assert.Equal(InsideOutsideOptions.Inside, mop.InsideOutside);
         }
 
         [Fact]

@@ -1029,7 +1029,7 @@ namespace ElroBex.CAM
 			this.CutWidth = src.CutWidth;
 			this.StepOver = src.StepOver;
 			this.StepoverFeedrate = new CBValue_StepoverFeedrate(src.StepoverFeedrate);
-			this.InsideOutside_Profile = src.InsideOutside;
+			this.InsideOutside_Profile = src.InsideOutside_Profile;
 			this.MillingDirection = src.MillingDirection;
 			this.HoldingTabs = new HoldingTabInfo(src.HoldingTabs, false);
 			this.LeadInMove = new LeadIn(src.LeadInMove);
