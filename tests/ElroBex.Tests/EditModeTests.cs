@@ -407,6 +407,23 @@ namespace ElroBex.Tests
         }
 
         [Fact]
+        public void DraggingACornerWhoseNeighbourIsUnderTheCursorMovesBoth()
+        {
+            // 3 pixels wide: a click on one lower corner also takes the other.
+            PolyRectangle r = new PolyRectangle(new Point3F(0, 0, 0), 0.3, 2);
+            _View.CADFile.Add(r);
+            Mouse("OnMouseDoubleClick", MouseButtons.Left, 0.15, 2);
+            Assert.Equal("RectangleCornerEditMode", _View.CurrentEditMode.GetType().Name);
+            Mouse("OnMouseDown", MouseButtons.Left, 0, 0);
+            Mouse("OnMouseMove", MouseButtons.Left, 6, 5);
+            Mouse("OnMouseUp", MouseButtons.Left, 6, 5);
+            Key(Keys.Enter);
+            Assert.Null(_View.CurrentEditMode);
+            Assert.Equal(0.0, r.Width, 9);
+            Assert.Equal(3.0, r.Height, 9);
+        }
+
+        [Fact]
         public void EntityMenuEditDragsAPolylinePointAndEscapeUndoesIt()
         {
             Polyline p = new Polyline();

@@ -226,7 +226,8 @@ namespace RectangleCornerEditing
 		private void MoveCorners(Point3F point, Boolean create)
 		{
 			foreach(Point3F p0 in DraggedPoints)
-				if (!Point3F.Match(p0, point))
+				// a corner moved already as a neighbour of another is no longer under its old key
+				if (!Point3F.Match(p0, point) && CornerLinks.ContainsKey(p0))
 				{
 					// find and move the indicated point on each of the rects
 					for (PointLink link = CornerLinks[p0];
@@ -235,7 +236,6 @@ namespace RectangleCornerEditing
 						if (create)
 						{
 							Rectangles[link.PolyIndex].SetCorner(link.PointIndex, point, CornerLinks, Rectangles);
-							create = false;
 						}
 						else
 						{

@@ -74,7 +74,8 @@ namespace RectangleEditing {
         {
             foreach (ElroBex.Geom.Point3F oldp in selectedPoints)
             {
-                if (!ElroBex.Geom.Point3F.Match(oldp, pt))
+                // a point moved already as a neighbour of another is no longer under its old key
+                if (!ElroBex.Geom.Point3F.Match(oldp, pt) && pointMap.ContainsKey(oldp))
                 {
                     PointLink ind = pointMap[oldp];
                     while (ind != null)
@@ -82,7 +83,6 @@ namespace RectangleEditing {
                         if (relink)
                         {
                             rectangles[ind.RectIndex].MoveCorner(ind.CornerIndex, pt, pointMap, rectangles);
-                            relink = false;
                         }
                         else
                         {
@@ -251,7 +251,6 @@ namespace RectangleEditing {
 				Corners[1]=new ElroBex.Geom.Point3F(rect.LowerLeft.X+rect.Width,rect.LowerLeft.Y,rect.LowerLeft.Z);
 								Corners[2]=new ElroBex.Geom.Point3F(rect.LowerLeft.X+rect.Width,rect.LowerLeft.Y+rect.Height,rect.LowerLeft.Z);
 																Corners[3]=new ElroBex.Geom.Point3F(rect.LowerLeft.X,rect.LowerLeft.Y+rect.Height,rect.LowerLeft.Z);
-				OriginalCorners=(ElroBex.Geom.Point3F[])Corners.Clone();
 
                 IsIdentity = rect.Transform.IsIdentity();
                 if (!IsIdentity)
@@ -261,6 +260,7 @@ namespace RectangleEditing {
                         Corners[xi] = Corners[xi] * rect.Transform;
                     }
                 }
+				OriginalCorners=(ElroBex.Geom.Point3F[])Corners.Clone();
 			}
 
             /// Called when a corner has been moved; keeps the rectangle's other corners consistent.
