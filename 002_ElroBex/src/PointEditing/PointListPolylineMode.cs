@@ -57,6 +57,9 @@ namespace PointEditing
 		{
 			if(_SelectedPoints.Count > 1)
 			{
+				// a closed line ends where it starts
+				if(_closed && _SelectedPoints.Count > 2)
+					_SelectedPoints.Add(_SelectedPoints[0]);
 				// create the line
 				Line l = new Line(_SelectedPoints.Count);
 				int n = 0;

@@ -10,7 +10,7 @@ namespace PolylineEditing
 {
     /// <summary>
     /// Edit mode that collects clicked points and returns them as one Line; an unmodified C key
-    /// also finishes it.
+    /// finishes it closed.
     /// </summary>
     class ClosedPolylineEditMode : PointListEditMode
     {
@@ -48,6 +48,9 @@ namespace PolylineEditing
             // logged, with no return value.
             if (this._SelectedPoints.Count > 1)
             {
+                // A closed line ends where it starts.
+                if (this._closeRequested && this._SelectedPoints.Count > 2)
+                    this._SelectedPoints.Add(this._SelectedPoints[0]);
                 // Points are copied in the order they were picked.
                 Line line = new Line(this._SelectedPoints.Count);
                 int pptr = 0;
