@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using ElroBex.CAD;
 using ElroBex.Geom;
@@ -60,10 +61,10 @@ namespace App.Import
                         x_pos = 0; y_pos = 0; z_pos = 0;
                         if (match.Groups.Count > 2)
                         {
-                            x_pos = Double.Parse(match.Groups[1].ToString());
-                            y_pos = Double.Parse(match.Groups[2].ToString());
+                            x_pos = Double.Parse(match.Groups[1].ToString(), CultureInfo.InvariantCulture);
+                            y_pos = Double.Parse(match.Groups[2].ToString(), CultureInfo.InvariantCulture);
                             if (match.Groups.Count > 3)
-                                z_pos = Double.Parse(match.Groups[3].ToString());
+                                z_pos = Double.Parse(match.Groups[3].ToString(), CultureInfo.InvariantCulture);
                             points_list.Points.Add(new Point3F(x_pos, y_pos, z_pos));
                         }
                         else
