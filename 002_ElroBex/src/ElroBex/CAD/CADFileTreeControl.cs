@@ -1014,7 +1014,7 @@ namespace ElroBex.CAD
 				//	undo
 				ElroBexUI.MainUI.UndoBuffer.AddUndoPoint(StringDecoder.Decode("RABlAGwAZQB0AGUAIABFAG4AdABpAHQAeQA="));
 				ElroBexUI.MainUI.UndoBuffer.Add(
-					ElroBexUI.MainUI.ActiveView.CADFile.ActiveLayer.Entities);
+					((Layer)((Entity)this.m_rightclickednode.Tag).Parent).Entities);
 
 				this.m_CADFile.RemovePrimitive((Entity)this.m_rightclickednode.Tag);
 				this.m_rightclickednode.Remove();
