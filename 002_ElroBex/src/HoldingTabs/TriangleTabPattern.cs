@@ -8,9 +8,9 @@ namespace HoldingTabs
 	/// Builds four tab corner points at signed offsets across the path, outer to inner, at path
 	/// distances 0, 1, 1, 0.
 	/// </summary>
-	internal class HoldingTabPattern : TabPattern
+	internal class TriangleTabPattern : TabPattern
 	{
-		public HoldingTabPattern()
+		public TriangleTabPattern()
 		{
 		}
 
