@@ -390,37 +390,24 @@ namespace ElroBex.Tests
 
         // ---- Entity edit ----
 
-        [Fact]
-        public void DoubleClickOnARectangleDragsItsCorner()
+        [Theory]
+        [InlineData(4, 2, 2, 0, 4, 2, 6, 5)]
+        // 3 pixels wide: a click on one lower corner also takes the other, and both move.
+        [InlineData(0.3, 2, 0.15, 2, 0, 0, 0, 3)]
+        public void DoubleClickOnARectangleDragsItsCorner(double width, double height, double edgeX, double edgeY,
+            double cornerX, double cornerY, double newWidth, double newHeight)
         {
-            PolyRectangle r = new PolyRectangle(new Point3F(0, 0, 0), 4, 2);
+            PolyRectangle r = new PolyRectangle(new Point3F(0, 0, 0), width, height);
             _View.CADFile.Add(r);
-            Mouse("OnMouseDoubleClick", MouseButtons.Left, 2, 0);
+            Mouse("OnMouseDoubleClick", MouseButtons.Left, edgeX, edgeY);
             Assert.Equal("RectangleCornerEditMode", _View.CurrentEditMode.GetType().Name);
-            Mouse("OnMouseDown", MouseButtons.Left, 4, 2);
+            Mouse("OnMouseDown", MouseButtons.Left, cornerX, cornerY);
             Mouse("OnMouseMove", MouseButtons.Left, 6, 5);
             Mouse("OnMouseUp", MouseButtons.Left, 6, 5);
             Key(Keys.Enter);
             Assert.Null(_View.CurrentEditMode);
-            Assert.Equal(6.0, r.Width, 9);
-            Assert.Equal(5.0, r.Height, 9);
-        }
-
-        [Fact]
-        public void DraggingACornerWhoseNeighbourIsUnderTheCursorMovesBoth()
-        {
-            // 3 pixels wide: a click on one lower corner also takes the other.
-            PolyRectangle r = new PolyRectangle(new Point3F(0, 0, 0), 0.3, 2);
-            _View.CADFile.Add(r);
-            Mouse("OnMouseDoubleClick", MouseButtons.Left, 0.15, 2);
-            Assert.Equal("RectangleCornerEditMode", _View.CurrentEditMode.GetType().Name);
-            Mouse("OnMouseDown", MouseButtons.Left, 0, 0);
-            Mouse("OnMouseMove", MouseButtons.Left, 6, 5);
-            Mouse("OnMouseUp", MouseButtons.Left, 6, 5);
-            Key(Keys.Enter);
-            Assert.Null(_View.CurrentEditMode);
-            Assert.Equal(0.0, r.Width, 9);
-            Assert.Equal(3.0, r.Height, 9);
+            Assert.Equal(newWidth, r.Width, 9);
+            Assert.Equal(newHeight, r.Height, 9);
         }
 
         [Fact]
